@@ -1,0 +1,62 @@
+using System.Threading.Tasks;
+using zennorex.Core.Models.Disagio;
+using Xamarin.Forms;
+
+namespace zennorex.Core
+{
+    public class BudgetBillingAmountService : IBudgetBillingAmountService
+    {
+		public async Task<BudgetBillingAmount> GetBudgetBillingAmountAsync(string contractId)
+        {
+			return await GetBudgetBillingAmountForCurrentCustomerAsync(contractId);
+        }
+		
+		/// <summary>
+		/// Despite its name, this submits a changed prepayment amount, built from the payment view
+		/// model.
+		/// </summary>
+		public async Task<SoapResponse> ChangeMeterDataForCurrentCustomerAsync(PaymentViewModel paymentViewModel, DisagioContractViewModel contractViewModel)
+		{
+			IAuthenticatorService authenticatorService = DependencyService.Get<IAuthenticatorService>();
+			var accessToken = await authenticatorService.GetOAuthAccessTokenAsync();
+
+            var response = await GetChangeBudgetBillingAmountSoapService().ChangeBudgetBillingAmountAsync(Payment.FromPaymentViewModel(paymentViewModel, paymentViewModel.NewAmount), contractViewModel, accessToken);
+			return response;
+		}
+
+        public async Task<CalculateBudgetBillingAmountResponse> CalculateBudgetBillingAmountAsync(DisagioContractViewModel contractViewModel)
+        {
+            IAuthenticatorService authenticatorService = DependencyService.Get<IAuthenticatorService>();
+            var accessToken = await authenticatorService.GetOAuthAccessTokenAsync();
+
+            var response = await GetCalculateBudgetBillingAmountSoapService().CalculateBudgetBillingAmount(contractViewModel, accessToken);
+            return response;
+        }
+
+		private async Task<BudgetBillingAmount> GetBudgetBillingAmountForCurrentCustomerAsync(string contractId)
+		{
+			IAuthenticatorService authenticatorService = DependencyService.Get<IAuthenticatorService>();
+			var accessToken = await authenticatorService.GetOAuthAccessTokenAsync();
+
+			SoapBudgetBillingAmount budgetBillingAmount = await GetBudgetBillingAmountSoapService().ReadBudgetBillingAmount(contractId, accessToken);
+
+			return BudgetBillingAmount.FromSoapBudgetBillingAmount (budgetBillingAmount);
+		}
+
+		private IReadBudgetBillingAmountSoapService GetBudgetBillingAmountSoapService()
+		{
+			return DependencyService.Get<IReadBudgetBillingAmountSoapService>();
+		}
+
+		private IChangeBudgetBillingAmountSoapService GetChangeBudgetBillingAmountSoapService()
+		{
+			return DependencyService.Get<IChangeBudgetBillingAmountSoapService>();
+		}
+
+        private ICalculateBudgetBillingAmountSoapService GetCalculateBudgetBillingAmountSoapService()
+        {
+            return DependencyService.Get<ICalculateBudgetBillingAmountSoapService>();
+        }
+
+    }
+}

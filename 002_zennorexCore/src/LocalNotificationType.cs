@@ -1,0 +1,13 @@
+namespace zennorex.Core
+{
+    /// <summary>
+    /// Kind of a scheduled local notification; None means no specific source.
+    /// </summary>
+    public enum LocalNotificationType
+    {
+        None,
+        Moving,
+        Counter,
+        Garbage
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+
+using Android.OS;
+using Android.Support.V4.App;
+
+using Android.Views;
+using Com.Google.Maps.Android.Clustering.Algo;
+using zennorex.Core;
+using zennorex.Core.Resources;
+using zennorex.Core.Theme;
+using zennorex.Droid.Ui.OnTheRoad.Adapter;
+using Xamarin.Forms;
+using R = zennorex.Droid.Resource.Layout;
+
+namespace zennorex.Droid.Adapter
+{
+    /// <summary>
+    /// Filter panel for the parking map; it edits a copy of the adapter's garage and lot flags and
+    /// writes them back only when Apply runs.
+    /// </summary>
+    public class ParkingExtraSearchFragment : ExtraSearchFragment
+    {
+        private ParkingMapAdapter adapter;
+        private StyleCheckbox parkingGarage;
+        private StyleCheckbox parkingLot;
+
+        public ParkingExtraSearchFragment(ParkingMapAdapter adapter)
+        {
+            this.adapter = adapter;
+        }
+
+        /// <summary>
+        /// The checkboxes start from the adapter's current flags, so reopening the panel shows the
+        /// last applied filter.
+        /// </summary>
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            View view = inflater.Inflate(R.Fragment_Parking_Extra_Search, container, false);
+
+            parkingGarage = view.FindViewById<StyleCheckbox>(Resource.Id.Parking_Garage_Checkbox);
+            parkingLot = view.FindViewById<StyleCheckbox>(Resource.Id.Parking_Lot_Checkbox);
+
+            var garageText = view.FindViewById<StyleTextView>(Resource.Id.Parking_Garage);
+            garageText.Configure(OnTheRoadResources.ParkingGarage, Theme.Common.PrimaryText);
+
+            // The label and the wider click area both toggle the same checkbox, so a tap anywhere
+            // on the row flips it.
+            garageText.Click += SpOnClick;
+            view.FindViewById(Resource.Id.Parking_Garage_Click_Area).Click += SpOnClick;
+
+            var partnerText = view.FindViewById<StyleTextView>(Resource.Id.Parking_Lot);
+            partnerText.Configure(OnTheRoadResources.ParkingLot, Theme.Common.PrimaryText);
+
+            partnerText.Click += PartnertOnClick;
+            view.FindViewById(Resource.Id.Parking_Lot_Click_Area).Click += PartnertOnClick;
+
+            parkingGarage.Checked = adapter.ParkingGarage;
+            parkingLot.Checked = adapter.ParkingLot;
+            return view;
+        }
+
+        private void PartnertOnClick(object sender, EventArgs eventArgs) => parkingLot.Checked = !parkingLot.Checked;
+
+        private void SpOnClick(object sender, EventArgs eventArgs) => parkingGarage.Checked = !parkingGarage.Checked;
+
+        /// <summary>
+        /// Sends one analytics event per flag with its on or off state, then hands both flags to
+        /// the adapter; without this call, checkbox changes are discarded.
+        /// </summary>
+        public override void Apply()
+        {
+            var service = DependencyService.Get<IAnalyticsService>();
+            service.SendButtonEvent(ButtonName.SELLALIXShops, parkingGarage.Checked ? ScreenName.ParkingGarageFilterOn : ScreenName.ParkingGarageFilterOff);
+            service.SendButtonEvent(ButtonName.SELLALIXShops, parkingLot.Checked ? ScreenName.ParkingLotFilterOn : ScreenName.ParkingLotFilterOff);
+
+            adapter.SetFilter(parkingGarage.Checked, parkingLot.Checked);
+        }
+    }
+}
