@@ -2,9 +2,14 @@ using System;
 using Android.Runtime;
 
 namespace Tellalix.MeterReading {
+	/// <summary>
+	/// Binds the Java interface com/tellalix/meterreading/CameraListener; calls from Java are
+	/// routed through ICameraListenerInvoker, so the JNI method signatures in the Register
+	/// attributes must match the Java side exactly or dispatch fails at runtime.
+	/// </summary>
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.tellalix.meterreading']/interface[@name='CameraListener']"
 	[Register ("com/tellalix/meterreading/CameraListener", "", "Tellalix.MeterReading.ICameraListenerInvoker")]
-	public partial interface ICameraListener : IJavaObject {
+	public partial interface ICameraListener : IJavaObject, IDisposable {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.tellalix.meterreading']/interface[@name='CameraListener']/method[@name='onCameraReady' and count(parameter)=1 and parameter[1][@type='com.tellalix.meterreading.MeterReadingFragment']]"
 		[Register ("onCameraReady", "(Lcom/tellalix/meterreading/MeterReadingFragment;)V", "GetOnCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_Handler:Tellalix.MeterReading.ICameraListenerInvoker, MeterReading-Xamarin.Droid")]

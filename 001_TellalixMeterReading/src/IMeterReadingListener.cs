@@ -3,9 +3,16 @@ using System.Collections.Generic;
 using Android.Runtime;
 
 namespace Tellalix.MeterReading {
+	/// <summary>
+	/// Extends ICameraListener, so an implementation must also handle OnCameraReady and
+	/// OnLayoutChanged. The Java list of MeterReadingResult is surfaced as IList, a Bitmap carries
+	/// the captured image, and Metadata holds extra scan details; each handler is looked up by the
+	/// name in its Register attribute, which must keep matching IMeterReadingListenerInvoker in the
+	/// MeterReading-Xamarin.Droid assembly.
+	/// </summary>
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.tellalix.meterreading']/interface[@name='MeterReadingListener']"
 	[Register ("com/tellalix/meterreading/MeterReadingListener", "", "Tellalix.MeterReading.IMeterReadingListenerInvoker")]
-	public partial interface IMeterReadingListener : IJavaObject, ICameraListener {
+	public partial interface IMeterReadingListener : IJavaObject, ICameraListener, IDisposable {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.tellalix.meterreading']/interface[@name='MeterReadingListener']/method[@name='onFirstDetection' and count(parameter)=1 and parameter[1][@type='com.tellalix.meterreading.MeterReadingFragment']]"
 		[Register ("onFirstDetection", "(Lcom/tellalix/meterreading/MeterReadingFragment;)V", "GetOnFirstDetection_Lcom_tellalix_meterreading_MeterReadingFragment_Handler:Tellalix.MeterReading.IMeterReadingListenerInvoker, MeterReading-Xamarin.Droid")]

@@ -10,7 +10,7 @@ using Xamarin.Forms;
 using Newtonsoft.Json;
 
 using zennorex.Core.Configuration;
-using zennorex.Core.Extensions.DateTimeExtensions;
+using zennorex.Core.Extensions;
 using zennorex.Core.Resources;
 using zennorex.Core.Services.RegionService;
 

@@ -1,6 +1,7 @@
 using Xamarin.Forms;
 
 using zennorex.Core.Theme;
+using Style = zennorex.Core.Theme.Style;
 
 namespace zennorex.Core
 {

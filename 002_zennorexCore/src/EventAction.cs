@@ -19,6 +19,7 @@ namespace zennorex.Core
         Teaser_Parkplaetze,
         Teaser_Hotspots,
         Teaser_Stromtankstellen,
-        Energiekosten_Teaser
+        Energiekosten_Teaser,
+        Click
         }
     }

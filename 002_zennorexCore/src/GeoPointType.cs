@@ -12,6 +12,16 @@ namespace zennorex.Core
         RESELLER,
         RESELLER_WAERME_PLUS,
         PARKING_SPACE,
-        HOTSPOT
+        HOTSPOT,
+        BARECAS_STATION,
+        CAR_WASHING_STATION,
+        WORKSHOP,
+        SOCKET,
+        GARBAGE,
+        PARKING,
+        RECYCLING,
+        TOILETS,
+        WATERPOINTS,
+        PRIVATE_CHARGING_STATION
         }
     }

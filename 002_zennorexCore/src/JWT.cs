@@ -5,6 +5,20 @@ using System.Text;
 namespace zennorex.Core
 {
     /// <summary>
+    /// Reads the claims of a JSON web token without checking its signature.
+    /// </summary>
+    public static class JWT
+    {
+        /// <summary>
+        /// Returns the token's payload, the second of its parts, as JSON text.
+        /// </summary>
+        public static string Decode(string token)
+        {
+            return Compact.Parse(token)[1].Utf8;
+        }
+    }
+
+    /// <summary>
     /// Splits on '.' and base64url-decodes every segment. A segment whose length leaves remainder 1
     /// when divided by 4 makes Decode throw.
     /// </summary>

@@ -8,6 +8,8 @@ namespace zennorex.Core
         None,
         Moving,
         Counter,
-        Garbage
+        Garbage,
+        DynamicPricingStart,
+        DynamicPricingStarted
     }
 }

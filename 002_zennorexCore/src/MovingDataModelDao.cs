@@ -22,9 +22,10 @@ namespace zennorex.Core
 
 					dataModel = new MovingDataModel ();
 
-					// The key passed to the child DAOs is the value Insert returns; the children
-					// are looked up and created under that key.
-					int key = this.databaseConnection.Insert (dataModel);
+					// Insert sets the new row's ID; the children are looked up and created under
+					// that key.
+					this.databaseConnection.Insert (dataModel);
+					int key = dataModel.ID;
 
 					// Child records are fetched or created before the update so UpdateWithChildren
 					// stores their links.

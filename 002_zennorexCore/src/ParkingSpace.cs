@@ -217,7 +217,7 @@ namespace zennorex.Core
         {
             get
             {
-                return ParkingGarage ? ScreenName.MapPinParkingGarage : ScreenName.MapPinParking;
+                return ParkingGarage ? ScreenName.MapPinParkhaus : ScreenName.MapPinParkplatz;
             }
         }
     }

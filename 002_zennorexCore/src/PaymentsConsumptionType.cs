@@ -11,5 +11,9 @@ namespace zennorex.Core
         Abwasser,
         Waerme,
         Grundpreis,
+        Erdgas,
+        WaermeWasser,
+        Prozessenergie,
+        Unbekannt,
     }
 }

@@ -110,6 +110,9 @@ namespace zennorex.Core {
         App_Tour,
         Startseite,
         Nachrichten,
-        Abfuhrkalender
+        Abfuhrkalender,
+        SplashPage,
+        NeedsLocationPermission,
+        InvoicesOverview
     }
 }

@@ -27,7 +27,7 @@ namespace zennorex.Droid
         private Action leftAction;
         private Action rightAction;
 
-        protected virtual ScreenName ScreenName => ScreenName.NotSet;
+        protected virtual ScreenName ScreenName => ScreenName.None;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {

@@ -97,15 +97,15 @@ namespace zennorex.Droid
         {
             switch (consumption_Type)
             {
-                case PaymentsConsumptionType.HEAT:
+                case PaymentsConsumptionType.Waerme:
                     return ChangeBudgetBillingAmountRequestConsumption_Type.Item2;
-                case PaymentsConsumptionType.WATER:
+                case PaymentsConsumptionType.Wasser:
                     return ChangeBudgetBillingAmountRequestConsumption_Type.Item3;
-                case PaymentsConsumptionType.POWER:
+                case PaymentsConsumptionType.Strom:
                     return ChangeBudgetBillingAmountRequestConsumption_Type.Item7;
-                case PaymentsConsumptionType.GAS:
+                case PaymentsConsumptionType.Gas:
                     return ChangeBudgetBillingAmountRequestConsumption_Type.Item8;
-                case PaymentsConsumptionType.NATURAL_GAS:
+                case PaymentsConsumptionType.Erdgas:
                     return ChangeBudgetBillingAmountRequestConsumption_Type.Item47;
                 default:
                     return ChangeBudgetBillingAmountRequestConsumption_Type.Item1;

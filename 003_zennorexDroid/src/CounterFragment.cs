@@ -29,7 +29,7 @@ namespace zennorex.Droid
 		/// </summary>
 		int section = -1;
 
-		public override ScreenName ScreenName => ScreenName.MoveZaehlerstandFrage;
+		public override ScreenName ScreenName => ScreenName.Zählerstand;
 
 		public override View OnCreateFragmentView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
@@ -265,7 +265,7 @@ namespace zennorex.Droid
 					}
 					else
 					{
-						DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.Counter, result.ModalMessage.MessageText);
+						DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.ZaehlerstandAnpassen, result.ModalMessage.MessageText);
 						AlertSheet.ShowAlertSheet (Activity, StringResources.Error, CounterResources.ChangeMeterDataFailed + " " + result.ModalMessage.MessageText, false);
 					}
 				}

@@ -25,7 +25,7 @@ namespace zennorex.Droid
         StyleRadioButton six;
         StyleRadioButton none;
         RadioGroup group;
-        public override ScreenName ScreenName => ScreenName.MoveZaehlerstandFrage;
+        public override ScreenName ScreenName => ScreenName.Zählerstand;
 
         /// <summary>
         /// The contract id goes into the arguments so it is still there when the fragment is
@@ -83,10 +83,10 @@ namespace zennorex.Droid
                 case CounterReminderType.OneMonth:
                     once.Checked = true;
                     break;
-                case CounterReminderType.ThreeMonths:
+                case CounterReminderType.ThreeMonth:
                     three.Checked = true;
                     break;
-                case CounterReminderType.SixMonths:
+                case CounterReminderType.SixMonth:
                     six.Checked = true;
                     break;
             }
@@ -125,7 +125,7 @@ namespace zennorex.Droid
 			{
 				// Earlier reminders for this contract are cancelled first, so saving again or
 				// choosing None does not leave old ones behind.
-				LocalNotifications.LocalNotifications.CancelLocalNotificationsForTypeWithUserValue(Activity, LocalNotificationType.CounterReminderNoSelection, contractId);
+				LocalNotifications.LocalNotifications.CancelLocalNotificationsForTypeWithUserValue(Activity, LocalNotificationType.Counter, contractId);
 
 				// The interval is added to now; for example three months from 10 January at 9:00
 				// is 10 April at 9:00, and the second notice is 11 April at 9:00.
@@ -141,22 +141,22 @@ namespace zennorex.Droid
 				}
 				if (three.Checked)
 				{
-					Settings.CounterReminderType = CounterReminderType.ThreeMonths;
+					Settings.CounterReminderType = CounterReminderType.ThreeMonth;
 					reminderDate = reminderDate.AddMonths(3);
 				}
 				if (six.Checked)
 				{
-					Settings.CounterReminderType = CounterReminderType.SixMonths;
+					Settings.CounterReminderType = CounterReminderType.SixMonth;
 					reminderDate = reminderDate.AddMonths(6);
 				}
 				if(Settings.CounterReminderType != CounterReminderType.None)
 				{
 					var name = String.Format(CounterResources.ReminderText, contractId);  
-					LocalNotifications.LocalNotifications.SendLocalNotification(Activity, CounterResources.ReminderHead, name, reminderDate, LocalNotificationType.CounterReminderNoSelection, contractId);
+					LocalNotifications.LocalNotifications.SendLocalNotification(Activity, CounterResources.ReminderHead, name, reminderDate, LocalNotificationType.Counter, contractId);
 
 					// ein zweite Meldung nach dem ersten Erinnern zusenden
 					reminderDate = reminderDate.AddHours(24);	// Standart wird auf 24 Stunden eingestellt
-					LocalNotifications.LocalNotifications.SendLocalNotification(Activity, CounterResources.SecondReminderHead, name, reminderDate, LocalNotificationType.CounterReminderNoSelection, contractId);
+					LocalNotifications.LocalNotifications.SendLocalNotification(Activity, CounterResources.SecondReminderHead, name, reminderDate, LocalNotificationType.Counter, contractId);
 
 					AlertSheet.ShowInfoSheet(Activity, String.Empty, CounterResources.ReminderSuccessInfoText, false);
 				}

@@ -26,7 +26,7 @@ namespace zennorex.Droid
 
         public override ScreenName ScreenName
         {
-            get { return ScreenName.Profile; }
+            get { return ScreenName.Datenprofil; }
         }
 
         /// <summary>
@@ -68,10 +68,10 @@ namespace zennorex.Droid
             contactServiceButton.Configure(Core.Resources.ProfileResources.ContactService, Core.Theme.Theme.Button.Colored);
             buttonChangeData.Configure(Core.Resources.ProfileResources.Edit, Core.Theme.Theme.Button.Colored);
 
-            reportMoveButton.SetAnalyticsValues(ScreenName.Profile, ButtonName.ReportMove);
-            contactServiceButton.SetAnalyticsValues(ScreenName.Profile, ButtonName.ContactService);
+            reportMoveButton.SetAnalyticsValues(ScreenName.Datenprofil, ButtonName.ZuUmzug);
+            contactServiceButton.SetAnalyticsValues(ScreenName.Datenprofil, ButtonName.ZuService);
             // Reported under ProfileChange rather than Profile, unlike the other two buttons.
-            buttonChangeData.SetAnalyticsValues(ScreenName.ProfileChange, ButtonName.Edit);
+            buttonChangeData.SetAnalyticsValues(ScreenName.Datenprofil_Anpassen, ButtonName.Bearbeiten);
 
             SubTitle = Core.Resources.ProfileResources.Title;
             privateDataLabel.Configure(Core.Resources.ProfileResources.PrivateData, Core.Theme.Theme.Profile.Headline);

@@ -23,7 +23,7 @@ namespace zennorex.Droid
 	public class DestinationsFragment : EndlessScrollingListFragment<CDPItem>
 		, IItemClickListener<CDPItem>
 	{
-		public override ScreenName ScreenName => ScreenName.Destinations;
+		public override ScreenName ScreenName => ScreenName.FreizeitplanerAusflugsziele;
 
 		public override void OnCreate(Bundle savedInstanceState)
 		{
@@ -59,8 +59,8 @@ namespace zennorex.Droid
 		public void OnItemClick(CDPItem item)
 		{
 			DependencyService.Get<IAnalyticsService>()
-			  .SendButtonEvent(ButtonName.DestinationsCdpItemClicked, ScreenName.DestinationsDetail);
-			IntentUtil.OpenCDPItemInAppBrowser(Activity, item, ButtonName.DestinationsCdpItemClicked.ToString());
+			  .SendButtonEvent(ButtonName.ListeAusflugsziele, ScreenName.Details);
+			IntentUtil.OpenCDPItemInAppBrowser(Activity, item, ButtonName.ListeAusflugsziele.ToString());
 		}
 
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
@@ -73,8 +73,8 @@ namespace zennorex.Droid
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
 			DependencyService.Get<IAnalyticsService>()
-			  .SendButtonEvent(ButtonName.DestinationsCdpItemClicked, ScreenName.LeisureFilter);
-			StartLeisureFilterSheet(ButtonName.DestinationsFilterClicked.ToString());
+			  .SendButtonEvent(ButtonName.ListeAusflugsziele, ScreenName.Suchen);
+			StartLeisureFilterSheet(ButtonName.FilterAusflugsziele.ToString());
 			return true;
 		}
 	}

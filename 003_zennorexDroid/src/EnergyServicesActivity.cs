@@ -27,7 +27,7 @@ namespace zennorex.Droid
     public class EnergyServicesActivity : BaseActivity, BottomNavigationView.IOnNavigationItemSelectedListener
     {
 
-        public override ScreenName ScreenName => ScreenName.Unknown;
+        public override ScreenName ScreenName => ScreenName.None;
 
         /// <summary>
         /// deeplink_to_tab is a bottom bar item id; clearStack starts a new task and clears the

@@ -21,7 +21,7 @@ namespace zennorex.Droid
 		ViewPager viewPager;
 		Timer pageTimer;
 
-        public override ScreenName ScreenName { get { return ScreenName.LoginCalculator; } }
+        public override ScreenName ScreenName { get { return ScreenName.MeinSELLALIX_NichtAngemeldet; } }
 
         public override View OnCreateFragmentView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{

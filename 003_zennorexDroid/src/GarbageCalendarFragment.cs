@@ -41,7 +41,7 @@ namespace zennorex.Droid
         private GarbageDetailAdapter adapter;
 
         private GarbageViewModel ViewModel { get; set; }
-        public override ScreenName ScreenName => Core.ScreenName.Garbage;
+        public override ScreenName ScreenName => Core.ScreenName.Abfuhrkalender;
 
         private ImageView ProviderImage;
         private ImageView ProviderCityImage;

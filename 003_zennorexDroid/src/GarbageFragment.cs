@@ -57,7 +57,7 @@ namespace zennorex.Droid
         private List<string> PossibleStreets;
 
         private ProgressDialog pd;
-        public override ScreenName ScreenName => Core.ScreenName.Garbage;
+        public override ScreenName ScreenName => Core.ScreenName.Abfuhrkalender;
 
         public override void OnCreate(Bundle savedInstanceState)
         {
@@ -223,11 +223,11 @@ namespace zennorex.Droid
                     Service.UpdateGarbageViewModel(Model);
                     if (MorningBeforeCheckbox.Checked)
                     {
-                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.GarbageReminderOnShowInMorning, ScreenName.Garbage);
+                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Switch_Morgen_on, ScreenName.Abfuhrkalender);
                     }
                     else
                     {
-                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.GarbageReminderOffShowInMorning, ScreenName.Garbage);
+                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Switch_Morgen_off, ScreenName.Abfuhrkalender);
                     }
                 }
             };
@@ -239,11 +239,11 @@ namespace zennorex.Droid
                     Service.UpdateGarbageViewModel(Model);
                     if (EveningBeforeCheckbox.Checked)
                     {
-                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.GarbageReminderOnShowAtNight, ScreenName.Garbage);
+                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Switch_Abend_on, ScreenName.Abfuhrkalender);
                     }
                     else
                     {
-                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.GarbageReminderOffShowAtNight, ScreenName.Garbage);
+                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Switch_Abend_off, ScreenName.Abfuhrkalender);
                     }
                 }
             };
@@ -503,7 +503,7 @@ namespace zennorex.Droid
         /// </summary>
         private async void sendButtonClick(object sender, EventArgs e)
         {
-            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.GarbageStore, ScreenName.Garbage);
+            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Speichern, ScreenName.Abfuhrkalender);
             GarbageViewModel model = await Service.GetGarbageViewModelAsync();
             if (model.Valid)
             {

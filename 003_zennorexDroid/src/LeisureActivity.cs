@@ -196,12 +196,12 @@ namespace zennorex.Droid
                     // of PermissionsLocation.
                     if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                     {
-                        analyticsService.SendButtonEvent(ButtonName.GpsErlauben, ScreenName.Freizeitplaner);
+                        analyticsService.SendButtonEvent(ButtonName.GeolocationErlaubt, ScreenName.Freizeitplaner);
                         await StartRegionFlow(true);
                     }
                     else
                     {
-                        analyticsService.SendButtonEvent(ButtonName.GpsBlockieren, ScreenName.Freizeitplaner);
+                        analyticsService.SendButtonEvent(ButtonName.GeolocationVerweigert, ScreenName.Freizeitplaner);
                         // no location access for you then.
                         await StartRegionFlow(false);
                     }

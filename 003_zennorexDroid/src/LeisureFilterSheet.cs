@@ -73,7 +73,7 @@ namespace zennorex.Droid
             }
             // This also fires for the programmatic selection made in LoadRegions, so opening the
             // sheet with a preselected region logs a button event.
-            spinner.ItemSelected += delegate { DependencyService.Get<IAnalyticsService>().SendButtonEvent(Intent.GetStringExtra(EXTRA_ANALYTICS_BUTTON), ScreenName.VeranstaltungenFilterscreen.ToString()); };
+            spinner.ItemSelected += delegate { DependencyService.Get<IAnalyticsService>().SendButtonEvent(Intent.GetStringExtra(EXTRA_ANALYTICS_BUTTON), ScreenName.Dropdown.ToString()); };
 
             list.SetLayoutManager(new LinearLayoutManager(this));
             list.SetAdapter(adapter);
@@ -128,7 +128,7 @@ namespace zennorex.Droid
             {
                 analytics.SendButtonEvent(Intent.GetStringExtra(EXTRA_ANALYTICS_BUTTON), filter);
             }
-            analytics.SendButtonEvent(Intent.GetStringExtra(EXTRA_ANALYTICS_BUTTON), ScreenName.VeranstaltungenFilterAnwenden.ToString());
+            analytics.SendButtonEvent(Intent.GetStringExtra(EXTRA_ANALYTICS_BUTTON), ScreenName.SucheAbschicken.ToString());
 
             Intent data = new Intent();
             data.PutExtra(EXTRA_SELECTED_REGION, (string)spinner.SelectedItem);

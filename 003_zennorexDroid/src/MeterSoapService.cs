@@ -106,11 +106,11 @@ namespace zennorex.Droid
             switch (registerType)
             {
                 case RegisterRegisterType.H:
-                    return SoapRegisterRegisterType.Working;
+                    return SoapRegisterRegisterType.H;
                 case RegisterRegisterType.N:
-                    return SoapRegisterRegisterType.New;
+                    return SoapRegisterRegisterType.N;
                 default:
-                    return SoapRegisterRegisterType.Old;
+                    return SoapRegisterRegisterType.Item0;
             }
         }
     }

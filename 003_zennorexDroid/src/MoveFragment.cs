@@ -36,7 +36,7 @@ namespace zennorex.Droid
         private MoveAdapter adapter;
         private IAuthenticatorService authService;
 
-        public override ScreenName ScreenName => ScreenName.Move;
+        public override ScreenName ScreenName => ScreenName.Umzug;
 
         /// <summary>
         /// Any failure while loading leaves the spinner to ShowError; the spinner is only hidden by
@@ -202,7 +202,7 @@ namespace zennorex.Droid
                     var time = new TimeSpan(8, 0, 0);
                     fireTime = fireTime.Date + time;
 
-                    LocalNotifications.LocalNotifications.SendLocalNotification(Activity, MoveResources.ReminderHead, MoveResources.ReminderText, fireTime, LocalNotificationType.KuendigReminder);
+                    LocalNotifications.LocalNotifications.SendLocalNotification(Activity, MoveResources.ReminderHead, MoveResources.ReminderText, fireTime, LocalNotificationType.Moving);
                 }
 
                 // On success the form is swapped for the thank-you view and the draft is deleted,

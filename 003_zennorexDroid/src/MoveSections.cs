@@ -551,10 +551,10 @@ namespace zennorex.Droid
 					switch (item.Id)
 					{
 						case Resource.Id.bank_account_keep:
-							adapter.Model.bankStatus = MovingDataModel.BankStatus.KEEP;
+							adapter.Model.bankStatus = MovingDataModel.BankStatus.Keep;
 							break;
 						case Resource.Id.bank_account_change:
-							adapter.Model.bankStatus = MovingDataModel.BankStatus.CHANGE;
+							adapter.Model.bankStatus = MovingDataModel.BankStatus.Edit;
 							break;
 					}
 					updateLayouts();
@@ -590,11 +590,11 @@ namespace zennorex.Droid
 			programmaticChange = true;
 			switch (adapter.Model.bankStatus)
 			{
-				case MovingDataModel.BankStatus.KEEP:
+				case MovingDataModel.BankStatus.Keep:
 					bankAccountKeep.Checked = true;
 					newBankAccountLayout.Visibility = ViewStates.Gone;
 					break;
-				case MovingDataModel.BankStatus.CHANGE:
+				case MovingDataModel.BankStatus.Edit:
 					bankAccountChange.Checked = true;
 					newBankAccountLayout.Visibility = ViewStates.Visible;
 					accountHolder.Text = adapter.Model.bankAccountHolder;

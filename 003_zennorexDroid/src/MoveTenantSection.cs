@@ -102,16 +102,16 @@ namespace zennorex.Droid
                 switch (radioButton.Id)
                 {
                     case Resource.Id.move_tenant_none:
-                        model.tenantMode = TenantDataModel.TenantMode.None;
+                        model.tenantMode = TenantDataModel.TenantMode.NONE;
                         break;
                     case Resource.Id.move_tenant_radio_tenant:
-                        model.tenantMode = TenantDataModel.TenantMode.Tenant;
+                        model.tenantMode = TenantDataModel.TenantMode.TENANT;
                         break;
                     case Resource.Id.move_tenant_radio_caretaker:
-                        model.tenantMode = TenantDataModel.TenantMode.Caretaker;
+                        model.tenantMode = TenantDataModel.TenantMode.CARETAKER;
                         break;
                     case Resource.Id.move_tenant_radio_owner:
-                        model.tenantMode = TenantDataModel.TenantMode.Owner;
+                        model.tenantMode = TenantDataModel.TenantMode.OWNER;
                         break;
                 }
 
@@ -124,8 +124,8 @@ namespace zennorex.Droid
         {
             // With mode None the name fields are hidden and the hint is shown instead; the other
             // modes do the reverse.
-            detailsLayout.Visibility = model.tenantMode == TenantDataModel.TenantMode.None ? ViewStates.Gone : ViewStates.Visible;
-            tenantHint.Visibility = model.tenantMode == TenantDataModel.TenantMode.None ? ViewStates.Visible : ViewStates.Gone;
+            detailsLayout.Visibility = model.tenantMode == TenantDataModel.TenantMode.NONE ? ViewStates.Gone : ViewStates.Visible;
+            tenantHint.Visibility = model.tenantMode == TenantDataModel.TenantMode.NONE ? ViewStates.Visible : ViewStates.Gone;
         }
 
         protected override int getExpandLayout()
@@ -153,10 +153,10 @@ namespace zennorex.Droid
             tenant_text.TextFormatted = Html.FromHtml(text);
             // Wording depends on direction: outgoing models refer to the previous tenant, others
             // to the next tenant.
-            tenant.Text = model.tenantType == TenantDataModel.TenantType.Outgoing
+            tenant.Text = model.tenantType == TenantDataModel.TenantType.PREVIOUS
                 ? MoveResources.TenantPreviousTenant
                 : MoveResources.TenantNextTenant;
-            tenantHint.Text = model.tenantType == TenantDataModel.TenantType.Outgoing
+            tenantHint.Text = model.tenantType == TenantDataModel.TenantType.PREVIOUS
                 ? MoveResources.TenantPreviousTenantHint
                 : MoveResources.TenantNextTenantHint;
             firstname.Text = model.firstname;
@@ -164,16 +164,16 @@ namespace zennorex.Droid
 
             switch (model.tenantMode)
             {
-                case TenantDataModel.TenantMode.None:
+                case TenantDataModel.TenantMode.NONE:
                     none.Checked = true;
                     break;
-                case TenantDataModel.TenantMode.Tenant:
+                case TenantDataModel.TenantMode.TENANT:
                     tenant.Checked = true;
                     break;
-                case TenantDataModel.TenantMode.Caretaker:
+                case TenantDataModel.TenantMode.CARETAKER:
                     caretaker.Checked = true;
                     break;
-                case TenantDataModel.TenantMode.Owner:
+                case TenantDataModel.TenantMode.OWNER:
                     owner.Checked = true;
                     break;
                 default:

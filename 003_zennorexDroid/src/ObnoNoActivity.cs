@@ -10,7 +10,7 @@ namespace zennorex.Droid
     {
         public override ScreenName ScreenName
         {
-            get { return ScreenName.Unknown; }
+            get { return ScreenName.None; }
         }
 
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)

@@ -10,7 +10,7 @@ namespace zennorex.Droid
 	/// </summary>
 	public class ObnoNoFragment : BaseFragment
 	{
-        public override Core.ScreenName ScreenName { get { return Core.ScreenName.Metanavigation; } }
+        public override Core.ScreenName ScreenName { get { return Core.ScreenName.MeinSELLALIX; } }
 
         public override View OnCreateFragmentView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{

@@ -76,7 +76,7 @@ namespace zennorex.Droid
         private StyleTextView tooBigArea;
         private IAnalyticsService analyticsService;
         private IMapAdapterService mapAdapterService;
-        public override ScreenName ScreenName => ScreenName.MapMain;
+        public override ScreenName ScreenName => ScreenName.Maps;
 
         public override Android.Views.View OnCreateFragmentView(LayoutInflater inflater,
             ViewGroup container, Bundle savedInstanceState)
@@ -277,14 +277,14 @@ namespace zennorex.Droid
 				// Only the first result, fine location, decides whether GPS is used.
 				if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
-					analyticsService.SendButtonEvent(ButtonName.LocationPermissionReturnAllow,
+					analyticsService.SendButtonEvent(ButtonName.GeolocationErlaubt,
 					    ScreenName.NeedsLocationPermission);
 					ActivateMyLocation();
 					await StartRegionFlow(true);
                 }
                 else
                 {
-	                analyticsService.SendButtonEvent(ButtonName.LocationPermissionReturnDeny,
+	                analyticsService.SendButtonEvent(ButtonName.GeolocationVerweigert,
 		                ScreenName.NeedsLocationPermission);
 					await StartRegionFlow(false);
 				}
@@ -403,8 +403,8 @@ namespace zennorex.Droid
         public bool OnNavigationItemSelected(IMenuItem item)
         {
             mapAdapterService.SetCurrentAdapter(item.ItemId);
-            analyticsService.SendButtonEvent(ButtonName.MapTabSelected,
-                mapAdapterService.CurrentAdapter?.ScreenName ?? Core.ScreenName.Unknown);
+            analyticsService.SendButtonEvent(ButtonName.Karte,
+                mapAdapterService.CurrentAdapter?.ScreenName ?? Core.ScreenName.None);
             // Called to update the parking-only button and hint for the new tab before reloading.
             OnCameraIdle();
             RefreshUI();
@@ -413,8 +413,8 @@ namespace zennorex.Droid
 
         protected void OpenSearch()
         {
-            analyticsService.SendButtonEvent(ButtonName.MapSearchClicked,
-                mapAdapterService.CurrentAdapter?.ScreenName ?? Core.ScreenName.Unknown);
+            analyticsService.SendButtonEvent(ButtonName.Adresssuche,
+                mapAdapterService.CurrentAdapter?.ScreenName ?? Core.ScreenName.None);
             Intent intent = new Intent(Activity, typeof(FilterSearchSheet));
             // 4711 is matched in OnActivityResult.
             StartActivityForResult(intent, 4711);
@@ -552,7 +552,7 @@ namespace zennorex.Droid
                 renderer.SelectMarker(item);
             }
              
-            analyticsService.SendButtonEvent(ButtonName.MapPointClicked, item.Model.ScreenName);
+            analyticsService.SendButtonEvent(ButtonName.Pin, item.Model.ScreenName);
             ((OnTheRoadActivity)Activity).ShowBottomSheet(new List<GeoPointViewModel>{item.Model});
             return true;
         }

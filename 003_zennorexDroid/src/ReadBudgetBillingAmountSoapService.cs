@@ -92,17 +92,17 @@ namespace zennorex.Droid
             switch(soapResponse)
             {
                 case PaymentsConsumption_Type.Item2:
-                    return PaymentsConsumptionType.HEAT;
+                    return PaymentsConsumptionType.Waerme;
                 case PaymentsConsumption_Type.Item3:
-                    return PaymentsConsumptionType.WATER;
+                    return PaymentsConsumptionType.Wasser;
                 case PaymentsConsumption_Type.Item7:
-                    return PaymentsConsumptionType.POWER;
+                    return PaymentsConsumptionType.Strom;
                 case PaymentsConsumption_Type.Item8:
-                    return PaymentsConsumptionType.GAS;
+                    return PaymentsConsumptionType.Gas;
                 case PaymentsConsumption_Type.Item47:
-                    return PaymentsConsumptionType.NATURAL_GAS;
+                    return PaymentsConsumptionType.Erdgas;
                 default:
-                    return PaymentsConsumptionType.NA;
+                    return PaymentsConsumptionType.Unbekannt;
             }
         }
 

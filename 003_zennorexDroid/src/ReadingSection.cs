@@ -101,8 +101,8 @@ namespace zennorex.Droid
 			// image.
 			int typeIconResource = 0;
 			switch (model.MeterData[meterPosition].ConsumptionType) {
-				case ConsumptionType.Power: typeIconResource = Resource.Drawable.power_icon; break;
-				case ConsumptionType.Water: typeIconResource = Resource.Drawable.water_icon; break;
+				case ConsumptionType.Strom: typeIconResource = Resource.Drawable.power_icon; break;
+				case ConsumptionType.Wasser: typeIconResource = Resource.Drawable.water_icon; break;
 				case ConsumptionType.Gas:	typeIconResource = Resource.Drawable.gas_icon; break;
 			}
 

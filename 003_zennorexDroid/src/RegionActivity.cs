@@ -30,7 +30,7 @@ namespace zennorex.Droid
     [Activity]
     public class RegionActivity : BaseActivity, BottomNavigationView.IOnNavigationItemSelectedListener
     {
-        public override ScreenName ScreenName => ScreenName.Events;
+        public override ScreenName ScreenName => ScreenName.FreizeitplanerEvents;
 
         private readonly string[] PermissionsLocation =
         {
@@ -258,7 +258,7 @@ namespace zennorex.Droid
 
             // Rebuilds the bottom bar and content whenever the region service reports a region
             // change, since the garbage tab depends on the region.
-            MessagingCenter.Subscribe<RegionService>(this, MessagingConstants.RegionChanged.ToString(), async (dao) =>
+            MessagingCenter.Subscribe<RegionService>(this, MessagingConstants.CustomerDataUpdated.ToString(), async (dao) =>
             {
                 SetupContentView();
             });
@@ -319,13 +319,13 @@ namespace zennorex.Droid
                         // Received permission result for location permission
                         if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                         {
-                            analyticsService.SendButtonEvent(ButtonName.RegionAllow, ScreenName.GPS);
+                            analyticsService.SendButtonEvent(ButtonName.RegionszuordnungZustimmung, ScreenName.NeedsLocationPermission);
 
                             await StartRegionFlow(true);
                         }
                         else
                         {
-                            analyticsService.SendButtonEvent(ButtonName.RegionDeny, ScreenName.GPS);
+                            analyticsService.SendButtonEvent(ButtonName.RegionszuordnungVerweigert, ScreenName.NeedsLocationPermission);
                             await StartRegionFlow(false);
                         }
                     }

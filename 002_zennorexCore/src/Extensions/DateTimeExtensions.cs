@@ -24,7 +24,7 @@ namespace zennorex.Core.Extensions
         /// Inverse of Millis: 1000 gives 00:00:01 UTC on 1970-01-01, shown in the device's local
         /// time.
         /// </summary>
-        public static DateTime FromMillis(long millis)
+        public static DateTime FromMillis(this long millis)
             {
             DateTime date = new DateTime(1970, 1, 1);
             date = date.AddMilliseconds(millis);

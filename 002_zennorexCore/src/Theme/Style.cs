@@ -78,6 +78,14 @@ namespace zennorex.Core.Theme
 			Alignment = alignment;
 		}
 
+		// Named text parameters: a fixed line height and alignment, with the line height
+		// multiplier taken as given (only the fixed height is kept)
+		public Style( Color textColor, string font, float fontSize, double lineHeightMultiplier = 1, float lineHeight = 0, TextAlignment textAlignment = TextAlignment.Start ) : this( textColor, font, fontSize )
+		{
+			LineHeight = lineHeight;
+			Alignment = textAlignment;
+		}
+
 		// Overloading with background color
 		public Style( Color backgroundColor, Color foregroundColor, string font, float fontSize )
 		{

@@ -37,6 +37,6 @@ namespace zennorex.Droid.Adapter
         /// </summary>
         public override ExtraSearchFragment ExtraSearchFragment => null;
 
-        public override ScreenName ScreenName => ScreenName.MapsGastationCategory;
+        public override ScreenName ScreenName => ScreenName.MapGas;
     }
 }

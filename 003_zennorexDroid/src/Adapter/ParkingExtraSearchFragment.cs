@@ -70,8 +70,8 @@ namespace zennorex.Droid.Adapter
         public override void Apply()
         {
             var service = DependencyService.Get<IAnalyticsService>();
-            service.SendButtonEvent(ButtonName.SELLALIXShops, parkingGarage.Checked ? ScreenName.ParkingGarageFilterOn : ScreenName.ParkingGarageFilterOff);
-            service.SendButtonEvent(ButtonName.SELLALIXShops, parkingLot.Checked ? ScreenName.ParkingLotFilterOn : ScreenName.ParkingLotFilterOff);
+            service.SendButtonEvent(ButtonName.MapFilter, parkingGarage.Checked ? ScreenName.MapFilterParkhausAn : ScreenName.MapFilterParkhausAus);
+            service.SendButtonEvent(ButtonName.MapFilter, parkingLot.Checked ? ScreenName.MapFilterParkplatzAn : ScreenName.MapFilterParkplatzAus);
 
             adapter.SetFilter(parkingGarage.Checked, parkingLot.Checked);
         }

@@ -80,9 +80,9 @@ namespace zennorex.Droid.Adapter
         public override void Apply()
         {
             var service = DependencyService.Get<IAnalyticsService>();
-            service.SendButtonEvent(ButtonName.SELLALIXShops, servicePoints.Checked ? ScreenName.SELLALIXShopsServicePointFilterOn : ScreenName.SELLALIXShopsServicePointFilterOff);
-            service.SendButtonEvent(ButtonName.SELLALIXShops, partner.Checked ? ScreenName.SELLALIXShopsPartnerFilterOn : ScreenName.SELLALIXShopsPartnerFilterOff);
-            service.SendButtonEvent(ButtonName.SELLALIXShops, heatPlus.Checked ? ScreenName.SELLALIXShopsHeatPlusFilterOn : ScreenName.SELLALIXShopsHeatPlusFilterOff);
+            service.SendButtonEvent(ButtonName.MapFilter, servicePoints.Checked ? ScreenName.MapFilterServicePunktAn : ScreenName.MapFilterServicePunktAus);
+            service.SendButtonEvent(ButtonName.MapFilter, partner.Checked ? ScreenName.MapFilterResellerAn : ScreenName.MapFilterResellerAus);
+            service.SendButtonEvent(ButtonName.MapFilter, heatPlus.Checked ? ScreenName.MapFilterWaermePlusAn : ScreenName.MapFilterWaermePlusAus);
 
             adapter.SetFilter(servicePoints.Checked, partner.Checked, heatPlus.Checked);
         }

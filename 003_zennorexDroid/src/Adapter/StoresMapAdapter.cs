@@ -54,6 +54,6 @@ namespace zennorex.Droid.Adapter
             HeatPlus = heatPlus;
         }
 
-        public override ScreenName ScreenName => ScreenName.OnTheRoadSELLALIXShops;
+        public override ScreenName ScreenName => ScreenName.MapSELLALIXVorOrt;
     }
 }

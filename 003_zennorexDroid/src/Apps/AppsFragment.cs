@@ -18,7 +18,7 @@ namespace zennorex.Droid.Apps
     {
         private RecyclerView list;
 
-        public override ScreenName ScreenName => ScreenName.Apps;
+        public override ScreenName ScreenName => ScreenName.TabApps;
 
         public override View OnCreateFragmentView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -37,7 +37,7 @@ namespace zennorex.Droid.Apps
         /// </summary>
         public void OnItemClick(AppsViewModel item)
         {
-            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Apps, item.ScreenName);
+            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.ListeApps, item.ScreenName);
             IntentUtil.StartAppOrOpenPlaystore(Activity, item.AndroidPackageName);
         }
     }

@@ -78,29 +78,29 @@ namespace zennorex.Droid.Clustering
 
             switch (mci.Model.Type)
             {
-                case GeoPointType.ChargingStation:
+                case GeoPointType.CHARGE_POINT:
                     res = isActive ? Resource.Drawable.filter_emobility_charging_active : Resource.Drawable.filter_emobility_charging;
                     break;
 
-                case GeoPointType.BarecasStation:
+                case GeoPointType.BARECAS_STATION:
                     res = isActive ? Resource.Drawable.filter_emobility_barecas_active : Resource.Drawable.filter_emobility_barecas;
                     break;
 
-                case GeoPointType.Gasstation:
+                case GeoPointType.GAS_STATION:
                     // The active gas icon resource is named differently from the others; renaming
                     // it breaks this reference.
                     res = isActive ? Resource.Drawable.filter_gas_s_active : Resource.Drawable.filter_gas;
                     break;
 
-                case GeoPointType.CarWashingStation:
+                case GeoPointType.CAR_WASHING_STATION:
                     res = isActive ? Resource.Drawable.filter_washstation_active : Resource.Drawable.filter_washstation;
                     break;
 
-                case GeoPointType.Workshop:
+                case GeoPointType.WORKSHOP:
                     res = isActive ? Resource.Drawable.filter_workshop_active : Resource.Drawable.filter_workshop;
                     break;
 
-                case GeoPointType.ParkingSpace:
+                case GeoPointType.PARKING_SPACE:
                     // A ParkingSpace type whose model is not a ParkingSpace leaves res at 0,
                     // giving the default pin.
                     if (mci.Model is ParkingSpace parkingSpace)
@@ -116,7 +116,7 @@ namespace zennorex.Droid.Clustering
                     }
                     break;
 
-                case GeoPointType.Socket:
+                case GeoPointType.SOCKET:
                     res = isActive ? Resource.Drawable.filter_caravan_poll_active : Resource.Drawable.filter_caravan_poll;
                     break;
             }

@@ -10,7 +10,7 @@ namespace zennorex.Droid.Contact
         private RecyclerView list;
 
         private ContactAdapter adapter;
-        public override Core.ScreenName ScreenName => Core.ScreenName.Contact;
+        public override Core.ScreenName ScreenName => Core.ScreenName.Kontakt;
 
         public override View OnCreateFragmentView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {

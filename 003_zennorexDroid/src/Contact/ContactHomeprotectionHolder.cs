@@ -34,7 +34,7 @@ namespace zennorex.Droid.Contact
             infoNumber.Configure(ContactResources.HomeProtectionNumber, Theme.OnTheRoad.CrazyLargeText);
             infoNumber.Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactTelHomeprotection, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.SELLALIXZuHauseSchutzHotline, ScreenName.Kontakt);
                 OpenTel(ContactResources.HomeProtectionNumber);
             };
 
@@ -54,7 +54,7 @@ namespace zennorex.Droid.Contact
             link.Configure(ContactResources.HomeProtectionButton, Theme.Button.ColoredBlueish);
             link.Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactUrlHomeprotection, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.SELLALIXZuHauseSchutz, ScreenName.Kontakt);
                 OpenURL(Constants.CONTACT_HOMEPROTECTION_URL);
             };
         }

@@ -30,7 +30,7 @@ namespace zennorex.Droid.Contact
             infoService.Configure(ContactResources.HotlineServiceNumber, Theme.OnTheRoad.CrazyLargeText);
             infoService.Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactTelService, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.KostenloserServicehotline, ScreenName.Kontakt);
                 OpenTel(ContactResources.HotlineServiceNumber);
             };
 
@@ -40,7 +40,7 @@ namespace zennorex.Droid.Contact
             infoSupport.Configure(ContactResources.HotlineSupportNumber, Theme.OnTheRoad.CrazyLargeText);
             infoSupport.Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactTelSupport, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.Stoerungshotline, ScreenName.Kontakt);
                 OpenTel(ContactResources.HotlineSupportNumber);
             };
 
@@ -51,7 +51,7 @@ namespace zennorex.Droid.Contact
             infoSupportEnergy.Configure(ContactResources.HotlineEnergySupportNumber, Theme.OnTheRoad.CrazyLargeText);
             infoSupportEnergy.Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactTelSupportEnergy, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.EnergieSupportHotline, ScreenName.Kontakt);
                 OpenTel(ContactResources.HotlineEnergySupportNumber);
             };
 
@@ -63,7 +63,7 @@ namespace zennorex.Droid.Contact
 
             link.Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactUrlHotline, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.AlleHotline, ScreenName.Kontakt);
                 OpenURL(Constants.CONTACT_HOTLINES_URL);
             };
         }

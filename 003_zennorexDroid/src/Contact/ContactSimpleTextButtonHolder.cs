@@ -42,7 +42,7 @@ namespace zennorex.Droid.Contact
         void ButtonOnClick(object sender, EventArgs eventArgs)
         {
             var analyticsService = DependencyService.Get<IAnalyticsService>();
-            analyticsService.SendButtonEvent(analytics, ScreenName.Contact.ToString());
+            analyticsService.SendButtonEvent(analytics, ScreenName.Kontakt.ToString());
 
             // This string marks an in-app screen instead of a web link; any other value goes to
             // OpenURL.
@@ -74,19 +74,19 @@ namespace zennorex.Droid.Contact
                     text.Text = ContactResources.HelpText;
                     button.Text = ContactResources.HelpButton;
                     url = Constants.CONTACT_HELP_URL;
-                    analytics = ButtonName.ContactUrlHelp.ToString();
+                    analytics = ButtonName.Hilfe.ToString();
                     break;
                 case (int)ContactViewHolderType.ButtonContactform:
                     text.Text = ContactResources.ContactFormText;
                     button.Text = ContactResources.ContactFormButton;
                     url = Constants.CONTACT_FORM_URL;
-                    analytics = ButtonName.ContactUrlForm.ToString();
+                    analytics = ButtonName.Kontaktformular.ToString();
                     break;
                 case (int)ContactViewHolderType.ButtonOntheroad:
                     text.Text = ContactResources.SellalixLocalText;
                     button.Text = ContactResources.SellalixLocalButton;
                     url = "app:ontheroad";
-                    analytics = ButtonName.ContactUrlOntheroad.ToString();
+                    analytics = ButtonName.SELLALIXVorOrt.ToString();
                     break;
             }
         }

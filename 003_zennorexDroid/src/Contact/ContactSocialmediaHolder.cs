@@ -20,19 +20,19 @@ namespace zennorex.Droid.Contact
 
             details.FindViewById(Resource.Id.content_social_facebook).Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactFacebook, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.SocialMediaFacebook, ScreenName.Kontakt);
                 OpenURL(Constants.CONTACT_FACEBOOK_URL);
             };
 
             details.FindViewById(Resource.Id.content_social_twitter).Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactTwitter, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.SocialMediaTwitter, ScreenName.Kontakt);
                 OpenURL(Constants.CONTACT_TWITTER_URL);
             };
 
             details.FindViewById(Resource.Id.content_social_youtube).Click += delegate
             {
-                analyticsService.SendButtonEvent(Core.ButtonName.ContactYoutube, ScreenName.Contact);
+                analyticsService.SendButtonEvent(Core.ButtonName.SocialMediaYouTube, ScreenName.Kontakt);
                 OpenURL(Constants.CONTACT_YOUTUBE_URL);
             };
         }

@@ -9,7 +9,7 @@ namespace zennorex.Droid.Contact
     [Activity]
     public class ObnoNoContactActivity : BaseActivity
     {
-        public override Core.ScreenName ScreenName => ScreenName.Contact;
+        public override Core.ScreenName ScreenName => ScreenName.Kontakt;
 
         /// <summary>
         /// With clearStack the activity starts a fresh task and clears the existing back stack.

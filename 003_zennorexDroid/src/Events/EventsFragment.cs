@@ -19,7 +19,7 @@ namespace zennorex.Droid.Events
     /// </summary>
     public class EventsFragment : EndlessScrollingListFragment<CDPItem>, IItemClickListener<CDPItem>
     {
-        public override ScreenName ScreenName => ScreenName.OtherEvents;
+        public override ScreenName ScreenName => ScreenName.FreizeitplanerEvents;
 
         public override void OnCreate(Bundle savedInstanceState)
         {
@@ -48,8 +48,8 @@ namespace zennorex.Droid.Events
 
         public void OnItemClick(CDPItem item)
         {
-            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.EventsItem, ScreenName.OtherEventsDetail);
-            IntentUtil.OpenCDPItemInAppBrowser(Activity, item, ButtonName.EventsItem.ToString());
+            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.ListeEvents, ScreenName.Details);
+            IntentUtil.OpenCDPItemInAppBrowser(Activity, item, ButtonName.ListeEvents.ToString());
         }
 
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
@@ -66,8 +66,8 @@ namespace zennorex.Droid.Events
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.EventsItem, ScreenName.HotStuffSearch);
-            StartLeisureFilterSheet(ButtonName.PdfFilterApply.ToString());
+            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.ListeEvents, ScreenName.Suchen);
+            StartLeisureFilterSheet(ButtonName.FilterEvents.ToString());
             return true;
         }
     }

@@ -18,7 +18,7 @@ namespace zennorex.Droid.Offers
         private RecyclerView list;
         private List<OffersViewModel> data;
 
-        public override ScreenName ScreenName => ScreenName.Services;
+        public override ScreenName ScreenName => ScreenName.TabAngebote;
 
         public override View OnCreateFragmentView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -67,7 +67,7 @@ namespace zennorex.Droid.Offers
         /// </summary>
         public void OnItemClick(OffersViewModel item)
         {
-            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.OnTheRoadStores, item.ScreenName);
+            DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.ListeAngebote, item.ScreenName);
 
             var uri = Android.Net.Uri.Parse(item.Link);
             var intent = new Intent(Intent.ActionView, uri);

@@ -129,7 +129,7 @@ namespace zennorex.Droid.Tricks
 
 		private void ChannelButtonOnClick(object sender, System.EventArgs eventArgs)
 		{
-			DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Tab_EnergyTricks, ScreenName.TipDetailSubmission);
+			DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.EnergieTippsUndTricks, ScreenName.DetailAnsichtVideoZumSmartgeberKanal);
 			IntentUtil.OpenUrlInChromeTab(Activity, Core.Constants.CONTACT_YOUTUBE_URL);
 		}
 

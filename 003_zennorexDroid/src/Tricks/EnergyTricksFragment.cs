@@ -30,7 +30,7 @@ namespace zennorex.Droid.Tricks
 		/// </summary>
 		private IParcelable state;
 
-		public override ScreenName ScreenName => ScreenName.EnergyTricks;
+		public override ScreenName ScreenName => ScreenName.EnergieTippsUndTricks;
 
 		public override void OnCreate(Bundle savedInstanceState)
 		{
@@ -114,7 +114,7 @@ namespace zennorex.Droid.Tricks
 
 		public void OnItemClick(YoutubeModel item)
 		{
-			DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Tab_EnergyTricks, ScreenName.TipDetail);
+			DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.EnergieTippsUndTricks, ScreenName.ZurDetailAnsichtYoutubeVideo);
 			var fragment = EnergyTricksDetailsFragment.NewInstance(item);
 			// Added to the back stack so that back returns to this list with its saved scroll
 			// state.
@@ -126,7 +126,7 @@ namespace zennorex.Droid.Tricks
 
 		public void OnItemClick(object item)
 		{
-			DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Tab_EnergyTricks, ScreenName.TipSubmission);
+			DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.EnergieTippsUndTricks, ScreenName.SmartgeberKanal);
 			IntentUtil.OpenUrlInChromeTab(Activity, Core.Constants.CONTACT_YOUTUBE_URL);
 		}
 	}

@@ -11,7 +11,7 @@ namespace zennorex.Droid.Tricks
     [Activity(ConfigurationChanges = Android.Content.PM.ConfigChanges.ScreenSize | Android.Content.PM.ConfigChanges.Orientation)]
     public class ObnoNoTricksActivity : BaseActivity
     {
-		public override zennorex.Core.ScreenName ScreenName => zennorex.Core.ScreenName.EnergyTricks;
+		public override zennorex.Core.ScreenName ScreenName => zennorex.Core.ScreenName.EnergieTippsUndTricks;
 
 		protected override void OnCreate(Bundle savedInstanceState)
         {

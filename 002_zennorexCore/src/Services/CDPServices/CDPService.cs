@@ -19,7 +19,7 @@ namespace zennorex.Core.Services.CDPServices
 
         public async Task<HotspotResponse> GetHotspotsAsync()
         {
-            var hotspots = await RequestListForPath<Hotspot>(Constants.CDPService_URL, Constants.CDPService_Hotspots, Constants.CDPService_TOKEN);
+            var hotspots = await RequestListForPath<RestModel.Hotspot>(Constants.CDPService_URL, Constants.CDPService_Hotspots, Constants.CDPService_TOKEN);
             return new HotspotResponse { hotspots = hotspots };
         }
 

@@ -4,6 +4,7 @@ using static zennorex.Core.Common.MessagingConstants;
 using Xamarin.Forms;
 using zennorex.Core.Services.Database.Dao;
 using zennorex.Core.Services.RegionService.Model;
+using Region = zennorex.Core.Services.RegionService.Model.Region;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Globalization;

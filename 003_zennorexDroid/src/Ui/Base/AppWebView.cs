@@ -156,7 +156,7 @@ namespace zennorex.Droid.Ui.Base
             if (shareActionProvider != null)
             {
                 shareActionProvider.ShareTargetSelected += (sender, args) => {
-                    Xamarin.Forms.DependencyService.Get<IAnalyticsService>().SendButtonEvent(Intent.GetStringExtra(EXTRA_ANALYTICS_BUTTON), ScreenName.WEB.ToString());
+                    Xamarin.Forms.DependencyService.Get<IAnalyticsService>().SendButtonEvent(Intent.GetStringExtra(EXTRA_ANALYTICS_BUTTON), ScreenName.Teilen.ToString());
                 };
             }
             menu.FindItem(Resource.Id.menuWebForwardButton).SetTitle(UIResources.Forward);

@@ -108,7 +108,7 @@ namespace zennorex.Droid.Ui.Base
             // Subscribing in OnStart and unsubscribing in OnStop means updates are only applied
             // while the fragment is visible; OnResume refreshes the drawer to catch anything
             // missed meanwhile.
-            MessagingCenter.Subscribe<CustomerDao>(this, MessagingConstants.CUSTOMER_UPDATED.ToString(), (sender) =>
+            MessagingCenter.Subscribe<CustomerDao>(this, MessagingConstants.CustomerDataUpdated.ToString(), (sender) =>
             {
                 UpdateDrawer();
             });
@@ -131,7 +131,7 @@ namespace zennorex.Droid.Ui.Base
         {
             var activity = Activity as BaseActivity;
 
-            MessagingCenter.Unsubscribe<CustomerDao>(this, MessagingConstants.CUSTOMER_UPDATED.ToString());
+            MessagingCenter.Unsubscribe<CustomerDao>(this, MessagingConstants.CustomerDataUpdated.ToString());
 
             if (activity != null)
             {
@@ -188,7 +188,7 @@ namespace zennorex.Droid.Ui.Base
         {
             AndHUD.Shared.Show(
                 Activity,
-                UIResources.LoadingIndicator,
+                MoveResources.LoadingIndicator,
                 maskType: MaskType.Black);
             // If the host is not a BaseActivity the awaited task is null and the await throws, so
             // the HUD is never dismissed.

@@ -24,7 +24,7 @@ namespace zennorex.Droid.Ui.Onboarding
         public StyleButton skipButton { get; set; }
         IAnalyticsService analyticsService;
 
-        public ScreenName ScreenName => ScreenName.OnboardingScreen;
+        public ScreenName ScreenName => ScreenName.App_Tour;
         TabLayout tabLayout;
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -74,10 +74,10 @@ namespace zennorex.Droid.Ui.Onboarding
             // Only positions 0 to 3 send an event; a fifth page would skip silently.
             switch (tabLayout.SelectedTabPosition)
             {
-                case 0: analyticsService.SendButtonEvent(ButtonName.AppTourPage1SkipButtonClick, ScreenName); break;
-                case 1: analyticsService.SendButtonEvent(ButtonName.AppTourPage2SkipButtonClick, ScreenName); break;
-                case 2: analyticsService.SendButtonEvent(ButtonName.AppTourPage3SkipButtonClick, ScreenName); break;
-                case 3: analyticsService.SendButtonEvent(ButtonName.AppTourPage4SkipButtonClick, ScreenName); break;
+                case 0: analyticsService.SendButtonEvent(ButtonName.Screen1_Absprung, ScreenName); break;
+                case 1: analyticsService.SendButtonEvent(ButtonName.Screen2_Absprung, ScreenName); break;
+                case 2: analyticsService.SendButtonEvent(ButtonName.Screen3_Absprung, ScreenName); break;
+                case 3: analyticsService.SendButtonEvent(ButtonName.Screen4_Absprung, ScreenName); break;
 
 
 

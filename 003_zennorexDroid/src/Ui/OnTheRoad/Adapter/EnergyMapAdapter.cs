@@ -41,6 +41,6 @@ namespace zennorex.Droid.Ui.OnTheRoad.Adapter
 
 		public override ExtraSearchFragment ExtraSearchFragment => null;
 
-		public override ScreenName ScreenName => ScreenName.EnergySearch;
+		public override ScreenName ScreenName => ScreenName.MapStrom;
 	}
 }

@@ -41,6 +41,6 @@ namespace zennorex.Droid.Ui.OnTheRoad.Adapter
 		}
 		public override ExtraSearchFragment ExtraSearchFragment => null;
 
-		public override ScreenName ScreenName => ScreenName.HotspotSearch;
+		public override ScreenName ScreenName => ScreenName.MapHotspot;
 	}
 }

@@ -56,6 +56,6 @@ namespace zennorex.Droid.Ui.OnTheRoad.Adapter
 			ParkingGarage = parkingGarage;
 			ParkingLot = parkingLot;
 		}
-		public override ScreenName ScreenName => ScreenName.ParkingSpacesSearch;
+		public override ScreenName ScreenName => ScreenName.MapParkplaetze;
 	}
 }

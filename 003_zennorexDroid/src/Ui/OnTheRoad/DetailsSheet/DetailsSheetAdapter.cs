@@ -50,15 +50,15 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                     return INFO;
                 case CellTypes.OpeningHours:
                     return OPENING_HOURS;
-                case CellTypes.Phone:
+                case CellTypes.PhoneNumber:
                     return PHONE_NUMBER;
                 case CellTypes.SimpleText:
                     return SIMPLE_TEXT;
-                case CellTypes.StartApp:
+                case CellTypes.StartAppButton:
                     return START_APP_BUTTON;
-                case CellTypes.WebPage:
+                case CellTypes.WebButton:
                     return WEB_BUTTON;
-                case CellTypes.HotspotInfo:
+                case CellTypes.HotspotLoginInfoCell:
                     return HOTSPOTINFO;
                 case CellTypes.ParkingCount:
                     return PARKING_COUNT;
@@ -68,9 +68,9 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                     return PARKING_LIT;
                 case CellTypes.ParkingPrices:
                     return PARKING_PRICES;
-                case CellTypes.MobilityInfo:
+                case CellTypes.MobilityInfoCell:
                     return MOBILITY_INFO;
-                case CellTypes.ParkingLiveAvailabilty:
+                case CellTypes.ParkingLiveAvail:
                     return PARKING_LIVE_AVAIL;
                 case CellTypes.Parkopedia:
                     return LOGO;

@@ -62,7 +62,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
         {
             // The type checks are separate ifs rather than else-ifs, but each cell has one
             // CellType, so exactly one branch runs.
-            if (icell.CellType == CellTypes.InfoText)
+            if (icell.CellType == CellTypes.Info)
             {
                 InfoText newCell = (InfoText)icell;
                 
@@ -105,7 +105,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 // handlers.
                 itemView.Click += (sender, args) =>
                 {
-                    DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.RoadCallPhoneNumberDetailClick, ScreenName.OnTheRoadDetails);
+                    DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Rufnummer, ScreenName.Details);
                     // Call a number.
                     var data = Android.Net.Uri.Parse("tel:" + cell.Number);
                     // ActionDial only opens the dialer with the number filled in; the user still
@@ -139,7 +139,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                     // packages open with no event.
                     if(cell.GoogleAppIdentifier == Constants.SELLALIX_MOBILITY_APP_PACKAGE)
                     {
-                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.EnergySearchOpenSellalixMobilityApp, ScreenName.EnergySearchDetails);
+                        DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.AppWeiterleitung, ScreenName.Details);
                     }
                     IntentUtil.StartAppOrOpenPlaystore(itemView.Context, cell.GoogleAppIdentifier);
                 };
@@ -161,7 +161,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                     catch (ActivityNotFoundException) { } // Do nothing if no browser for opening possible.
                 };
             }
-            if(icell.CellType == CellTypes.HotspotLogin)
+            if(icell.CellType == CellTypes.HotspotLoginInfoCell)
             {
                 HotspotLoginInfo newCell = (HotspotLoginInfo)icell;
                 
@@ -184,7 +184,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 this.icon.SetImageResource(icon);
                 textview.Configure(newCell.Text, Theme.OnTheRoad.BottomSheetCellText);
             }
-            if (icell.CellType == CellTypes.ParkingHeightInfo)
+            if (icell.CellType == CellTypes.ParkingHeight)
             {
                 ParkingHeight newCell = (ParkingHeight)icell;
                 
@@ -194,7 +194,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 this.icon.SetImageResource(icon);
                 textview.Configure(newCell.Text, Theme.OnTheRoad.BottomSheetCellText);
             }
-            if(icell.CellType == CellTypes.ParkingLighting)
+            if(icell.CellType == CellTypes.ParkingLit)
             {
 
                 this.icon = (ImageView)itemView.FindViewById(Resource.Id.divider_imageView);
@@ -206,7 +206,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 textview.Configure(OnTheRoadResources.Lit, Theme.OnTheRoad.BottomSheetCellText);
 
             }
-            if(icell.CellType == CellTypes.ParkingPriceInfo)
+            if(icell.CellType == CellTypes.ParkingPrices)
             {
                 ParkingPrices cell = (ParkingPrices)icell;
                 
@@ -220,7 +220,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 textview.ApplyStyle(Theme.OnTheRoad.BottomSheetCellText);
                 textview.TextFormatted = Html.FromHtml(cell.Text);
             }
-            if(icell.CellType == CellTypes.MobilityInfo)
+            if(icell.CellType == CellTypes.MobilityInfoCell)
             {
 
                 MobilityInfoCell cell = (MobilityInfoCell)icell;
@@ -229,7 +229,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 textview.ApplyStyle(Theme.OnTheRoad.BottomSheetCellText);
                 textview.TextFormatted = Html.FromHtml(cell.MobilityInfo,null,new HtmlTagHandler());
             }
-            if(icell.CellType == CellTypes.ParkingLiveAvailability)
+            if(icell.CellType == CellTypes.ParkingLiveAvail)
             {
                 ParkingLiveAvail cell = (ParkingLiveAvail)icell;
 

@@ -39,28 +39,28 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
             // point's icon.
             switch (model.Type)
             {
-                case GeoPointType.Garbage:
+                case GeoPointType.GARBAGE:
                     icon.SetImageResource(Resource.Drawable.icon_garbage_details);
                     break;
-                case GeoPointType.Parking:
+                case GeoPointType.PARKING:
                     icon.SetImageResource(Resource.Drawable.parking_sheet_icon);
                     break;
-                case GeoPointType.Recyling:
+                case GeoPointType.RECYCLING:
                     icon.SetImageResource(Resource.Drawable.sheet_recycling_icon);
                     break;
-                case GeoPointType.Toilets:
+                case GeoPointType.TOILETS:
                     icon.SetImageResource(Resource.Drawable.sheet_toilet_icon);
                     break;
-                case GeoPointType.Waterpoints:
+                case GeoPointType.WATERPOINTS:
                     icon.SetImageResource(Resource.Drawable.sheet_water_icon);
                     break;
-                case GeoPointType.ParkingSpace:
+                case GeoPointType.PARKING_SPACE:
                     // The garage icon appears only when the model is a ParkingSpace with
                     // ParkingGarage true. Every other model of this type gets the plain
                     // parking-space icon.
                     icon.SetImageResource((model as ParkingSpace)?.ParkingGarage == true ? Resource.Drawable.sheet_garage_icon : Resource.Drawable.sheet_parkingspace_icon);
                     break;
-                case GeoPointType.PrivateChargingStation:
+                case GeoPointType.PRIVATE_CHARGING_STATION:
                     icon.SetImageResource(Resource.Drawable.sheet_charging_icon);
                     break;
             }

@@ -57,7 +57,7 @@ namespace zennorex.Droid.Ui.Regio.Garbage
                     view.SetImageResource(Resource.Drawable.xgarbage_bio_icon);
                     vholder.GarbageImageContainer.AddView(view, Params);
                 }
-                if (element == GarbageType.YellowSack.ToString() && model.YellowSackSelected)
+                if (element == GarbageType.Yellowsack.ToString() && model.YellowSackSelected)
                 {
                     ImageView view = new ImageView(vholder.ItemView.Context);
                     view.SetImageResource(Resource.Drawable.xgarbage_plastics_icon);

@@ -32,7 +32,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio
         /// </summary>
         bool programmaticChange = false;
 
-        public override ScreenName ScreenName => ScreenName.Disagio;
+        public override ScreenName ScreenName => ScreenName.Abschlag;
 
         public override View OnCreateFragmentView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -62,8 +62,8 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio
             adapter = new DisagioAdapter();
             list.SetAdapter(adapter);
 
-            btnManual.SetAnalyticsValues(ScreenName.Disagio, ButtonName.Manually);
-            btnCalculate.SetAnalyticsValues(ScreenName.Disagio, ButtonName.Calculate);
+            btnManual.SetAnalyticsValues(ScreenName.Abschlag, ButtonName.zuAbschlagManuellAendern);
+            btnCalculate.SetAnalyticsValues(ScreenName.Abschlag, ButtonName.zuAbschlagBerechnen);
 
             return contentView;
         }

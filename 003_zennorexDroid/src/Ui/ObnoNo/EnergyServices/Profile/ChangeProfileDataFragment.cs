@@ -401,7 +401,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile
 
             if (result.Success)
             {
-                analyticsService.SendProcessSuccess(ProcessAction.ProfileChange);
+                analyticsService.SendProcessSuccess(ProcessAction.ProfilEditieren);
 
                 // The sheet is shown using the Activity after Finish is called on it.
                 Activity.Finish();
@@ -409,7 +409,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile
             }
             else
             {
-                analyticsService.SendProcessFailure(ProcessAction.ProfileChange, result.ModalMessage.MessageText);
+                analyticsService.SendProcessFailure(ProcessAction.ProfilEditieren, result.ModalMessage.MessageText);
                 AlertSheet.ShowAlertSheet(Activity, StringResources.Error, result.ModalMessage.MessageText, true);
             }
         }

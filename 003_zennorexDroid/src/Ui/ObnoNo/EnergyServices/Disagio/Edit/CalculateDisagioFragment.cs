@@ -25,7 +25,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
 
         private DisagioViewModel model;
 
-        public override ScreenName ScreenName => ScreenName.MyDisagiomanagement;
+        public override ScreenName ScreenName => ScreenName.Abschlag_Berechnen;
 
         public override Android.Views.View OnCreateFragmentView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -95,7 +95,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                     else
                     {
                         // Tracking: Fehler
-                        DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.DISAGIO_CALCULATE, result.ModalMessage.MessageText);
+                        DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.AbschlagBerechnen, result.ModalMessage.MessageText);
 
                         AlertSheet.ShowAlertSheet(Activity, StringResources.Error, result.ModalMessage.MessageText);
                     }
@@ -105,7 +105,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                     AndHUD.Shared.Dismiss();
 
                     // Tracking: Fehler
-                    DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.DISAGIO_CALCULATE, ce.Message);
+                    DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.AbschlagBerechnen, ce.Message);
 
                     AlertSheet.ShowAlertSheet(Activity, StringResources.Error, ce.Message);
                 }
@@ -114,7 +114,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                     AndHUD.Shared.Dismiss();
 
                     // Tracking: Fehler
-                    DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.DISAGIO_CALCULATE, ex.Message);
+                    DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.AbschlagBerechnen, ex.Message);
 
                     AlertSheet.ShowAlertSheet(Activity, StringResources.Error, StringResources.ExceptionGenericError);
                 }

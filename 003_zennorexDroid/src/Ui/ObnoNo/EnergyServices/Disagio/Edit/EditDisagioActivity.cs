@@ -50,15 +50,15 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
             // Tracks the cancel with the matching process, then Finish also sends a cancel, always
             // for the change process.
             DependencyService.Get<IAnalyticsService>().SendProcessCancel(Intent.Action == ACTION_CALCULATE 
-                                                                            ? ProcessAction.DISAGIO_CALCULATE 
-                                                                            : ProcessAction.DISAGIO_CHANGE);
+                                                                            ? ProcessAction.AbschlagBerechnen 
+                                                                            : ProcessAction.AbschlagAendern);
             Finish();
         }
 
         public override void Finish()
         {
             // Tracking: Vorgang abgebrochen
-            DependencyService.Get<IAnalyticsService>().SendProcessCancel(ProcessAction.DISAGIO_CHANGE);
+            DependencyService.Get<IAnalyticsService>().SendProcessCancel(ProcessAction.AbschlagAendern);
 
             // Daten löschen
             DependencyService.Get<IDataTransporterService>().StoredObject = null;

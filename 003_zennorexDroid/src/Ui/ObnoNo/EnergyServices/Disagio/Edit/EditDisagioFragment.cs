@@ -26,7 +26,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
 
         private DisagioViewModel model;
 
-        public override ScreenName ScreenName => ScreenName.MyDisagiomanagement;
+        public override ScreenName ScreenName => ScreenName.Abschlag_Anpassen;
 
         /// <summary>
         /// Erzeugt eine neue Instanz des EditDisagioFragments
@@ -91,8 +91,8 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                 {
                     // Tracking: Erfolgreich
                     DependencyService.Get<IAnalyticsService>().SendProcessSuccess(Arguments.GetBoolean(EXTRA_FROM_CALCULATION)
-                                                                                    ? ProcessAction.DISAGIO_CALCULATE
-                                                                                    : ProcessAction.DISAGIO_CHANGE);
+                                                                                    ? ProcessAction.AbschlagBerechnen
+                                                                                    : ProcessAction.AbschlagAendern);
 
                     // Daten löschen
                     DependencyService.Get<IDataTransporterService>().StoredObject = null;
@@ -107,8 +107,8 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                 {
                     // Tracking: Fehler
                     DependencyService.Get<IAnalyticsService>().SendProcessFailure(Arguments.GetBoolean(EXTRA_FROM_CALCULATION)
-                                                                                    ? ProcessAction.DISAGIO_CALCULATE
-                                                                                    : ProcessAction.DISAGIO_CHANGE, result.ModalMessage.MessageText);
+                                                                                    ? ProcessAction.AbschlagBerechnen
+                                                                                    : ProcessAction.AbschlagAendern, result.ModalMessage.MessageText);
 
                     AlertSheet.ShowAlertSheet(Activity, Core.Resources.DisagioResources.SubmitErrorHeader, result.ModalMessage.MessageText);
                 }
@@ -120,7 +120,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                 AndHUD.Shared.Dismiss();
 
                 // Tracking: Fehler
-                DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.DISAGIO_CHANGE, ce.Message);
+                DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.AbschlagAendern, ce.Message);
 
                 AlertSheet.ShowAlertSheet(Activity, StringResources.Error, ce.Message);
             }
@@ -129,7 +129,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                 AndHUD.Shared.Dismiss();
 
                 // Tracking: Fehler
-                DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.DISAGIO_CHANGE, ex.Message);
+                DependencyService.Get<IAnalyticsService>().SendProcessFailure(ProcessAction.AbschlagAendern, ex.Message);
 
                 AlertSheet.ShowAlertSheet(Activity, StringResources.Error, StringResources.ExceptionGenericError);
             }

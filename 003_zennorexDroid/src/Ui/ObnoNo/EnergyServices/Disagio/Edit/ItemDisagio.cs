@@ -147,23 +147,23 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                 // Icon setzen
                 switch (payment.ConsumptionType)
                 {
-                    case PaymentsConsumptionType.HEAT:
+                    case PaymentsConsumptionType.Waerme:
                         icon.SetImageResource(Resource.Drawable.medium_disagio_icon_heat);
                         break;
 
-                    case PaymentsConsumptionType.ELECTRICITY:
+                    case PaymentsConsumptionType.Strom:
                         icon.SetImageResource(Resource.Drawable.medium_disagio_icon_electricity);
                         break;
 
-                    case PaymentsConsumptionType.WATER:
+                    case PaymentsConsumptionType.Wasser:
                         icon.SetImageResource(Resource.Drawable.medium_disagio_icon_water);
                         break;
 
-                    case PaymentsConsumptionType.HEAT_WATER:
+                    case PaymentsConsumptionType.WaermeWasser:
                         icon.SetImageResource(Resource.Drawable.medium_disagio_icon_heat_water);
                         break;
 
-                    case PaymentsConsumptionType.PROCESS_ENERGY:
+                    case PaymentsConsumptionType.Prozessenergie:
                         icon.SetImageResource(Resource.Drawable.medium_disagio_icon_propessenergy);
                         break;
 
