@@ -105,6 +105,14 @@ namespace Tellalix.MeterReading {
 		/// Declared but not used by the shown members.
 		/// </summary>
 		IntPtr id_onCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_;
+		public unsafe void OnCameraReady (global::Tellalix.MeterReading.MeterReadingFragment p0)
+		{
+			if (id_onCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_ == IntPtr.Zero)
+				id_onCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_ = JNIEnv.GetMethodID (class_ref, "onCameraReady", "(Lcom/tellalix/meterreading/MeterReadingFragment;)V");
+			JValue* __args = stackalloc JValue [1];
+			__args [0] = new JValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			JNIEnv.CallVoidMethod (Handle, id_onCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_, __args);
+		}
 		static Delegate cb_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII;
 #pragma warning disable 0169
 		static Delegate GetOnLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIIIHandler ()
@@ -127,6 +135,19 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		IntPtr id_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII;
+		public unsafe void OnLayoutChanged (global::Tellalix.MeterReading.MeterReadingFragment p0, bool p1, int p2, int p3, int p4, int p5)
+		{
+			if (id_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII == IntPtr.Zero)
+				id_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII = JNIEnv.GetMethodID (class_ref, "onLayoutChanged", "(Lcom/tellalix/meterreading/MeterReadingFragment;ZIIII)V");
+			JValue* __args = stackalloc JValue [6];
+			__args [0] = new JValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			__args [1] = new JValue (p1);
+			__args [2] = new JValue (p2);
+			__args [3] = new JValue (p3);
+			__args [4] = new JValue (p4);
+			__args [5] = new JValue (p5);
+			JNIEnv.CallVoidMethod (Handle, id_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII, __args);
+		}
 	}
 
 }

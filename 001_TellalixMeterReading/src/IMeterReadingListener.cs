@@ -98,6 +98,14 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		IntPtr id_onFirstDetection_Lcom_tellalix_meterreading_MeterReadingFragment_;
+		public unsafe void OnFirstDetection (global::Tellalix.MeterReading.MeterReadingFragment p0)
+		{
+			if (id_onFirstDetection_Lcom_tellalix_meterreading_MeterReadingFragment_ == IntPtr.Zero)
+				id_onFirstDetection_Lcom_tellalix_meterreading_MeterReadingFragment_ = JNIEnv.GetMethodID (class_ref, "onFirstDetection", "(Lcom/tellalix/meterreading/MeterReadingFragment;)V");
+			JValue* __args = stackalloc JValue [1];
+			__args [0] = new JValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			JNIEnv.CallVoidMethod (Handle, id_onFirstDetection_Lcom_tellalix_meterreading_MeterReadingFragment_, __args);
+		}
 		static Delegate cb_onScanReadings_Lcom_tellalix_meterreading_MeterReadingFragment_Ljava_util_List_Landroid_graphics_Bitmap_Lcom_tellalix_meterreading_Metadata_;
 #pragma warning disable 0169
 		static Delegate GetOnScanReadings_Lcom_tellalix_meterreading_MeterReadingFragment_Ljava_util_List_Landroid_graphics_Bitmap_Lcom_tellalix_meterreading_Metadata_Handler ()
@@ -125,6 +133,22 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		IntPtr id_onScanReadings_Lcom_tellalix_meterreading_MeterReadingFragment_Ljava_util_List_Landroid_graphics_Bitmap_Lcom_tellalix_meterreading_Metadata_;
+		public unsafe void OnScanReadings (global::Tellalix.MeterReading.MeterReadingFragment p0, global::System.Collections.Generic.IList<global::Tellalix.MeterReading.MeterReadingResult> p1, global::Android.Graphics.Bitmap p2, global::Tellalix.MeterReading.Metadata p3)
+		{
+			if (id_onScanReadings_Lcom_tellalix_meterreading_MeterReadingFragment_Ljava_util_List_Landroid_graphics_Bitmap_Lcom_tellalix_meterreading_Metadata_ == IntPtr.Zero)
+				id_onScanReadings_Lcom_tellalix_meterreading_MeterReadingFragment_Ljava_util_List_Landroid_graphics_Bitmap_Lcom_tellalix_meterreading_Metadata_ = JNIEnv.GetMethodID (class_ref, "onScanReadings", "(Lcom/tellalix/meterreading/MeterReadingFragment;Ljava/util/List;Landroid/graphics/Bitmap;Lcom/tellalix/meterreading/Metadata;)V");
+			IntPtr native_p1 = global::Android.Runtime.JavaList<global::Tellalix.MeterReading.MeterReadingResult>.ToLocalJniHandle (p1);
+			try {
+				JValue* __args = stackalloc JValue [4];
+				__args [0] = new JValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+				__args [1] = new JValue (native_p1);
+				__args [2] = new JValue ((p2 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p2).Handle);
+				__args [3] = new JValue ((p3 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p3).Handle);
+				JNIEnv.CallVoidMethod (Handle, id_onScanReadings_Lcom_tellalix_meterreading_MeterReadingFragment_Ljava_util_List_Landroid_graphics_Bitmap_Lcom_tellalix_meterreading_Metadata_, __args);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
 		/// <summary>
 		/// CameraListener callbacks are registered here again because this invoker also serves the
 		/// inherited interface. The delegates are separate from those in ICameraListenerInvoker.
@@ -151,6 +175,14 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		IntPtr id_onCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_;
+		public unsafe void OnCameraReady (global::Tellalix.MeterReading.MeterReadingFragment p0)
+		{
+			if (id_onCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_ == IntPtr.Zero)
+				id_onCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_ = JNIEnv.GetMethodID (class_ref, "onCameraReady", "(Lcom/tellalix/meterreading/MeterReadingFragment;)V");
+			JValue* __args = stackalloc JValue [1];
+			__args [0] = new JValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			JNIEnv.CallVoidMethod (Handle, id_onCameraReady_Lcom_tellalix_meterreading_MeterReadingFragment_, __args);
+		}
 		static Delegate cb_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII;
 #pragma warning disable 0169
 		static Delegate GetOnLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIIIHandler ()
@@ -173,6 +205,19 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		IntPtr id_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII;
+		public unsafe void OnLayoutChanged (global::Tellalix.MeterReading.MeterReadingFragment p0, bool p1, int p2, int p3, int p4, int p5)
+		{
+			if (id_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII == IntPtr.Zero)
+				id_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII = JNIEnv.GetMethodID (class_ref, "onLayoutChanged", "(Lcom/tellalix/meterreading/MeterReadingFragment;ZIIII)V");
+			JValue* __args = stackalloc JValue [6];
+			__args [0] = new JValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			__args [1] = new JValue (p1);
+			__args [2] = new JValue (p2);
+			__args [3] = new JValue (p3);
+			__args [4] = new JValue (p4);
+			__args [5] = new JValue (p5);
+			JNIEnv.CallVoidMethod (Handle, id_onLayoutChanged_Lcom_tellalix_meterreading_MeterReadingFragment_ZIIII, __args);
+		}
 	}
 
 }

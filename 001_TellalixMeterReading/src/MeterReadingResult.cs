@@ -229,6 +229,22 @@ namespace Tellalix.MeterReading {
 		/// The ID is cached per class, in the same way as the other method IDs.
 		/// </summary>
 		static IntPtr id_cleanReadingString_J;
+		[Register ("cleanReadingString", "(J)Ljava/lang/String;", "GetInternal_CleanReadingString_JHandler")]
+		internal virtual unsafe string Internal_CleanReadingString (long p0)
+		{
+			if (id_cleanReadingString_J == IntPtr.Zero)
+				id_cleanReadingString_J = JNIEnv.GetMethodID (class_ref, "cleanReadingString", "(J)Ljava/lang/String;");
+			try {
+				JValue* __args = stackalloc JValue [1];
+				__args [0] = new JValue (p0);
+
+				if (GetType () == ThresholdType)
+					return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_cleanReadingString_J, __args), JniHandleOwnership.TransferLocalRef);
+				else
+					return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "cleanReadingString", "(J)Ljava/lang/String;"), __args), JniHandleOwnership.TransferLocalRef);
+			} finally {
+			}
+		}
 
 		static Delegate cb_describeContents;
 #pragma warning disable 0169
@@ -356,6 +372,23 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		static IntPtr id_rawReadingString_JZ;
+		[Register ("rawReadingString", "(JZ)Ljava/lang/String;", "GetInternal_RawReadingString_JZHandler")]
+		internal virtual unsafe string Internal_RawReadingString (long p0, bool p1)
+		{
+			if (id_rawReadingString_JZ == IntPtr.Zero)
+				id_rawReadingString_JZ = JNIEnv.GetMethodID (class_ref, "rawReadingString", "(JZ)Ljava/lang/String;");
+			try {
+				JValue* __args = stackalloc JValue [2];
+				__args [0] = new JValue (p0);
+				__args [1] = new JValue (p1);
+
+				if (GetType () == ThresholdType)
+					return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_rawReadingString_JZ, __args), JniHandleOwnership.TransferLocalRef);
+				else
+					return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "rawReadingString", "(JZ)Ljava/lang/String;"), __args), JniHandleOwnership.TransferLocalRef);
+			} finally {
+			}
+		}
 
 		static Delegate cb_status;
 #pragma warning disable 0169
@@ -418,6 +451,23 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		static IntPtr id_writeToParcel_Landroid_os_Parcel_I;
+		[Register ("writeToParcel", "(Landroid/os/Parcel;I)V", "GetWriteToParcel_Landroid_os_Parcel_IHandler")]
+		public virtual unsafe void WriteToParcel (Android.OS.Parcel p0, [global::Android.Runtime.GeneratedEnum] Android.OS.ParcelableWriteFlags p1)
+		{
+			if (id_writeToParcel_Landroid_os_Parcel_I == IntPtr.Zero)
+				id_writeToParcel_Landroid_os_Parcel_I = JNIEnv.GetMethodID (class_ref, "writeToParcel", "(Landroid/os/Parcel;I)V");
+			try {
+				JValue* __args = stackalloc JValue [2];
+				__args [0] = new JValue (p0);
+				__args [1] = new JValue ((int) p1);
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_writeToParcel_Landroid_os_Parcel_I, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "writeToParcel", "(Landroid/os/Parcel;I)V"), __args);
+			} finally {
+			}
+		}
 #pragma warning restore 1591
 
 	}

@@ -208,6 +208,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setBarcodeBorderColor", "(I)V", "GetSetBarcodeBorderColor_IHandler")]
+			set {
+				if (id_setBarcodeBorderColor_I == IntPtr.Zero)
+					id_setBarcodeBorderColor_I = JNIEnv.GetMethodID (class_ref, "setBarcodeBorderColor", "(I)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setBarcodeBorderColor_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBarcodeBorderColor", "(I)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getBarcodeBorderThickness;
@@ -263,6 +278,21 @@ namespace Tellalix.MeterReading {
 						return JNIEnv.CallFloatMethod (Handle, id_getBarcodeBorderThickness);
 					else
 						return JNIEnv.CallNonvirtualFloatMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getBarcodeBorderThickness", "()F"));
+				} finally {
+				}
+			}
+			[Register ("setBarcodeBorderThickness", "(F)V", "GetSetBarcodeBorderThickness_FHandler")]
+			set {
+				if (id_setBarcodeBorderThickness_F == IntPtr.Zero)
+					id_setBarcodeBorderThickness_F = JNIEnv.GetMethodID (class_ref, "setBarcodeBorderThickness", "(F)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setBarcodeBorderThickness_F, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBarcodeBorderThickness", "(F)V"), __args);
 				} finally {
 				}
 			}
@@ -332,6 +362,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setBarcodeCaptureAnimation", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V", "GetSetBarcodeCaptureAnimation_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_Handler")]
+			set {
+				if (id_setBarcodeCaptureAnimation_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_ == IntPtr.Zero)
+					id_setBarcodeCaptureAnimation_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_ = JNIEnv.GetMethodID (class_ref, "setBarcodeCaptureAnimation", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setBarcodeCaptureAnimation_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBarcodeCaptureAnimation", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getBarcodeFormats;
@@ -394,6 +439,23 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setBarcodeFormats", "(Ljava/util/ArrayList;)V", "GetSetBarcodeFormats_Ljava_util_ArrayList_Handler")]
+			set {
+				if (id_setBarcodeFormats_Ljava_util_ArrayList_ == IntPtr.Zero)
+					id_setBarcodeFormats_Ljava_util_ArrayList_ = JNIEnv.GetMethodID (class_ref, "setBarcodeFormats", "(Ljava/util/ArrayList;)V");
+				IntPtr native_value = JavaList<global::Tellalix.MeterReading.BarcodeFormat>.ToLocalJniHandle (value);
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (native_value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setBarcodeFormats_Ljava_util_ArrayList_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBarcodeFormats", "(Ljava/util/ArrayList;)V"), __args);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
+			}
 		}
 
 		static Delegate cb_getCounterBorderColor;
@@ -448,6 +510,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setCounterBorderColor", "(I)V", "GetSetCounterBorderColor_IHandler")]
+			set {
+				if (id_setCounterBorderColor_I == IntPtr.Zero)
+					id_setCounterBorderColor_I = JNIEnv.GetMethodID (class_ref, "setCounterBorderColor", "(I)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setCounterBorderColor_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCounterBorderColor", "(I)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getCounterBorderThickness;
@@ -496,6 +573,21 @@ namespace Tellalix.MeterReading {
 						return JNIEnv.CallFloatMethod (Handle, id_getCounterBorderThickness);
 					else
 						return JNIEnv.CallNonvirtualFloatMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getCounterBorderThickness", "()F"));
+				} finally {
+				}
+			}
+			[Register ("setCounterBorderThickness", "(F)V", "GetSetCounterBorderThickness_FHandler")]
+			set {
+				if (id_setCounterBorderThickness_F == IntPtr.Zero)
+					id_setCounterBorderThickness_F = JNIEnv.GetMethodID (class_ref, "setCounterBorderThickness", "(F)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setCounterBorderThickness_F, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCounterBorderThickness", "(F)V"), __args);
 				} finally {
 				}
 			}
@@ -554,6 +646,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setDebugOverlayVisible", "(Z)V", "GetSetDebugOverlayVisible_ZHandler")]
+			set {
+				if (id_setDebugOverlayVisible_Z == IntPtr.Zero)
+					id_setDebugOverlayVisible_Z = JNIEnv.GetMethodID (class_ref, "setDebugOverlayVisible", "(Z)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setDebugOverlayVisible_Z, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDebugOverlayVisible", "(Z)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getFractionDigits;
@@ -606,6 +713,21 @@ namespace Tellalix.MeterReading {
 						return JNIEnv.CallIntMethod (Handle, id_getFractionDigits);
 					else
 						return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getFractionDigits", "()I"));
+				} finally {
+				}
+			}
+			[Register ("setFractionDigits", "(I)V", "GetSetFractionDigits_IHandler")]
+			set {
+				if (id_setFractionDigits_I == IntPtr.Zero)
+					id_setFractionDigits_I = JNIEnv.GetMethodID (class_ref, "setFractionDigits", "(I)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setFractionDigits_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setFractionDigits", "(I)V"), __args);
 				} finally {
 				}
 			}
@@ -697,6 +819,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setIntegerDigits", "(I)V", "GetSetIntegerDigits_IHandler")]
+			set {
+				if (id_setIntegerDigits_I == IntPtr.Zero)
+					id_setIntegerDigits_I = JNIEnv.GetMethodID (class_ref, "setIntegerDigits", "(I)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setIntegerDigits_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setIntegerDigits", "(I)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static IntPtr id_isArchitectureSupported;
@@ -771,6 +908,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setMeterAppearance", "(Lcom/tellalix/meterreading/MeterAppearance;)V", "GetSetMeterAppearance_Lcom_tellalix_meterreading_MeterAppearance_Handler")]
+			set {
+				if (id_setMeterAppearance_Lcom_tellalix_meterreading_MeterAppearance_ == IntPtr.Zero)
+					id_setMeterAppearance_Lcom_tellalix_meterreading_MeterAppearance_ = JNIEnv.GetMethodID (class_ref, "setMeterAppearance", "(Lcom/tellalix/meterreading/MeterAppearance;)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setMeterAppearance_Lcom_tellalix_meterreading_MeterAppearance_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMeterAppearance", "(Lcom/tellalix/meterreading/MeterAppearance;)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getMeterReadingCaptureAnimation;
@@ -823,6 +975,21 @@ namespace Tellalix.MeterReading {
 						return global::Java.Lang.Object.GetObject<global::Tellalix.MeterReading.MeterReadingFragment.CaptureAnimation> (JNIEnv.CallObjectMethod (Handle, id_getMeterReadingCaptureAnimation), JniHandleOwnership.TransferLocalRef);
 					else
 						return global::Java.Lang.Object.GetObject<global::Tellalix.MeterReading.MeterReadingFragment.CaptureAnimation> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getMeterReadingCaptureAnimation", "()Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;")), JniHandleOwnership.TransferLocalRef);
+				} finally {
+				}
+			}
+			[Register ("setMeterReadingCaptureAnimation", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V", "GetSetMeterReadingCaptureAnimation_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_Handler")]
+			set {
+				if (id_setMeterReadingCaptureAnimation_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_ == IntPtr.Zero)
+					id_setMeterReadingCaptureAnimation_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_ = JNIEnv.GetMethodID (class_ref, "setMeterReadingCaptureAnimation", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setMeterReadingCaptureAnimation_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMeterReadingCaptureAnimation", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V"), __args);
 				} finally {
 				}
 			}
@@ -880,6 +1047,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setNumberOfCounters", "(I)V", "GetSetNumberOfCounters_IHandler")]
+			set {
+				if (id_setNumberOfCounters_I == IntPtr.Zero)
+					id_setNumberOfCounters_I = JNIEnv.GetMethodID (class_ref, "setNumberOfCounters", "(I)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setNumberOfCounters_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNumberOfCounters", "(I)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getRegionOfDisinterestFillColor;
@@ -931,6 +1113,21 @@ namespace Tellalix.MeterReading {
 						return JNIEnv.CallIntMethod (Handle, id_getRegionOfDisinterestFillColor);
 					else
 						return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getRegionOfDisinterestFillColor", "()I"));
+				} finally {
+				}
+			}
+			[Register ("setRegionOfDisinterestFillColor", "(I)V", "GetSetRegionOfDisinterestFillColor_IHandler")]
+			set {
+				if (id_setRegionOfDisinterestFillColor_I == IntPtr.Zero)
+					id_setRegionOfDisinterestFillColor_I = JNIEnv.GetMethodID (class_ref, "setRegionOfDisinterestFillColor", "(I)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setRegionOfDisinterestFillColor_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRegionOfDisinterestFillColor", "(I)V"), __args);
 				} finally {
 				}
 			}
@@ -1004,6 +1201,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setRegionOfInterestBorderColor", "(I)V", "GetSetRegionOfInterestBorderColor_IHandler")]
+			set {
+				if (id_setRegionOfInterestBorderColor_I == IntPtr.Zero)
+					id_setRegionOfInterestBorderColor_I = JNIEnv.GetMethodID (class_ref, "setRegionOfInterestBorderColor", "(I)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setRegionOfInterestBorderColor_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRegionOfInterestBorderColor", "(I)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getRegionOfInterestBorderThickness;
@@ -1055,6 +1267,21 @@ namespace Tellalix.MeterReading {
 						return JNIEnv.CallFloatMethod (Handle, id_getRegionOfInterestBorderThickness);
 					else
 						return JNIEnv.CallNonvirtualFloatMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getRegionOfInterestBorderThickness", "()F"));
+				} finally {
+				}
+			}
+			[Register ("setRegionOfInterestBorderThickness", "(F)V", "GetSetRegionOfInterestBorderThickness_FHandler")]
+			set {
+				if (id_setRegionOfInterestBorderThickness_F == IntPtr.Zero)
+					id_setRegionOfInterestBorderThickness_F = JNIEnv.GetMethodID (class_ref, "setRegionOfInterestBorderThickness", "(F)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setRegionOfInterestBorderThickness_F, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRegionOfInterestBorderThickness", "(F)V"), __args);
 				} finally {
 				}
 			}
@@ -1127,6 +1354,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setResultsOverlayVisible", "(Z)V", "GetSetResultsOverlayVisible_ZHandler")]
+			set {
+				if (id_setResultsOverlayVisible_Z == IntPtr.Zero)
+					id_setResultsOverlayVisible_Z = JNIEnv.GetMethodID (class_ref, "setResultsOverlayVisible", "(Z)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setResultsOverlayVisible_Z, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setResultsOverlayVisible", "(Z)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getShowRegionOfInterest;
@@ -1178,6 +1420,21 @@ namespace Tellalix.MeterReading {
 						return JNIEnv.CallBooleanMethod (Handle, id_getShowRegionOfInterest);
 					else
 						return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getShowRegionOfInterest", "()Z"));
+				} finally {
+				}
+			}
+			[Register ("setShowRegionOfInterest", "(Z)V", "GetSetShowRegionOfInterest_ZHandler")]
+			set {
+				if (id_setShowRegionOfInterest_Z == IntPtr.Zero)
+					id_setShowRegionOfInterest_Z = JNIEnv.GetMethodID (class_ref, "setShowRegionOfInterest", "(Z)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setShowRegionOfInterest_Z, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setShowRegionOfInterest", "(Z)V"), __args);
 				} finally {
 				}
 			}
@@ -1236,6 +1493,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setTimeout", "(D)V", "GetSetTimeout_DHandler")]
+			set {
+				if (id_setTimeout_D == IntPtr.Zero)
+					id_setTimeout_D = JNIEnv.GetMethodID (class_ref, "setTimeout", "(D)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setTimeout_D, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTimeout", "(D)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getTimeoutAfterLastDetection;
@@ -1290,6 +1562,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setTimeoutAfterLastDetection", "(D)V", "GetSetTimeoutAfterLastDetection_DHandler")]
+			set {
+				if (id_setTimeoutAfterLastDetection_D == IntPtr.Zero)
+					id_setTimeoutAfterLastDetection_D = JNIEnv.GetMethodID (class_ref, "setTimeoutAfterLastDetection", "(D)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setTimeoutAfterLastDetection_D, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTimeoutAfterLastDetection", "(D)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getTimeoutUnreadableCounter;
@@ -1341,6 +1628,21 @@ namespace Tellalix.MeterReading {
 						return JNIEnv.CallDoubleMethod (Handle, id_getTimeoutUnreadableCounter);
 					else
 						return JNIEnv.CallNonvirtualDoubleMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getTimeoutUnreadableCounter", "()D"));
+				} finally {
+				}
+			}
+			[Register ("setTimeoutUnreadableCounter", "(D)V", "GetSetTimeoutUnreadableCounter_DHandler")]
+			set {
+				if (id_setTimeoutUnreadableCounter_D == IntPtr.Zero)
+					id_setTimeoutUnreadableCounter_D = JNIEnv.GetMethodID (class_ref, "setTimeoutUnreadableCounter", "(D)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setTimeoutUnreadableCounter_D, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTimeoutUnreadableCounter", "(D)V"), __args);
 				} finally {
 				}
 			}
@@ -1399,6 +1701,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setTorchOn", "(Z)V", "GetSetTorchOn_ZHandler")]
+			set {
+				if (id_setTorchOn_Z == IntPtr.Zero)
+					id_setTorchOn_Z = JNIEnv.GetMethodID (class_ref, "setTorchOn", "(Z)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setTorchOn_Z, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTorchOn", "(Z)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getZoom;
@@ -1453,6 +1770,21 @@ namespace Tellalix.MeterReading {
 				} finally {
 				}
 			}
+			[Register ("setZoom", "(D)V", "GetSetZoom_DHandler")]
+			set {
+				if (id_setZoom_D == IntPtr.Zero)
+					id_setZoom_D = JNIEnv.GetMethodID (class_ref, "setZoom", "(D)V");
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setZoom_D, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setZoom", "(D)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_animateCapture_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_;
@@ -1481,6 +1813,22 @@ namespace Tellalix.MeterReading {
 		/// no matching managed method body in this type.
 		/// </summary>
 		static IntPtr id_animateCapture_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_;
+		[Register ("animateCapture", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V", "GetAnimateCapture_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_Handler")]
+		public virtual unsafe void AnimateCapture (global::Tellalix.MeterReading.MeterReadingFragment.CaptureAnimation animation)
+		{
+			if (id_animateCapture_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_ == IntPtr.Zero)
+				id_animateCapture_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_ = JNIEnv.GetMethodID (class_ref, "animateCapture", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V");
+			try {
+				JValue* __args = stackalloc JValue [1];
+				__args [0] = new JValue (animation);
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_animateCapture_Lcom_tellalix_meterreading_MeterReadingFragment_CaptureAnimation_, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "animateCapture", "(Lcom/tellalix/meterreading/MeterReadingFragment$CaptureAnimation;)V"), __args);
+			} finally {
+			}
+		}
 
 		static Delegate cb_disableAutoFocus;
 #pragma warning disable 0169
@@ -1609,6 +1957,22 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		static IntPtr id_setRegionOfInterestColor_I;
+		[Register ("setRegionOfInterestColor", "(I)V", "GetSetRegionOfInterestColor_IHandler")]
+		public virtual unsafe void SetRegionOfInterestColor (int p0)
+		{
+			if (id_setRegionOfInterestColor_I == IntPtr.Zero)
+				id_setRegionOfInterestColor_I = JNIEnv.GetMethodID (class_ref, "setRegionOfInterestColor", "(I)V");
+			try {
+				JValue* __args = stackalloc JValue [1];
+				__args [0] = new JValue (p0);
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setRegionOfInterestColor_I, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRegionOfInterestColor", "(I)V"), __args);
+			} finally {
+			}
+		}
 
 		static Delegate cb_setRegionOfInterestInsets_Landroid_graphics_Rect_;
 #pragma warning disable 0169
@@ -1633,6 +1997,24 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		static IntPtr id_setRegionOfInterestInsets_Landroid_graphics_Rect_;
+		[Register ("setRegionOfInterestInsets", "(Landroid/graphics/Rect;)Z", "GetSetRegionOfInterestInsets_Landroid_graphics_Rect_Handler")]
+		public virtual unsafe bool SetRegionOfInterestInsets (global::Android.Graphics.Rect roiInsets)
+		{
+			if (id_setRegionOfInterestInsets_Landroid_graphics_Rect_ == IntPtr.Zero)
+				id_setRegionOfInterestInsets_Landroid_graphics_Rect_ = JNIEnv.GetMethodID (class_ref, "setRegionOfInterestInsets", "(Landroid/graphics/Rect;)Z");
+			try {
+				JValue* __args = stackalloc JValue [1];
+				__args [0] = new JValue (roiInsets);
+
+				bool __ret;
+				if (GetType () == ThresholdType)
+					__ret = JNIEnv.CallBooleanMethod  (Handle, id_setRegionOfInterestInsets_Landroid_graphics_Rect_, __args);
+				else
+					__ret = JNIEnv.CallNonvirtualBooleanMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRegionOfInterestInsets", "(Landroid/graphics/Rect;)Z"), __args);
+				return __ret;
+			} finally {
+			}
+		}
 
 		static Delegate cb_setRegionOfInterestRelativeInsets_Landroid_graphics_RectF_;
 #pragma warning disable 0169
@@ -1656,6 +2038,24 @@ namespace Tellalix.MeterReading {
 #pragma warning restore 0169
 
 		static IntPtr id_setRegionOfInterestRelativeInsets_Landroid_graphics_RectF_;
+		[Register ("setRegionOfInterestRelativeInsets", "(Landroid/graphics/RectF;)Z", "GetSetRegionOfInterestRelativeInsets_Landroid_graphics_RectF_Handler")]
+		public virtual unsafe bool SetRegionOfInterestRelativeInsets (global::Android.Graphics.RectF roiInsets)
+		{
+			if (id_setRegionOfInterestRelativeInsets_Landroid_graphics_RectF_ == IntPtr.Zero)
+				id_setRegionOfInterestRelativeInsets_Landroid_graphics_RectF_ = JNIEnv.GetMethodID (class_ref, "setRegionOfInterestRelativeInsets", "(Landroid/graphics/RectF;)Z");
+			try {
+				JValue* __args = stackalloc JValue [1];
+				__args [0] = new JValue (roiInsets);
+
+				bool __ret;
+				if (GetType () == ThresholdType)
+					__ret = JNIEnv.CallBooleanMethod  (Handle, id_setRegionOfInterestRelativeInsets_Landroid_graphics_RectF_, __args);
+				else
+					__ret = JNIEnv.CallNonvirtualBooleanMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRegionOfInterestRelativeInsets", "(Landroid/graphics/RectF;)Z"), __args);
+				return __ret;
+			} finally {
+			}
+		}
 
 		/// <summary>
 		/// Binding for the Java enum MeterReadingFragment$CaptureAnimation, with the constants

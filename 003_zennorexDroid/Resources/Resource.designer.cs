@@ -523,6 +523,12 @@ namespace zennorex.Droid
 			public const int viewpager = 0x7F06016D;
 			public const int webview = 0x7F06016E;
 			public const int white_numbers_button = 0x7F06016F;
+			public const int action_apps = 0x7F060170;
+			public const int action_offers = 0x7F060171;
+			public const int map_container = 0x7F060172;
+			public const int bottom_sheet = 0x7F060173;
+			public const int poi_header = 0x7F060174;
+			public const int search_button = 0x7F060175;
 		}
 		public partial class Layout
 		{
@@ -613,6 +619,9 @@ namespace zennorex.Droid
 			public const int section_move_bank = 0x7F070054;
 			public const int section_move_dates = 0x7F070055;
 			public const int user_profile = 0x7F070056;
+			public const int activity_on_the_road = 0x7F070057;
+			public const int filter_search_sheet = 0x7F070058;
+			public const int fragment_start = 0x7F070059;
 		}
 		public partial class Menu
 		{
@@ -623,6 +632,8 @@ namespace zennorex.Droid
 			public const int calendar_options_menu = 0x7F080004;
 			public const int menu_bottom_leisure = 0x7F080005;
 			public const int menu_detail_fragment = 0x7F080006;
+			public const int bottombar_offers = 0x7F080007;
+			public const int menu_bottom_ontheroad = 0x7F080008;
 		}
 		public partial class String
 		{

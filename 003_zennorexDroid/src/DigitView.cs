@@ -176,6 +176,33 @@ namespace zennorex.Droid
         }
 
         /// <summary>
+        /// Replaces any existing boxes with one box per digit, laid out left to right, and shows
+        /// the current text in them. The boxes sit side by side without an extra gap, since the
+        /// view has no notion of fraction digits.
+        /// </summary>
+        private void CreateDigits ()
+        {
+            if (singleDigits != null)
+            {
+                foreach (var old in singleDigits)
+                {
+                    RemoveView (old);
+                }
+            }
+
+            singleDigits = new List<SingleDigitView> ();
+            for (int i = 0; i < digits; i++)
+            {
+                var digitView = CreateSingleDigitView (i, false);
+                singleDigits.Add (digitView);
+                AddView (digitView);
+            }
+
+            UpdateFocus (editText.HasFocus);
+            UpdateSingleDigits ();
+        }
+
+        /// <summary>
         /// Right-aligns the text into the boxes and pads with leading zeros. Padding zeros are
         /// drawn light grey and typed digits darker. For example, with 5 boxes and "42" you get
         /// 00042, with the first three grey.

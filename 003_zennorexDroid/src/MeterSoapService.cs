@@ -3,6 +3,8 @@ using System.Threading.Tasks;
 using zennorex.Core;
 using zennorex.Droid.Services.SoapRequests;
 using zennorex.Droid.ReadMeterData_Sync_Out;
+using MeterData = zennorex.Droid.ReadMeterData_Sync_Out.MeterData;
+using Register = zennorex.Droid.ReadMeterData_Sync_Out.Register;
 
 namespace zennorex.Droid
 {

@@ -19,6 +19,7 @@ using zennorex.Droid.Util;
 using Xamarin.Forms;
 using Resource = zennorex.Droid.Resource;
 using View = Android.Views.View;
+using Theme = zennorex.Core.Theme;
 
 namespace zennorex.Droid
 {
@@ -44,7 +45,7 @@ namespace zennorex.Droid
         /// </summary>
         private async Task LoadModel()
         {
-            ShowNonModalLoading();
+            ShowNonModalLoading(true);
 
             try
             {
@@ -111,7 +112,7 @@ namespace zennorex.Droid
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            ShowNonModalLoading();
+            ShowNonModalLoading(true);
 
             await LoadModel();
         }
@@ -202,7 +203,7 @@ namespace zennorex.Droid
                     var time = new TimeSpan(8, 0, 0);
                     fireTime = fireTime.Date + time;
 
-                    LocalNotifications.LocalNotifications.SendLocalNotification(Activity, MoveResources.ReminderHead, MoveResources.ReminderText, fireTime, LocalNotificationType.Moving);
+                    LocalNotifications.LocalNotifications.SendLocalNotification(Activity, MoveResources.ReminderHead, MoveResources.ReminderText, fireTime, LocalNotificationType.Moving, "");
                 }
 
                 // On success the form is swapped for the thank-you view and the draft is deleted,

@@ -3,6 +3,7 @@ using Android.Views;
 using zennorex.Core;
 using zennorex.Core.Resources;
 using zennorex.Core.Theme;
+using Theme = zennorex.Core.Theme;
 using Resource = zennorex.Droid.Resource;
 
 namespace zennorex.Droid

@@ -4,6 +4,7 @@ using Android.Widget;
 using zennorex.Core.Resources;
 using Resource = zennorex.Droid.Resource;
 using zennorex.Core.Theme;
+using Theme = zennorex.Core.Theme;
 
 namespace zennorex.Droid
 {

@@ -5,6 +5,7 @@ using Android.Widget;
 using zennorex.Core;
 using zennorex.Core.Resources;
 using zennorex.Core.Theme;
+using Theme = zennorex.Core.Theme;
 using Resource = zennorex.Droid.Resource;
 
 namespace zennorex.Droid

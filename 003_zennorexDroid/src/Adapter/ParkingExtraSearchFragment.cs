@@ -11,6 +11,7 @@ using zennorex.Core.Theme;
 using zennorex.Droid.Ui.OnTheRoad.Adapter;
 using Xamarin.Forms;
 using R = zennorex.Droid.Resource.Layout;
+using View = Android.Views.View;
 
 namespace zennorex.Droid.Adapter
 {

@@ -8,6 +8,7 @@ using zennorex.Droid.Ui.Base;
 using zennorex.Droid.Util;
 using Xamarin.Forms;
 using R = zennorex.Droid.Resource.Layout;
+using View = Android.Views.View;
 
 namespace zennorex.Droid.Apps
 {

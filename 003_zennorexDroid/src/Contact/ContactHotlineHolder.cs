@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using zennorex.Core;
 using zennorex.Core.Theme;
 using zennorex.Core.Resources;
+using View = Android.Views.View;
 
 namespace zennorex.Droid.Contact
 {

@@ -6,6 +6,7 @@ using zennorex.Core;
 using zennorex.Core.Theme;
 using zennorex.Core.Resources;
 using zennorex.Droid.Util;
+using View = Android.Views.View;
 
 namespace zennorex.Droid.Contact
 {
@@ -70,19 +71,19 @@ namespace zennorex.Droid.Contact
 
             switch (type)
             {
-                case (int)ContactViewHolderType.ButtonHelp: //Hilfe Hotline
+                case ContactAdapter.HELP: //Hilfe Hotline
                     text.Text = ContactResources.HelpText;
                     button.Text = ContactResources.HelpButton;
                     url = Constants.CONTACT_HELP_URL;
                     analytics = ButtonName.Hilfe.ToString();
                     break;
-                case (int)ContactViewHolderType.ButtonContactform:
+                case ContactAdapter.FORM:
                     text.Text = ContactResources.ContactFormText;
                     button.Text = ContactResources.ContactFormButton;
                     url = Constants.CONTACT_FORM_URL;
                     analytics = ButtonName.Kontaktformular.ToString();
                     break;
-                case (int)ContactViewHolderType.ButtonOntheroad:
+                case ContactAdapter.EWELOCAL:
                     text.Text = ContactResources.SellalixLocalText;
                     button.Text = ContactResources.SellalixLocalButton;
                     url = "app:ontheroad";

@@ -1,6 +1,7 @@
 using Android.Views;
 using Xamarin.Forms;
 using zennorex.Core;
+using View = Android.Views.View;
 
 namespace zennorex.Droid.Contact
 {

@@ -10,6 +10,7 @@ using zennorex.Core.Services.AppsOffers;
 using zennorex.Droid.Ui.Base;
 using Xamarin.Forms;
 using R = zennorex.Droid.Resource.Layout;
+using View = Android.Views.View;
 
 namespace zennorex.Droid.Offers
 {

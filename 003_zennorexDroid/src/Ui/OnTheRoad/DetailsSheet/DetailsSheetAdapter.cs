@@ -96,7 +96,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
             if (GetItemViewType(position) == OPENING_HOURS) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_pen_icon);
             if (GetItemViewType(position) == PHONE_NUMBER) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_browser_icon);
             // Simple text and mobility info cells are bound without an icon.
-            if (GetItemViewType(position) == SIMPLE_TEXT) ((DetailsSheetSection)holder).Bind(cells[position]);
+            if (GetItemViewType(position) == SIMPLE_TEXT) ((DetailsSheetSection)holder).Bind(cells[position], 0);
             if (GetItemViewType(position) == START_APP_BUTTON) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_browser_icon);
             if (GetItemViewType(position) == WEB_BUTTON) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_browser_icon);
             if (GetItemViewType(position) == HOTSPOTINFO) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_info_icon);
@@ -104,7 +104,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
             if (GetItemViewType(position) == PARKING_HEIGHT) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_height_icon);
             if (GetItemViewType(position) == PARKING_LIT) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_lit_icon);
             if (GetItemViewType(position) == PARKING_PRICES) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_price_icon);
-            if (GetItemViewType(position) == MOBILITY_INFO) ((DetailsSheetSection)holder).Bind(cells[position]);
+            if (GetItemViewType(position) == MOBILITY_INFO) ((DetailsSheetSection)holder).Bind(cells[position], 0);
             if (GetItemViewType(position) == PARKING_LIVE_AVAIL) ((DetailsSheetSection)holder).Bind(cells[position], Resource.Drawable.sheet_count_icon);
             // A cell whose CellType is Parkopedia must also be a Parkopedia instance, or this cast
             // throws.

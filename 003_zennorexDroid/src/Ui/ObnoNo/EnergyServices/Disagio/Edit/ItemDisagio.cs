@@ -3,6 +3,7 @@ using Android.Support.V7.Widget;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
+using zennorex.Core;
 using zennorex.Core.Extensions;
 using zennorex.Core.Models.Disagio;
 using zennorex.Core.Resources;
