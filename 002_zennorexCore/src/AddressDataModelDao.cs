@@ -6,6 +6,8 @@ using SQLiteNetExtensions;
 using SQLiteNetExtensions.Extensions;
 using System.Linq.Expressions;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.AddressDataModelDao))]
+
 namespace zennorex.Core
 {
     public class AddressDataModelDao : AbstractDao, IAddressDataModelDao

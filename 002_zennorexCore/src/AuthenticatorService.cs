@@ -14,6 +14,8 @@ using zennorex.Core.Extensions;
 using zennorex.Core.Resources;
 using zennorex.Core.Services.RegionService;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.AuthenticatorService))]
+
 namespace zennorex.Core
 {
     public class AuthenticatorService : IAuthenticatorService

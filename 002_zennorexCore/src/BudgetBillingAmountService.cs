@@ -2,6 +2,8 @@ using System.Threading.Tasks;
 using zennorex.Core.Models.Disagio;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.BudgetBillingAmountService))]
+
 namespace zennorex.Core
 {
     public class BudgetBillingAmountService : IBudgetBillingAmountService

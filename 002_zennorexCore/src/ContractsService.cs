@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using Xamarin.Auth;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.ContractsService))]
+
 namespace zennorex.Core
 {
     /// <summary>

@@ -4,6 +4,8 @@ using SQLiteNetExtensions;
 using SQLiteNetExtensions.Extensions;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.CounterDataModelDao))]
+
 namespace zennorex.Core
 {
     public class CounterDataModelDao : AbstractDao, ICounterDataModelDao

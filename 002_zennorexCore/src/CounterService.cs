@@ -2,6 +2,8 @@ using System;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.CounterService))]
+
 namespace zennorex.Core
 {
     public class CounterService : ReadContractsAsyncService, ICounterService

@@ -5,6 +5,8 @@ using Xamarin.Forms;
 using zennorex.Core.Common;
 using System.Linq;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.CustomerDao))]
+
 namespace zennorex.Core
 {
 	/// <summary>

@@ -2,6 +2,8 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.CustomerService))]
+
 namespace zennorex.Core
 {
     /// <summary>

@@ -1,3 +1,5 @@
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.DatabaseAccess))]
+
 namespace zennorex.Core
 {
 	using System;

@@ -1,6 +1,8 @@
 using System;
 using System.Globalization;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.DateToStringConverter))]
+
 namespace zennorex.Core
 {
 	public class DateToStringConverter : IValueConverter

@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using zennorex.Core.Models.Disagio;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.DisagioService))]
+
 namespace zennorex.Core
 {
 	/// <summary>

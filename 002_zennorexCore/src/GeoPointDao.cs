@@ -4,6 +4,8 @@ using SQLiteNetExtensionsAsync.Extensions;
 using System.Collections.Generic;
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.GeoPointDao))]
+
 namespace zennorex.Core
 {
     /// <summary>

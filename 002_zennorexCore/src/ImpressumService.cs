@@ -5,6 +5,8 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Plugin.Settings;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.ImpressumService))]
+
 namespace zennorex.Core
 {
 	/// <summary>

@@ -5,6 +5,8 @@ using System;
 using Newtonsoft.Json;
 using zennorex.Core.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.MailService))]
+
 namespace zennorex.Core
 {
     public class MailService : RestService, IMailService

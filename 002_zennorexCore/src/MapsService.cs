@@ -1,3 +1,5 @@
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.MapsService))]
+
 namespace zennorex.Core
 {
 	using Services.CDPServices.RestModel;

@@ -5,6 +5,8 @@ using Newtonsoft.Json;
 using zennorex.Core.Resources;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.MeterService))]
+
 namespace zennorex.Core
 {
     /// <summary>

@@ -3,6 +3,8 @@ using SQLite.Net;
 using SQLiteNetExtensions.Extensions;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.MovingDataModelDao))]
+
 namespace zennorex.Core
 {
 	/// <summary>

@@ -9,6 +9,8 @@ using zennorex.Core.Resources;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.MovingService))]
+
 namespace zennorex.Core {
 	public class MovingService : IMovingService {
 		public MovingService () {

@@ -3,6 +3,8 @@ using SQLite.Net;
 using zennorex.Core.Models.Notification;
 using System.Linq;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.NotificationModelDao))]
+
 namespace zennorex.Core
 {
 	public class NotificationModelDao : AbstractDao, INotificationModelDao

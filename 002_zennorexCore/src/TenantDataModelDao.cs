@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using SQLite.Net;
 using SQLiteNetExtensions.Extensions;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.TenantDataModelDao))]
+
 namespace zennorex.Core
 {
 	public class TenantDataModelDao : AbstractDao, ITenantDataModelDao

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Android.App;
 using zennorex.Core;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.AnalyticsService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

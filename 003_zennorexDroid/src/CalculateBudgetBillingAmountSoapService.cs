@@ -9,6 +9,8 @@ using StatusResponseStatus = zennorex.Core.SoapResponse.StatusResponseStatus;
 using Constants = zennorex.Core.Constants;
 using CalculateBudgetBillingAmountSoapResponse = zennorex.Droid.CalculateBudgetBillingAmount_Sync_Out.CalculateBudgetBillingAmountResponse;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.CalculateBudgetBillingAmountSoapService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

@@ -8,6 +8,8 @@ using Constants = zennorex.Core.Constants;
 using PrinefenSoapResponse = zennorex.Core.SoapResponse;
 using ChangeBudgetBillingAmountSoapResponse = zennorex.Droid.ChangeBudgetBillingAmount_Sync_Out.StatusResponse;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.ChangeBudgetBillingAmountSoapService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

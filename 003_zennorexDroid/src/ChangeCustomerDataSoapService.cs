@@ -7,6 +7,8 @@ using Constants = zennorex.Core.Constants;
 using PrinefenSoapResponse = zennorex.Core.SoapResponse;
 using ChangeCustomerDataSoapResponse = zennorex.Droid.ChangeCustomerData_Sync_Out.StatusResponse;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.ChangeCustomerDataSoapService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

@@ -9,6 +9,8 @@ using PrinefenSoapResponse = zennorex.Core.SoapResponse;
 using ChangeMeterDataRequest = zennorex.Droid.ChangeMeterData_Sync_Out.ChangeMeterDataRequest;
 using ChangeMeterDataSoapResponse = zennorex.Droid.ChangeMeterData_Sync_Out.StatusResponse;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.ChangeMeterDataSoapService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

@@ -7,6 +7,8 @@ using zennorex.Droid.ReadContractsData_Sync_Out;
 using zennorex.Droid.Services.SoapRequests;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.ContractsSoapService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

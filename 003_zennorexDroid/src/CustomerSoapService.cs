@@ -4,6 +4,8 @@ using zennorex.Core;
 using zennorex.Droid.ReadCustomerData_Sync_Out;
 using zennorex.Droid.Services.SoapRequests;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.CustomerSoapService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.MapAdapterService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

@@ -6,6 +6,8 @@ using zennorex.Droid.ReadMeterData_Sync_Out;
 using MeterData = zennorex.Droid.ReadMeterData_Sync_Out.MeterData;
 using Register = zennorex.Droid.ReadMeterData_Sync_Out.Register;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.MeterSoapService))]
+
 namespace zennorex.Droid
 {
     public class MeterSoapService : AbstractSoapService, IMeterSoapService

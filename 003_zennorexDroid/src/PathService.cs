@@ -3,6 +3,8 @@ using System.IO;
 using SQLitePCL;
 using zennorex.Core;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.PathService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

@@ -8,6 +8,8 @@ using Constants = zennorex.Core.Constants;
 using PrinefenSoapResponse = zennorex.Core.SoapResponse;
 using ReadBudgetBillingAmountSoapResponse = zennorex.Droid.ReadBudgetBillingAmount_Sync_Out.ReadBudgetBillingAmountResponse;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.ReadBudgetBillingAmountSoapService))]
+
 namespace zennorex.Droid
 {
     /// <summary>

@@ -1,6 +1,8 @@
 using SQLite.Net.Platform.XamarinAndroid;
 using zennorex.Core;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Droid.Database.SQLitePlatformInstance))]
+
 namespace zennorex.Droid.Database
 {
     /// <summary>

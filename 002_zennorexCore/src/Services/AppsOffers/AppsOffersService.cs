@@ -6,6 +6,8 @@ using Xamarin.Forms;
 using zennorex.Core.Services.DynamicImageService;
 using zennorex.Core.Services.DynamicImageService.Model;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.AppsOffers.AppsOffersService))]
+
 namespace zennorex.Core.Services.AppsOffers
 {
     public class AppsOffersService : IAppsOffersService

@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using zennorex.Core.Services.CDPServices.RestModel;
 using System.Collections.Generic;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.CDPServices.CDPService))]
+
 namespace zennorex.Core.Services.CDPServices
 {
     public class CDPService : RestService, ICDPService

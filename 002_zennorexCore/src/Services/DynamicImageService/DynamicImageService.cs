@@ -12,6 +12,8 @@ using Newtonsoft.Json.Linq;
 using zennorex.Core.Services.DynamicImageService.Model;
 using zennorex.Core.Services.ImageService.Model;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.DynamicImageService.DynamicImageService))]
+
 namespace zennorex.Core.Services.DynamicImageService {
   /// <summary>
   /// Both public calls load the feed again, so each may post a request and, on new content, clear

@@ -9,6 +9,8 @@ using zennorex.Core.Resources;
 using zennorex.Core.Models.Notification;
 using zennorex.Core.Services.GarbageService.Rest.Model;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.GarbageService.GarbageService))]
+
 namespace zennorex.Core.Services.GarbageService
 {
     public class GarbageService : RestService, IGarbageService

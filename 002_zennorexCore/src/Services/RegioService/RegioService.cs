@@ -6,6 +6,8 @@ using zennorex.Core.Model;
 using zennorex.Core.Model.Regio;
 using zennorex.Core.Services.RegioService.RestModel;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.RegioService.RegioService))]
+
 namespace zennorex.Core.Services.RegioService
 {
     public class RegioService : IRegioService

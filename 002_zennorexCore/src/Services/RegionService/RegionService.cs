@@ -13,6 +13,8 @@ using System.Text.RegularExpressions;
 using zennorex.Core.Common;
 using static zennorex.Core.Analytics.Constants;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.RegionService.RegionService))]
+
 namespace zennorex.Core.Services.RegionService
 {
     /// <summary>

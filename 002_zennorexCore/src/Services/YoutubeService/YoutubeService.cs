@@ -6,6 +6,8 @@ using Newtonsoft.Json;
 using System.Threading.Tasks;
 using PCLCrypto;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.YoutubeService.YoutubeService))]
+
 namespace zennorex.Core.Services.YoutubeService
 {
     public class YoutubeService : IYoutubeService

@@ -3,6 +3,8 @@ using SQLiteNetExtensions.Extensions;
 using zennorex.Core.Model.Garbage;
 using System.Linq.Expressions;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.Database.Dao.GarbageDao))]
+
 namespace zennorex.Core.Services.Database.Dao
 {
     /// <summary>

@@ -7,6 +7,8 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 
+[assembly: Xamarin.Forms.Dependency(typeof(zennorex.Core.Services.Database.Dao.RegionDao))]
+
 namespace zennorex.Core.Services.Database.Dao
 {
     /// <summary>
