@@ -47,6 +47,7 @@ namespace zennorex.Core
         public static readonly string ChargePoints_URL = BACKEND_URL + "chargepoints";
         public static readonly string DynamicContentUrl = BACKEND_URL + "content";
         public static readonly string ImpressumRestUrl = BACKEND_URL + "imprint";
+        public static readonly string YOUTUBE_API_URL = BACKEND_URL + "youtube/v3/";
         public static readonly string REFERER = BACKEND_URL;
 
         // Parking spaces

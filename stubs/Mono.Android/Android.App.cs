@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.App (not served by any registry): activities, fragments, dialogs, services, alarms and notifications keep plain state the host can read and drive.
+// Stand-in for Mono.Android's Android.App (not served by any registry): activities and fragments run their lifecycle as the host (AndroidHost) drives it; dialogs, services, alarms and notifications keep plain state the host can read and drive.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,6 +42,7 @@ namespace Android.App
         public Application() { Adopt(); }
         public Application(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { Adopt(); }
         void Adopt() { if (current == null || current.GetType() == typeof(Application)) current = this; }
+        internal static void SetCurrent(Application app) => current = app;
         public override Context ApplicationContext => this;
         public virtual void OnCreate() { }
         public virtual void OnTerminate() { }
@@ -100,6 +101,22 @@ namespace Android.App
         /// <summary>Permissions the user has granted (shared by the whole app).</summary>
         public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
 
+        /// <summary>Where the host has moved the activity: 0 not created or destroyed, 1 in OnCreate, 2 created, 3 started, 4 resumed.</summary>
+        public int LifecycleState { get; private set; }
+        /// <summary>Hands the result to whoever started this activity for a result (set by the host).</summary>
+        internal Action<Result, Intent> ResultTo;
+        void Tell(Action<Application.IActivityLifecycleCallbacks> a) { if (Application != null) foreach (var c in Application.ActivityLifecycleCallbacks.ToList()) a(c); }
+        void Move(int state) { LifecycleState = state; DispatchFragments(state); }
+        /// <summary>Host hook: brings the activity's fragments to its state (a subclass adds its own managers).</summary>
+        protected virtual void DispatchFragments(int state) => fragmentManager?.MoveAll(state);
+        internal void PerformCreate() { LifecycleState = 1; OnCreate(null); Tell(c => c.OnActivityCreated(this, null)); Move(2); }
+        internal void PerformStart(bool restart) { if (restart) OnRestart(); OnStart(); Tell(c => c.OnActivityStarted(this)); Move(3); }
+        internal void PerformPostCreate() => OnPostCreate(null);
+        internal void PerformResume() { OnResume(); Tell(c => c.OnActivityResumed(this)); Move(4); }
+        internal void PerformPause() { Move(3); OnPause(); Tell(c => c.OnActivityPaused(this)); }
+        internal void PerformStop() { Move(2); OnStop(); Tell(c => c.OnActivityStopped(this)); }
+        internal void PerformDestroy() { Move(0); OnDestroy(); IsDestroyed = true; Tell(c => c.OnActivityDestroyed(this)); }
+
         public virtual void SetContentView(int layoutResID)
         {
             ContentLayoutId = layoutResID;
@@ -117,8 +134,9 @@ namespace Android.App
         public virtual View FindViewById(int id) => ContentRoot?.FindViewById(id);
 
         public override void StartActivity(Intent intent) => base.StartActivity(intent);
-        public virtual void StartActivityForResult(Intent intent, int requestCode) { ResultRequests[intent] = requestCode; base.StartActivity(intent); }
-        public virtual void Finish() => IsFinishing = true;
+        public virtual void StartActivityForResult(Intent intent, int requestCode) { ResultRequests[intent] = requestCode; Start(intent, (r, d) => OnActivityResult(requestCode, r, d)); }
+        /// <summary>Marks the activity finishing; the host takes it down on the UI thread (and hands its result back).</summary>
+        public virtual void Finish() { if (!IsFinishing) { IsFinishing = true; AndroidHost.FinishRequested(this); } }
         public virtual void OnBackPressed() { if (FragmentManager.BackStackEntryCount > 0) FragmentManager.PopBackStack(); else Finish(); }
         /// <summary>Runs on the UI thread: now when called there, else queued on the main looper.</summary>
         public void RunOnUiThread(Action action) { if (Looper.MainLooper.IsCurrentThread) action(); else new Handler(Looper.MainLooper).Post(action); }
@@ -149,7 +167,9 @@ namespace Android.App
 
     public class Fragment : Java.Lang.Object
     {
-        FragmentManager childManager;
+        internal FragmentManager childManager;
+        /// <summary>0 not created, 1 created, 2 view and activity created, 3 started, 4 resumed.</summary>
+        internal int State;
         public Fragment() { }
         public Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Activity Activity { get; internal set; }
@@ -179,7 +199,7 @@ namespace Android.App
         public void RequestPermissions(string[] permissions, int requestCode) => PermissionRequests.Add(new KeyValuePair<int, string[]>(requestCode, permissions));
         public bool ShouldShowRequestPermissionRationale(string permission) => Activity?.ShouldShowRequestPermissionRationale(permission) ?? false;
         public virtual void StartActivity(Intent intent) => (Activity ?? Android.App.Application.Context).StartActivity(intent);
-        public virtual void StartActivityForResult(Intent intent, int requestCode) { ResultRequests[intent] = requestCode; (Activity ?? Android.App.Application.Context).StartActivity(intent); }
+        public virtual void StartActivityForResult(Intent intent, int requestCode) { ResultRequests[intent] = requestCode; (Activity ?? Android.App.Application.Context).Start(intent, (r, d) => OnActivityResult(requestCode, r, d)); }
 
         public virtual void OnAttach(Activity activity) { }
         public virtual void OnAttach(Context context) { }
@@ -205,8 +225,8 @@ namespace Android.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
     }
 
-    /// <summary>The fragments of an activity (or of a parent fragment): committed transactions change the added list and the back stack.
-    /// <see cref="Applied"/> lets the host run the fragment lifecycle for each applied operation.</summary>
+    /// <summary>The fragments of an activity (or of a parent fragment): committed transactions change the added list and the back stack,
+    /// and each added fragment follows its host's lifecycle (an added one is brought to the host's state, a removed one taken down).</summary>
     public class FragmentManager : Java.Lang.Object
     {
         public FragmentManager(Activity activity, Fragment parent) { Activity = activity; Parent = parent; }
@@ -216,8 +236,6 @@ namespace Android.App
         public readonly List<FragmentTransaction> BackStack = new List<FragmentTransaction>();
         public IList<Fragment> Fragments => Added.ToList();
         public int BackStackEntryCount => BackStack.Count;
-        /// <summary>Host hook: runs after each operation is applied.</summary>
-        public static Action<FragmentManager, FragmentTransaction.Op> Applied;
         public virtual FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentByTag(string tag) => Added.LastOrDefault(f => f.Tag == tag && tag != null);
         public T FindFragmentByTag<T>(string tag) where T : Fragment => FindFragmentByTag(tag) as T;
@@ -229,17 +247,51 @@ namespace Android.App
             var t = BackStack[BackStack.Count - 1]; BackStack.RemoveAt(BackStack.Count - 1);
             for (int i = t.Ops.Count - 1; i >= 0; i--) Apply(t.Ops[i].Reverse());
         }
+        int HostState => Parent != null ? Parent.State : Activity?.LifecycleState ?? 0;
         internal void Apply(FragmentTransaction.Op op)
         {
             var f = op.Fragment;
             switch (op.Kind)
             {
-                case "add": f.FragmentManager = this; f.Activity = Activity; f.ParentFragment = Parent; f.Id = op.ContainerId; f.Tag = op.Tag ?? f.Tag; f.IsHidden = false; f.IsRemoving = false; if (!Added.Contains(f)) Added.Add(f); break;
-                case "remove": f.IsRemoving = true; Added.Remove(f); break;
-                case "show": f.IsHidden = false; break;
-                case "hide": f.IsHidden = true; break;
+                case "add": f.FragmentManager = this; f.Activity = Activity; f.ParentFragment = Parent; f.Id = op.ContainerId; f.Tag = op.Tag ?? f.Tag; f.IsHidden = false; f.IsRemoving = false; if (!Added.Contains(f)) Added.Add(f); Move(f, HostState); break;
+                case "remove": f.IsRemoving = true; Added.Remove(f); Move(f, 0); f.FragmentManager = null; break;
+                default: f.IsHidden = op.Kind == "hide"; if (f.View != null) f.View.Visibility = f.IsHidden ? ViewStates.Gone : ViewStates.Visible; f.OnHiddenChanged(f.IsHidden); break;
             }
-            Applied?.Invoke(this, op);
+        }
+        internal void MoveAll(int state) { foreach (var f in Added.ToList()) Move(f, state); }
+        /// <summary>Runs the fragment's lifecycle calls up or down to the state (as Android's moveToState); child fragments follow.</summary>
+        void Move(Fragment f, int to)
+        {
+            int from = f.State;
+            if (from > to) f.childManager?.MoveAll(to);
+            while (f.State < to) switch (++f.State)
+            {
+                case 1: f.OnAttach(Activity); f.OnAttach((Context)Activity); f.OnCreate(null); break;
+                case 2:
+                    var d = f as DialogFragment;
+                    if (d != null) d.Dialog = d.OnCreateDialog(null);
+                    var host = f.Id == 0 || d != null ? null : Parent != null ? Parent.View : Activity?.ContentRoot;
+                    var container = host?.FindViewById(f.Id) as ViewGroup;
+                    if (host != null && container == null) throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + f.Id.ToString("x") + " for fragment " + f.GetType().Name);
+                    f.View = f.OnCreateView(Activity.LayoutInflater, container, null);
+                    if (f.View != null)
+                    {
+                        if (d?.Dialog != null) d.Dialog.SetContentView(f.View); else container?.AddView(f.View);
+                        if (f.IsHidden) f.View.Visibility = ViewStates.Gone;
+                        f.OnViewCreated(f.View, null);
+                    }
+                    f.OnActivityCreated(null); break;
+                case 3: f.OnStart(); (f as DialogFragment)?.Dialog?.Show(); break;
+                case 4: f.OnResume(); f.IsResumed = true; break;
+            }
+            while (f.State > to) switch (f.State--)
+            {
+                case 4: f.IsResumed = false; f.OnPause(); break;
+                case 3: f.OnStop(); break;
+                case 2: (f as DialogFragment)?.Dialog?.Dismiss(); f.OnDestroyView(); f.View?.Parent?.RemoveView(f.View); f.View = null; break;
+                case 1: f.OnDestroy(); f.OnDetach(); f.Activity = null; break;
+            }
+            if (to > from) f.childManager?.MoveAll(to);
         }
     }
     public class FragmentTransaction : Java.Lang.Object
@@ -286,7 +338,7 @@ namespace Android.App
     {
         public DialogFragment() { }
         protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public Dialog Dialog { get; protected set; }
+        public Dialog Dialog { get; protected internal set; }
         public DialogFragmentStyle Style { get; private set; }
         public int ThemeResId { get; private set; }
         public void SetStyle(DialogFragmentStyle style, int theme) { Style = style; ThemeResId = theme; }

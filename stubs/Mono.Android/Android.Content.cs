@@ -1,7 +1,8 @@
-// Stand-in for Mono.Android's Android.Content (+ .PM) (not served by any registry): contexts, intents with extras in a Bundle, shared preferences, package info.
+// Stand-in for Mono.Android's Android.Content (+ .PM) (not served by any registry): contexts (starts go to the host), intents with extras in a Bundle, shared preferences (kept in files under a running host), package info.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Android.OS;
 using Android.Runtime;
 
@@ -53,11 +54,13 @@ namespace Android.Content
                 return SystemServices[name] = s;
             }
         }
-        public virtual void StartActivity(Intent intent) { lock (StartedActivities) StartedActivities.Add(intent); }
+        public virtual void StartActivity(Intent intent) => Start(intent, null);
+        /// <summary>Records the start; a running host opens the app's own activities (others are recorded only).</summary>
+        internal void Start(Intent intent, Action<Android.App.Result, Intent> resultTo) { lock (StartedActivities) StartedActivities.Add(intent); Android.App.AndroidHost.StartRequested(intent, resultTo); }
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
-        public virtual ComponentName StartService(Intent service) { lock (StartedServices) StartedServices.Add(service); return service.Component; }
-        public virtual bool StopService(Intent name) { lock (StoppedServices) StoppedServices.Add(name); return true; }
-        public virtual void SendBroadcast(Intent intent) { lock (SentBroadcasts) SentBroadcasts.Add(intent); }
+        public virtual ComponentName StartService(Intent service) { lock (StartedServices) StartedServices.Add(service); Android.App.AndroidHost.ServiceRequested(service, true); return service.Component; }
+        public virtual bool StopService(Intent name) { lock (StoppedServices) StoppedServices.Add(name); Android.App.AndroidHost.ServiceRequested(name, false); return true; }
+        public virtual void SendBroadcast(Intent intent) { lock (SentBroadcasts) SentBroadcasts.Add(intent); Android.App.AndroidHost.BroadcastSent(intent); }
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
     }
     public class ContextWrapper : Context
@@ -165,11 +168,32 @@ namespace Android.Content
         bool Commit();
         void Apply();
     }
-    /// <summary>Named preference stores kept in memory (a host may persist them; see the later host issue).</summary>
+    /// <summary>Named preference stores; with <see cref="Folder"/> set (by the host) each is read from and committed to
+    /// Folder/&lt;name&gt;.xml in Android's shared_prefs format, else kept in memory.</summary>
     public class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         static readonly Dictionary<string, SharedPreferences> stores = new Dictionary<string, SharedPreferences>();
-        public static SharedPreferences Get(string name) { lock (stores) { if (!stores.TryGetValue(name ?? "", out var s)) stores[name ?? ""] = s = new SharedPreferences(name); return s; } }
+        static string folder;
+        /// <summary>Setting it forgets the stores read so far, so they are read again from the new folder.</summary>
+        public static string Folder { get => folder; set { lock (stores) { folder = value; stores.Clear(); } } }
+        public static SharedPreferences Get(string name) { lock (stores) { if (!stores.TryGetValue(name ?? "", out var s)) { stores[name ?? ""] = s = new SharedPreferences(name); s.Load(); } return s; } }
+        string FilePath => folder == null ? null : Path.Combine(folder, (Name ?? "default") + ".xml");
+        void Load()
+        {
+            if (!File.Exists(FilePath)) return;
+            foreach (var e in System.Xml.Linq.XDocument.Load(FilePath).Root.Elements())
+            {
+                string k = (string)e.Attribute("name"), v = (string)e.Attribute("value");
+                Values[k] = e.Name.LocalName == "int" ? int.Parse(v) : e.Name.LocalName == "boolean" ? bool.Parse(v) : (object)e.Value;
+            }
+        }
+        void Save()
+        {
+            if (folder == null) return;
+            Directory.CreateDirectory(folder);
+            new System.Xml.Linq.XElement("map", Values.Select(kv => kv.Value is string str ? new System.Xml.Linq.XElement("string", new System.Xml.Linq.XAttribute("name", kv.Key), str)
+                : new System.Xml.Linq.XElement(kv.Value is int ? "int" : "boolean", new System.Xml.Linq.XAttribute("name", kv.Key), new System.Xml.Linq.XAttribute("value", kv.Value.ToString().ToLowerInvariant())))).Save(FilePath);
+        }
         public SharedPreferences(string name) { Name = name; }
         public string Name { get; }
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
@@ -195,6 +219,7 @@ namespace Android.Content
                 lock (prefs.Values)
                 {
                     foreach (var kv in changes) if (kv.Value == null) prefs.Values.Remove(kv.Key); else prefs.Values[kv.Key] = kv.Value;
+                    prefs.Save();
                 }
                 changes.Clear(); prefs.RaiseCommitted(); return true;
             }

@@ -78,7 +78,10 @@ namespace Android.OS
                 a(); n++;
             }
         }
-        internal void Post(Action a) { lock (Queue) Queue.Enqueue(a); }
+        internal void Post(Action a) { lock (Queue) { Queue.Enqueue(a); System.Threading.Monitor.PulseAll(Queue); } }
+        /// <summary>Waits up to the given time for queued work; true when some is waiting.</summary>
+        public bool WaitForWork(int millis) { lock (Queue) { if (Queue.Count == 0) System.Threading.Monitor.Wait(Queue, Math.Max(0, millis)); return Queue.Count > 0; } }
+        internal void Clear() { lock (Queue) Queue.Clear(); }
     }
     public class Handler : Java.Lang.Object
     {

@@ -38,7 +38,7 @@ namespace Android.Views
         public void SetTag(int key, Java.Lang.Object tag) => tags[key] = tag;
         public virtual ViewStates Visibility { get; set; }
         /// <summary>Shown on screen: visible itself and every parent visible.</summary>
-        public bool IsShown => Visibility == ViewStates.Visible && (Parent == null || Parent.IsShown);
+        public bool IsShown => Visibility == ViewStates.Visible && (Parent == null || Parent.IsShown && Parent.ShowsChild(this));
         public virtual bool Enabled { get; set; } = true;
         public bool Focusable { get; set; }
         public bool FocusableInTouchMode { get; set; }
@@ -134,6 +134,8 @@ namespace Android.Views
             return null;
         }
         public override IEnumerable<View> AllViews() { yield return this; foreach (var c in children.ToList()) foreach (var v in c.AllViews()) yield return v; }
+        /// <summary>Whether the group puts this child on screen (e.g. a closed drawer does not).</summary>
+        protected internal virtual bool ShowsChild(View child) => true;
 
         public class LayoutParams : Java.Lang.Object
         {
@@ -183,7 +185,8 @@ namespace Android.Views
         protected ContextThemeWrapper(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    /// <summary>Makes views from layout resources. The host sets <see cref="Factory"/> to build the XML layouts; without it a layout is an empty FrameLayout.</summary>
+    /// <summary>Makes views from layout resources. The host sets <see cref="Factory"/> to build the XML layouts (a &lt;merge&gt; layout adds its
+    /// views to the root and returns it); without it a layout is an empty FrameLayout.</summary>
     public class LayoutInflater : Java.Lang.Object
     {
         public static Func<LayoutInflater, int, ViewGroup, View> Factory;
@@ -195,7 +198,7 @@ namespace Android.Views
         public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             var view = Factory?.Invoke(this, resource, root) ?? new Android.Widget.FrameLayout(Context);
-            if (root != null && attachToRoot) { root.AddView(view); return root; }
+            if (root != null && attachToRoot) { if (view != root) root.AddView(view); return root; }
             return view;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Widget (not served by any registry): widgets keep their state (text, checked, selection, progress) and raise real C# events.
+// Stand-in for Mono.Android's Android.Widget (not served by any registry): widgets keep their state (text, checked, selection, progress) and raise real C# events; lists and spinners show their adapter's views.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -361,7 +361,8 @@ namespace Android.Widget
         }
     }
 
-    /// <summary>Keeps its adapter and selection; raises ItemSelected / ItemClick.</summary>
+    /// <summary>Keeps its adapter and selection; raises ItemSelected / ItemClick. In a layout pass posted to the UI thread (after the adapter is
+    /// set or changes) it shows its adapter's views: a list every item's, a spinner the selected item's.</summary>
     public abstract class AdapterView : ViewGroup
     {
         public const int InvalidPosition = -1;
@@ -381,6 +382,7 @@ namespace Android.Widget
             if (position >= Count) position = Count - 1;
             if (position == SelectedItemPosition) return;
             SelectedItemPosition = position;
+            if (SelectsFirst) RequestLayoutPass();
             if (position >= 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, RawAdapter.GetItemId(position)));
         }
         public void SetSelection(int position, bool animate) => SetSelection(position);
@@ -389,7 +391,18 @@ namespace Android.Widget
             ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
             return ItemClick != null;
         }
-        internal void AdapterChanged() { if (SelectedItemPosition >= Count || (SelectedItemPosition < 0 && Count > 0 && SelectsFirst)) SetSelection(Count > 0 ? 0 : InvalidPosition); }
+        internal void AdapterChanged() { if (SelectedItemPosition >= Count || (SelectedItemPosition < 0 && Count > 0 && SelectsFirst)) SetSelection(Count > 0 ? 0 : InvalidPosition); RequestLayoutPass(); }
+        bool layoutPending;
+        void RequestLayoutPass()
+        {
+            if (layoutPending) return;
+            layoutPending = true;
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
+            {
+                layoutPending = false; RemoveAllViews();
+                for (int i = 0; i < Count; i++) if (!SelectsFirst || i == SelectedItemPosition) AddView(RawAdapter.GetView(i, null, this));
+            });
+        }
         internal virtual bool SelectsFirst => false;
         public class ItemSelectedEventArgs : EventArgs { public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; } public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; } }
         public class ItemClickEventArgs : EventArgs { public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; } public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; } }

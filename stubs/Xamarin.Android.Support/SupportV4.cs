@@ -45,6 +45,8 @@ namespace Android.Support.V4.App
         public Context Context => Activity;
         public Resources Resources => (Context ?? Android.App.Application.Context).Resources;
         public View View { get; internal set; }
+        /// <summary>0 not created, 1 created, 2 view and activity created, 3 started, 4 resumed; the container its view goes in.</summary>
+        internal int State; internal ViewGroup Container;
         public bool IsAdded => FragmentManager != null;
         public bool IsResumed { get; internal set; }
         public virtual void StartActivity(Intent intent) => (Context ?? Android.App.Application.Context).StartActivity(intent);
@@ -62,26 +64,35 @@ namespace Android.Support.V4.App
         public virtual void OnDetach() { }
     }
 
-    /// <summary>The support fragments of an activity: adding one runs it up to resumed with its view in the container; removing runs it down.</summary>
+    /// <summary>The support fragments of an activity: each follows the activity's lifecycle (an added one is brought to the activity's
+    /// state with its view in the container, a removed one is taken down).</summary>
     public class FragmentManager : Java.Lang.Object
     {
         public FragmentManager(FragmentActivity activity) { Activity = activity; }
         public FragmentActivity Activity { get; }
         public readonly List<Fragment> Fragments = new List<Fragment>();
-        public void AddFragment(Fragment f, ViewGroup container)
+        public void AddFragment(Fragment f, ViewGroup container) { f.FragmentManager = this; f.Container = container; Fragments.Add(f); Move(f, Activity?.LifecycleState ?? 0); }
+        public void RemoveFragment(Fragment f, ViewGroup container) { if (Fragments.Remove(f)) { Move(f, 0); f.FragmentManager = null; } }
+        internal void MoveAll(int state) { foreach (var f in Fragments.ToArray()) Move(f, state); }
+        void Move(Fragment f, int to)
         {
-            f.FragmentManager = this; Fragments.Add(f);
-            f.OnAttach(Activity); f.OnCreate(null);
-            var v = f.View = f.OnCreateView(LayoutInflater.From(Activity ?? container?.Context), container, null);
-            if (v != null) { container?.AddView(v); f.OnViewCreated(v, null); }
-            f.OnActivityCreated(null); f.OnStart(); f.OnResume(); f.IsResumed = true;
-        }
-        public void RemoveFragment(Fragment f, ViewGroup container)
-        {
-            if (!Fragments.Remove(f)) return;
-            f.IsResumed = false; f.OnPause(); f.OnStop();
-            if (f.View != null) { container?.RemoveView(f.View); f.OnDestroyView(); }
-            f.OnDestroy(); f.OnDetach(); f.View = null; f.FragmentManager = null;
+            while (f.State < to) switch (++f.State)
+            {
+                case 1: f.OnAttach(Activity); f.OnCreate(null); break;
+                case 2:
+                    f.View = f.OnCreateView(LayoutInflater.From(Activity), f.Container, null);
+                    if (f.View != null) { f.Container?.AddView(f.View); f.OnViewCreated(f.View, null); }
+                    f.OnActivityCreated(null); break;
+                case 3: f.OnStart(); break;
+                case 4: f.OnResume(); f.IsResumed = true; break;
+            }
+            while (f.State > to) switch (f.State--)
+            {
+                case 4: f.IsResumed = false; f.OnPause(); break;
+                case 3: f.OnStop(); break;
+                case 2: f.OnDestroyView(); f.View?.Parent?.RemoveView(f.View); f.View = null; break;
+                case 1: f.OnDestroy(); f.OnDetach(); break;
+            }
         }
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
     }
@@ -97,7 +108,7 @@ namespace Android.Support.V4.App
             steps.Add(() =>
             {
                 var container = manager.Activity.FindViewById<ViewGroup>(containerViewId);
-                foreach (var old in manager.Fragments.FindAll(f => f.View != null && f.View.Parent == container)) manager.RemoveFragment(old, container);
+                foreach (var old in manager.Fragments.FindAll(f => f.Container == container)) manager.RemoveFragment(old, container);
                 manager.AddFragment(fragment, container);
             });
             return this;
@@ -111,6 +122,7 @@ namespace Android.Support.V4.App
         public FragmentActivity() { }
         protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public FragmentManager SupportFragmentManager => supportFragmentManager ?? (supportFragmentManager = new FragmentManager(this));
+        protected override void DispatchFragments(int state) { base.DispatchFragments(state); supportFragmentManager?.MoveAll(state); }
     }
 
     /// <summary>Pages are fragments: instantiating a page adds its fragment (view into the pager), destroying removes it.</summary>
@@ -232,8 +244,8 @@ namespace Android.Support.V4.View
     public sealed class MenuItemCompat : Java.Lang.Object
     {
         static readonly ConditionalWeakTable<IMenuItem, ActionProvider> providers = new ConditionalWeakTable<IMenuItem, ActionProvider>();
-        /// <summary>The provider set for the item (by <see cref="SetActionProvider"/>, e.g. from the menu's actionProviderClass), or null.</summary>
-        public static ActionProvider GetActionProvider(IMenuItem item) => item != null && providers.TryGetValue(item, out var p) ? p : null;
+        /// <summary>The provider set for the item (by <see cref="SetActionProvider"/>, else the menu's actionProviderClass), or null.</summary>
+        public static ActionProvider GetActionProvider(IMenuItem item) => item != null && providers.TryGetValue(item, out var p) ? p : item?.ActionProvider as ActionProvider;
         public static IMenuItem SetActionProvider(IMenuItem item, ActionProvider provider)
         {
             providers.Remove(item);
@@ -348,6 +360,8 @@ namespace Android.Support.V4.Widget
         public void OpenDrawer(int gravity, bool animate) { if (open.Add(gravity)) foreach (var l in listeners.ToArray()) l.OnDrawerOpened(this); }
         public void CloseDrawer(int gravity) => CloseDrawer(gravity, true);
         public void CloseDrawer(int gravity, bool animate) { if (open.Remove(gravity)) foreach (var l in listeners.ToArray()) l.OnDrawerClosed(this); }
+        /// <summary>The first child is the content; the others are drawers, on screen only while one is open.</summary>
+        protected override bool ShowsChild(View child) => open.Count > 0 || IndexOfChild(child) == 0;
 
         public interface IDrawerListener : IJavaObject
         {

@@ -15,19 +15,19 @@ namespace zennorex.Core.Services.YoutubeService
         private const string CHANNEL_ID = "YOUR_CHANNEL_ID";
         private const string PLAYLIST_ID = "YOUR_PLAYLIST_ID";
         public const string API_KEY = "YOUR_API_KEY";
-        private const string API_BASE_URL = "https://www.googleapis.com/youtube/v3/";
-        private const string API_CHANNEL_URL = "https://www.googleapis.com/youtube/v3/channels?part=statistics,snippet&maxResults=1&id=" + CHANNEL_ID + "&key=" + API_KEY;
+        private static readonly string API_BASE_URL = Constants.YOUTUBE_API_URL;
+        private static readonly string API_CHANNEL_URL = API_BASE_URL + "channels?part=statistics,snippet&maxResults=1&id=" + CHANNEL_ID + "&key=" + API_KEY;
 
         /// <summary>
         /// {0} takes the playlist id; at most 20 items are requested, so only those 20 can ever be
         /// shown.
         /// </summary>
-        private string API_PLAYLIST_URL = "https://www.googleapis.com/youtube/v3/playlistItems?part=contentDetails&maxResults=20&playlistId={0}&key=" + API_KEY;
+        private string API_PLAYLIST_URL = API_BASE_URL + "playlistItems?part=contentDetails&maxResults=20&playlistId={0}&key=" + API_KEY;
         /// <summary>
         /// {0} takes a comma-separated list of video ids, so one request returns the details for
         /// every playlist item.
         /// </summary>
-        private string API_VIDEO_DETAILS_URL = "https://www.googleapis.com/youtube/v3/videos?&fields=items(id,snippet(channelId,title,description,publishedAt,thumbnails))&part=statistics,snippet&id={0}&key=" + API_KEY;
+        private string API_VIDEO_DETAILS_URL = API_BASE_URL + "videos?&fields=items(id,snippet(channelId,title,description,publishedAt,thumbnails))&part=statistics,snippet&id={0}&key=" + API_KEY;
 
         public async Task<string> GetChannelDescription()
         {

@@ -13,6 +13,18 @@ namespace zennorex.Droid.Ui.Start
         private StartFragment fragment;
         public override Core.ScreenName ScreenName => Core.ScreenName.Start;
 
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            // Looked up by tag first so a fragment restored after recreation is reused.
+            fragment = FragmentManager.FindFragmentByTag<StartFragment>("start");
+            if (fragment == null)
+            {
+                fragment = new StartFragment();
+                FragmentManager.BeginTransaction().Replace(Resource.Id.content, fragment, "start").Commit();
+            }
+        }
+
         /// <summary>
         /// The handler is attached in OnResume and detached in OnStop, so the fragment is only
         /// updated while visible.
