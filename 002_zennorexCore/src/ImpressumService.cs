@@ -19,6 +19,12 @@ namespace zennorex.Core
 
 		public ImpressumService ()
 		{
+			client = new HttpClient ();
+		}
+
+		// A request message can be sent only once, so each load builds its own.
+		void CreateRequest ()
+		{
 			request = new HttpRequestMessage (HttpMethod.Get, Constants.ImpressumRestUrl);
 			// A default DateTime has year 1, so the conditional header is sent only once a
 			// timestamp has been stored.
@@ -26,7 +32,6 @@ namespace zennorex.Core
 			{
 				request.Headers.IfModifiedSince = Settings.ImprintTimestamp;
 			}
-			client = new HttpClient ();
 		}
 
 		async Task Initialize ()
@@ -36,6 +41,7 @@ namespace zennorex.Core
 
 		public async Task<dynamic> LoadImpressumAsync()
 		{
+			CreateRequest ();
 			try
 			{
 				var response = await client.SendAsync (request);
@@ -47,7 +53,7 @@ namespace zennorex.Core
 					dynamic Impressum = JsonConvert.DeserializeObject(content);
 					// With no Last-Modified header this stores the default date, which turns the
 					// conditional header off next time.
-					Settings.ImprintTimestamp = response.Content.Headers.LastModified.GetValueOrDefault().DateTime;
+					Settings.ImprintTimestamp = response.Content.Headers.LastModified.GetValueOrDefault().UtcDateTime;
 					UpdateImpressum(content);
 					return Impressum;
 				}
