@@ -22,15 +22,46 @@ namespace zennorex.Tests
 {
     /// <summary>What MyApplication.OnCreate does before DependencyService is used: Forms.Init with the application context,
     /// with the Droid assembly loaded so its PathService and SQLite platform are found.</summary>
-    public sealed class AppServices
+    public sealed class AppServices : IDisposable
     {
+        /// <summary>The backend stand-in, on the port of ZENNOREX_BACKEND_URL, for the whole run.</summary>
+        public static zennorex.Backend.BackendServer Backend;
+
         public AppServices()
         {
+            if (Backend == null) { Backend = new zennorex.Backend.BackendServer(); Backend.Start(); }
             Assert.NotNull(TestEnvironment.DataDir);
             // The database goes to the Personal folder ($HOME, fixed when Mono starts): the test project gives each run a fresh one.
             Assert.Contains("zennorex-tests-home-", Environment.GetFolderPath(Environment.SpecialFolder.Personal));
             Assert.NotNull(typeof(zennorex.Droid.PathService).Assembly);
             if (!Forms.IsInitialized) Forms.Init(Android.App.Application.Context, null);
+        }
+
+        public void Dispose() { Backend?.Dispose(); Backend = null; }
+
+        /// <summary>Signs in as the login screen does: the authorize page redirects at once, and the redirect goes to the
+        /// app's authenticator, which stores the account and loads the customer before Authenticated is raised.</summary>
+        public static async Task SignInAsync()
+        {
+            var service = DependencyService.Get<IAuthenticatorService>();
+            var done = new TaskCompletionSource<bool>();
+            IAuthenticatorServiceAuthenticateHandler ok = (s, e) => done.TrySetResult(true);
+            IAuthenticatorServiceAuthenticationFailedHandler failed = (s, e) => done.TrySetException(e.Cause);
+            service.Authenticated += ok;
+            service.AuthenticationFailed += failed;
+            try
+            {
+                var authenticator = service.GetOAuth2Authenticator();
+                var url = await authenticator.GetInitialUrlAsync();
+                using (var http = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }))
+                {
+                    var response = await http.GetAsync(url);
+                    authenticator.OnPageLoading(response.Headers.Location);
+                }
+                await Task.WhenAny(done.Task, Task.Delay(20000));
+                Assert.True(await done.Task);
+            }
+            finally { service.Authenticated -= ok; service.AuthenticationFailed -= failed; }
         }
     }
 
