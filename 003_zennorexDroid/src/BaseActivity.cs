@@ -117,11 +117,6 @@ namespace zennorex.Droid
             bottombar.SetBackgroundColor(Colors.HeaderBarBackground.ToAndroid());
 
             authenticatorService = Xamarin.Forms.DependencyService.Get<IAuthenticatorService>();
-            // Subscribed here but removed in OnStop, so an activity restarted from the stopped
-            // state receives no further authentication events until it is created again.
-            authenticatorService.Authenticated += AuthenticatorServiceOnAuthenticated;
-            authenticatorService.Unauthenticated += AuthenticatorServiceOnUnauthenticated;
-            authenticatorService.AuthenticationFailed += AuthenticatorServiceOnAuthenticationFailed;
 
             InitializeDrawer();
 
@@ -135,8 +130,9 @@ namespace zennorex.Droid
             }
 
             // Left at false if the service reports no session; later changes arrive through the
-            // Authenticated and Unauthenticated handlers.
+            // Authenticated and Unauthenticated handlers. Screens already resumed hear the result.
             this.isLoggedIn = await authenticatorService.IsAuthenticatedAsync();
+            if (isLoggedIn) AuthenticationChanged?.Invoke(true);
         }
 
         /// <summary>
@@ -155,6 +151,17 @@ namespace zennorex.Droid
         private void AuthenticatorServiceOnAuthenticationFailed(object o, AuthenticationFailedEventArgs authenticationFailedEventArgs)
         {
             AlertSheet.ShowAlertSheet(this, StringResources.Error, authenticationFailedEventArgs.Cause.Message, false);
+        }
+
+        /// <summary>
+        /// Subscribed while started, so a screen back from the login screen hears its result.
+        /// </summary>
+        protected override void OnStart()
+        {
+            base.OnStart();
+            authenticatorService.Authenticated += AuthenticatorServiceOnAuthenticated;
+            authenticatorService.Unauthenticated += AuthenticatorServiceOnUnauthenticated;
+            authenticatorService.AuthenticationFailed += AuthenticatorServiceOnAuthenticationFailed;
         }
 
         protected override void OnStop()
@@ -556,7 +563,7 @@ namespace zennorex.Droid
 
         public void GoToUserProfile()
         {
-            var intent = EnergyServicesActivity.NewIntent(this, Resource.Id.fragments_profile);
+            var intent = EnergyServicesActivity.NewIntent(this, Resource.Id.action_dataProfile);
             StartActivity(intent);
         }
 

@@ -255,7 +255,7 @@ namespace zennorex.Droid
 						Fragment fragment = CounterSuccessFragment.NewInstance(model.SelectedContract.Contract_Id);
 						FragmentManager.BeginTransaction ()
 						               .AddToBackStack ("success")
-						               .Replace (Resource.Id.fragment_content, fragment)
+						               .Replace (Resource.Id.content, fragment)
 						               .Commit ();
 						// The stored model is removed after moving to the success screen, and the
 						// fields are cleared so OnSaveInstanceState has nothing to save.

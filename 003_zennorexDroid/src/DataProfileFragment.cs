@@ -88,7 +88,7 @@ namespace zennorex.Droid
          
             reportMoveButton.Click += (sender, args) =>
             {
-                Intent intent = EnergyServicesActivity.NewIntent(this.Activity, Resource.Id.report_move_stub, false);
+                Intent intent = EnergyServicesActivity.NewIntent(this.Activity, Resource.Id.action_move, false);
                 StartActivity(intent);
             };
 

@@ -117,7 +117,7 @@ namespace zennorex.Droid
         public override bool OnOptionsItemSelected(Android.Views.IMenuItem item)
         {
             Android.App.FragmentTransaction transaction = this.FragmentManager.BeginTransaction();
-            transaction.Replace(Resource.Id.root_frame, new GarbageFragment(), "content");
+            transaction.Replace(Resource.Id.inner_content_frame, new GarbageFragment(), "content");
             try
             {
                 transaction.Commit();

@@ -512,7 +512,7 @@ namespace zennorex.Droid
                 model.PrepareForNotificationsRemoval();
                 DependencyService.Get<IGarbageService>().ResetDates();
                 Android.App.FragmentTransaction transaction = this.FragmentManager.BeginTransaction();
-                transaction.Replace(Resource.Id.root_frame, new GarbageCalendarFragment(), "content");
+                transaction.Replace(Resource.Id.inner_content_frame, new GarbageCalendarFragment(), "content");
                 try
                 {
                     transaction.Commit();

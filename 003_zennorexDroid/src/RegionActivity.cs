@@ -83,7 +83,7 @@ namespace zennorex.Droid
                     if (currentFragment == null || currentFragment.GetType() != typeof(EventsFragment))
                     {
                         // Show events fragment
-                        newFragment = new EventsFragment();
+                        newFragment = eventsFragment = new EventsFragment();
                         SubTitle = RegioResources.Events;
                     }
                     break;
@@ -92,7 +92,7 @@ namespace zennorex.Droid
                     if (currentFragment == null || currentFragment.GetType() != typeof(DestinationsFragment))
                     {
                         // Show destinations fragment
-                        newFragment = new DestinationsFragment();
+                        newFragment = destinationsFragment = new DestinationsFragment();
                         SubTitle = RegioResources.Destinations;
                     }
                     break;
@@ -107,10 +107,10 @@ namespace zennorex.Droid
                         {
                             if(garbageService.ShowOnboarding())
                             {
-                                newFragment = new GarbageFragment();
+                                newFragment = garbageFragment = new GarbageFragment();
                             } else
                             {
-                                newFragment = new GarbageCalendarFragment();
+                                newFragment = garbageCalendarFragment = new GarbageCalendarFragment();
                             }
                         }
                     }
@@ -158,16 +158,16 @@ namespace zennorex.Droid
                         // is done; after that the calendar is shown.
                         if(garbageService.ShowOnboarding())
                         {
-                            ShowFragment(new GarbageFragment());
+                            ShowFragment(garbageFragment = new GarbageFragment());
                         } else
                         {
-                            ShowFragment(new GarbageCalendarFragment());
+                            ShowFragment(garbageCalendarFragment = new GarbageCalendarFragment());
                         }
                     }
                 }
                 else
                 {
-                    ShowFragment(new EventsFragment());
+                    ShowFragment(eventsFragment = new EventsFragment());
                 }
             }
         }
@@ -211,7 +211,7 @@ namespace zennorex.Droid
                 UseBottombar(Resource.Menu.RegionGarbage, this, menuItems);
                 bottombar = FindViewById<BottomNavigationView>(Resource.Id.bottombar);
                 bottombar.SetBackgroundColor(Colors.HeaderBarBackground.ToAndroid());
-                    ShowFragment(new GarbageFragment());
+                    ShowFragment(garbageFragment = new GarbageFragment());
             }
             else
             {
@@ -222,7 +222,7 @@ namespace zennorex.Droid
                 if (currentFragment == null || currentFragment.GetType() != typeof(EventsFragment))
                 {
                     // Show events fragment
-                    ShowFragment(new EventsFragment());
+                    ShowFragment(eventsFragment = new EventsFragment());
                 }
             }
         }
@@ -406,8 +406,8 @@ namespace zennorex.Droid
 
         protected async Task RefreshFragments()
         {
-            await eventsFragment.RefreshProvider(Settings.Region);
-            await destinationsFragment.RefreshProvider(Settings.Region);
+            if (eventsFragment != null) await eventsFragment.RefreshProvider(Settings.Region);
+            if (destinationsFragment != null) await destinationsFragment.RefreshProvider(Settings.Region);
         }
     }
 }

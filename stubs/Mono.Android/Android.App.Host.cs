@@ -57,6 +57,7 @@ namespace Android.App
             SharedPreferences.Folder = Path.Combine(DataDir, "shared_prefs");
             LayoutInflater.Factory = Inflate;
             MenuInflater.Factory = InflateMenu;
+            Android.Webkit.WebView.Loader = LoadPage;
             Looper.MainLooper.Thread = Thread.CurrentThread;
             console = Console.Out; Console.SetOut(new LogWriter());
             previous = SynchronizationContext.Current;
@@ -255,7 +256,8 @@ namespace Android.App
                 return two;
             }
             var e = Load("layout", layout);
-            if (e.Name.LocalName != "merge") return Build(inflater.Context, e, null);
+            // Inflated for a root (attached or not), the view gets the root's kind of LayoutParams, as Android does.
+            if (e.Name.LocalName != "merge") { var v = Build(inflater.Context, e, null); if (root != null) v.LayoutParameters = Params(root, e); return v; }
             if (root == null) throw new InflateException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
             foreach (var c in e.Elements()) Build(inflater.Context, c, root);
             return root;
@@ -264,7 +266,14 @@ namespace Android.App
         static View Build(Context context, XElement e, ViewGroup parent)
         {
             View v;
-            if (e.Name.LocalName == "include")
+            if (e.Name.LocalName == "fragment")
+            {
+                // As the inflater does: the named fragment is created and added to the activity at once; its view goes into a holder here.
+                var type = FindType(A(e, "name") ?? A(e, "class")) ?? throw new InflateException("Binary XML file: Error inflating class fragment " + A(e, "name"));
+                v = new FrameLayout(context) { Id = Ref(A(e, "id")) };
+                ((Activity)context).FragmentManager.AddFromLayout((Fragment)Activator.CreateInstance(type), (ViewGroup)v);
+            }
+            else if (e.Name.LocalName == "include")
             {
                 var inner = Load("layout", Ref(A(e, "layout")));
                 if (inner.Name.LocalName == "merge") { foreach (var c in inner.Elements()) Build(context, c, parent); return parent; }
@@ -348,6 +357,39 @@ namespace Android.App
                 item.SetShowAsAction((show.Contains("ifRoom") ? ShowAsAction.IfRoom : 0) | (show.Contains("always") ? ShowAsAction.Always : 0) | (show.Contains("withText") ? ShowAsAction.WithText : 0));
                 if (FindType(A(e, "actionProviderClass")) is Type provider) item.ActionProvider = (Java.Lang.Object)Activator.CreateInstance(provider, inflater.Context);
             }
+        }
+
+        /// <summary>WebView.LoadUrl as Android does it, on the UI thread: OnPageStarted, the page fetched over HTTP (the
+        /// CookieManager's cookies), each redirect offered to ShouldOverrideUrlLoading and started anew, OnPageFinished. A URL
+        /// of another scheme (an app's own redirect) is reported to the client, not fetched.</summary>
+        static async void LoadPage(Android.Webkit.WebView view, string url, IDictionary<string, string> headers)
+        {
+            string title = null;
+            for (int hop = 0; hop < 20; hop++)
+            {
+                Log.Info("DEBUGWEB", url);
+                view.WebViewClient?.OnPageStarted(view, url, null);
+                if (!Uri.TryCreate(url, UriKind.Absolute, out var uri) || !uri.Scheme.StartsWith("http")) break;
+                try
+                {
+                    using (var http = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false, CookieContainer = Android.Webkit.CookieManager.Instance.Cookies }))
+                    using (var rq = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, uri))
+                    {
+                        foreach (var h in hop == 0 && headers != null ? headers : new Dictionary<string, string>()) rq.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                        var response = await http.SendAsync(rq);
+                        if ((int)response.StatusCode / 100 == 3 && response.Headers.Location != null)
+                        {
+                            url = new Uri(uri, response.Headers.Location).AbsoluteUri;
+                            if (view.WebViewClient?.ShouldOverrideUrlLoading(view, url) == true) return;
+                            continue;
+                        }
+                        title = Regex.Match(await response.Content.ReadAsStringAsync(), "<title>([^<]*)</title>", RegexOptions.IgnoreCase).Groups[1].Value;
+                    }
+                }
+                catch (System.Net.Http.HttpRequestException x) { Log.Info("DEBUGWEB", x.ToString()); }
+                break;
+            }
+            view.PageLoaded(url, string.IsNullOrEmpty(title) ? null : title);
         }
 
         /// <summary>What the app writes to the console goes to the log (tag mono-stdout), as on Android.</summary>

@@ -141,7 +141,12 @@ namespace Android.App
         /// <summary>Runs on the UI thread: now when called there, else queued on the main looper.</summary>
         public void RunOnUiThread(Action action) { if (Looper.MainLooper.IsCurrentThread) action(); else new Handler(Looper.MainLooper).Post(action); }
         public void RunOnUiThread(Java.Lang.IRunnable action) => RunOnUiThread(action.Run);
-        public void RequestPermissions(string[] permissions, int requestCode) => PermissionRequests.Add(new KeyValuePair<int, string[]>(requestCode, permissions));
+        /// <summary>The user is asked and grants the permissions (they join GrantedPermissions); the answer arrives on the UI thread.</summary>
+        public void RequestPermissions(string[] permissions, int requestCode)
+        {
+            PermissionRequests.Add(new KeyValuePair<int, string[]>(requestCode, permissions));
+            new Handler(Looper.MainLooper).Post(() => { GrantedPermissions.UnionWith(permissions); OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => Permission.Granted).ToArray()); });
+        }
         public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
         public Permission CheckSelfPermission(string permission) => GrantedPermissions.Contains(permission) ? Permission.Granted : Permission.Denied;
 
@@ -162,6 +167,18 @@ namespace Android.App
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+        /// <summary>Host hook: the options menu the action bar shows: the activity's items, then those of its shown fragments with a menu.</summary>
+        public IMenu BuildOptionsMenu()
+        {
+            var menu = new Menu(this);
+            OnCreateOptionsMenu(menu);
+            foreach (var f in MenuFragments()) f.OnCreateOptionsMenu(menu, MenuInflater);
+            OnPrepareOptionsMenu(menu);
+            return menu;
+        }
+        /// <summary>Host hook: a tap on an options item goes to the activity, then to its fragments, until one handles it.</summary>
+        public bool PerformOptionsItemSelected(IMenuItem item) => OnOptionsItemSelected(item) || MenuFragments().Any(f => f.OnOptionsItemSelected(item));
+        IEnumerable<Fragment> MenuFragments() => fragmentManager?.Added.Where(f => f.HasOptionsMenu && !f.IsHidden && f.State >= 2).ToList() ?? new List<Fragment>();
         public virtual void OnLowMemory() { }
     }
 
@@ -170,6 +187,8 @@ namespace Android.App
         internal FragmentManager childManager;
         /// <summary>0 not created, 1 created, 2 view and activity created, 3 started, 4 resumed.</summary>
         internal int State;
+        /// <summary>The holder a layout's &lt;fragment&gt; tag left for the fragment's view (null for fragments added in code).</summary>
+        internal ViewGroup LayoutHolder;
         public Fragment() { }
         public Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Activity Activity { get; internal set; }
@@ -258,6 +277,8 @@ namespace Android.App
                 default: f.IsHidden = op.Kind == "hide"; if (f.View != null) f.View.Visibility = f.IsHidden ? ViewStates.Gone : ViewStates.Visible; f.OnHiddenChanged(f.IsHidden); break;
             }
         }
+        /// <summary>A layout's &lt;fragment&gt; tag: the fragment is added at once, its view going into the holder put in the tag's place.</summary>
+        internal void AddFromLayout(Fragment f, ViewGroup holder) { f.LayoutHolder = holder; Apply(new FragmentTransaction.Op { Kind = "add", ContainerId = holder.Id, Fragment = f }); }
         internal void MoveAll(int state) { foreach (var f in Added.ToList()) Move(f, state); }
         /// <summary>Runs the fragment's lifecycle calls up or down to the state (as Android's moveToState); child fragments follow.</summary>
         void Move(Fragment f, int to)
@@ -271,7 +292,7 @@ namespace Android.App
                     var d = f as DialogFragment;
                     if (d != null) d.Dialog = d.OnCreateDialog(null);
                     var host = f.Id == 0 || d != null ? null : Parent != null ? Parent.View : Activity?.ContentRoot;
-                    var container = host?.FindViewById(f.Id) as ViewGroup;
+                    var container = f.LayoutHolder ?? host?.FindViewById(f.Id) as ViewGroup;
                     if (host != null && container == null) throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + f.Id.ToString("x") + " for fragment " + f.GetType().Name);
                     f.View = f.OnCreateView(Activity.LayoutInflater, container, null);
                     if (f.View != null)

@@ -109,8 +109,9 @@ namespace Android.Runtime
         public static void SetField(IntPtr jobject, IntPtr jfieldID, double val) => Set(jobject, jfieldID, val);
         public static void SetStaticField(IntPtr jclass, IntPtr jfieldID, IntPtr val) => Set(jclass, jfieldID, val);
 
-        /// <summary>Answers a Java method call: a host may set this to stand in for the Java code (instance/class, method id, args).</summary>
-        public static Func<IntPtr, IntPtr, object[], object> MethodHandler;
+        /// <summary>Answers a Java method call: a host may set this to stand in for the Java code (instance/class, method id, args); the
+        /// Java code the app ships is the meter-reading SDK.</summary>
+        public static Func<IntPtr, IntPtr, object[], object> MethodHandler = Android.Hardware.MeterReadingDevice.Answer;
         static T Call<T>(IntPtr obj, IntPtr method, params object[] args) { var r = MethodHandler?.Invoke(obj, method, args); return r is T t ? t : default(T); }
         /// <summary>Reads the arguments a JNI signature names ("cls|name|(sig)ret" is what a member id stands for).</summary>
         static unsafe object[] Args(IntPtr method, JValue* args)

@@ -235,6 +235,8 @@ namespace Android.Views
         public readonly List<IMenuItem> Items = new List<IMenuItem>();
         public Menu(Context context) { Context = context; }
         public Context Context { get; }
+        /// <summary>Checking an item unchecks the others (a navigation view's menu).</summary>
+        public bool Exclusive { get; set; }
         public virtual IMenuItem Add(int groupId, int itemId, int order, string title)
         {
             var item = new MenuItem(this, groupId, itemId, order, title);
@@ -263,7 +265,7 @@ namespace Android.Views
         public IMenuItem SetTitle(string title) { Title = title; return this; }
         public IMenuItem SetTitle(int title) { Title = menu.Context?.GetString(title); return this; }
         public IMenuItem SetIcon(int iconRes) { IconResId = iconRes; return this; }
-        public IMenuItem SetChecked(bool @checked) { IsChecked = @checked; return this; }
+        public IMenuItem SetChecked(bool @checked) { if (@checked && menu.Exclusive) menu.Items.OfType<MenuItem>().ToList().ForEach(i => i.IsChecked = false); IsChecked = @checked; return this; }
         public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
         public void SetShowAsAction(ShowAsAction actionEnum) => ShowAsAction = actionEnum;
         public override string ToString() => Title;

@@ -376,14 +376,21 @@ namespace Android.Widget
         public Java.Lang.Object SelectedItem => SelectedItemPosition < 0 || SelectedItemPosition >= Count ? null : RawAdapter.GetItem(SelectedItemPosition);
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
         public event EventHandler<ItemClickEventArgs> ItemClick;
-        /// <summary>Selects a position; when it changes, ItemSelected runs (as on Android's next layout).</summary>
+        /// <summary>Selects a position. A list reports a change at once; a spinner in its next layout pass, and only when the selection differs
+        /// from the one it last reported (a new adapter reports again), as Android's checkSelectionChanged.</summary>
         public virtual void SetSelection(int position)
         {
             if (position >= Count) position = Count - 1;
             if (position == SelectedItemPosition) return;
             SelectedItemPosition = position;
-            if (SelectsFirst) RequestLayoutPass();
-            if (position >= 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, RawAdapter.GetItemId(position)));
+            if (SelectsFirst) RequestLayoutPass(); else Report();
+        }
+        internal int reported = InvalidPosition;
+        void Report()
+        {
+            if (reported == SelectedItemPosition) return;
+            reported = SelectedItemPosition;
+            if (reported >= 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, reported, RawAdapter.GetItemId(reported)));
         }
         public void SetSelection(int position, bool animate) => SetSelection(position);
         public virtual bool PerformItemClick(View view, int position, long id)
@@ -401,6 +408,7 @@ namespace Android.Widget
             {
                 layoutPending = false; RemoveAllViews();
                 for (int i = 0; i < Count; i++) if (!SelectsFirst || i == SelectedItemPosition) AddView(RawAdapter.GetView(i, null, this));
+                if (SelectsFirst) Report();
             });
         }
         internal virtual bool SelectsFirst => false;
@@ -418,7 +426,7 @@ namespace Android.Widget
         public virtual T Adapter
         {
             get => adapter;
-            set { adapter?.UnregisterDataSetObserver(observer); adapter = value; adapter?.RegisterDataSetObserver(observer); AdapterChanged(); }
+            set { adapter?.UnregisterDataSetObserver(observer); adapter = value; adapter?.RegisterDataSetObserver(observer); reported = InvalidPosition; AdapterChanged(); }
         }
         sealed class Observer : Android.Database.DataSetObserver { readonly AdapterView v; public Observer(AdapterView v) { this.v = v; } public override void OnChanged() => v.AdapterChanged(); }
     }

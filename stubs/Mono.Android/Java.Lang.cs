@@ -131,6 +131,8 @@ namespace Java.Interop
         }
         public static Type GetJavaToManagedType(string javaType)
         {
+            // As the runtime does at start: each loaded binding registers its Java packages.
+            if (packages.Count == 0) foreach (var a in AppDomain.CurrentDomain.GetAssemblies()) a.GetType("Java.Interop.__TypeRegistrations")?.GetMethod("RegisterPackages")?.Invoke(null, null);
             foreach (var p in packages) if (javaType.StartsWith(p.Key + "/")) { var t = p.Value(javaType); if (t != null) return t; }
             return null;
         }

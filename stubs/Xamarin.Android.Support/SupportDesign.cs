@@ -21,9 +21,9 @@ namespace Android.Support.Design.Widget
     public class BottomNavigationView : FrameLayout
     {
         IOnNavigationItemSelectedListener listener;
-        public BottomNavigationView(Context context) : base(context) { Menu = new Menu(context); }
-        public BottomNavigationView(Context context, IAttributeSet attrs) : base(context, attrs) { Menu = new Menu(context); }
-        public BottomNavigationView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Menu = new Menu(context); }
+        public BottomNavigationView(Context context) : base(context) { Menu = new Menu(context) { Exclusive = true }; }
+        public BottomNavigationView(Context context, IAttributeSet attrs) : base(context, attrs) { Menu = new Menu(context) { Exclusive = true }; }
+        public BottomNavigationView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Menu = new Menu(context) { Exclusive = true }; }
         public IMenu Menu { get; }
         public ColorStateList ItemIconTintList { get; set; }
         public ColorStateList ItemTextColor { get; set; }

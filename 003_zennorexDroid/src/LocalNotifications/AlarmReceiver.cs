@@ -59,7 +59,7 @@ namespace zennorex.Droid.LocalNotifications
 						// that opens nothing.
 						if (model.Type == Core.LocalNotificationType.DynamicPricingStart || model.Type == Core.LocalNotificationType.DynamicPricingStarted)
 						{
-							global::Android.Content.Intent init = EnergyServicesActivity.NewIntent(context, Resource.String.title_dynamic_pricing, false);
+							global::Android.Content.Intent init = EnergyServicesActivity.NewIntent(context, Resource.Id.action_disagio, false);
 							// Both types use request code 1, so a newer notification's tap intent
 							// replaces an older one that is still pending.
 							pendingIntent = PendingIntent.GetActivity(context, 1, init, PendingIntentFlags.OneShot);

@@ -89,7 +89,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
                         // Zum Ändern wechseln
                         FragmentManager.BeginTransaction()
                                        .DisallowAddToBackStack()
-                                       .Replace(Resource.Id.Content, EditDisagioFragment.NewInstance(true), "edit")
+                                       .Replace(Resource.Id.fragment_container, EditDisagioFragment.NewInstance(true), "edit")
                                        .Commit();
                     }
                     else

@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Support.Design.Widget;
+using Android.Views;
+using Android.Widget;
+using Xamarin.Forms;
+using Xunit;
+using zennorex.Core;
+using zennorex.Core.Resources;
+using zennorex.Droid;
+using zennorex.Droid.Ui.Auth;
+using zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile;
+using zennorex.Droid.Ui.Start;
+using Activity = Android.App.Activity;
+using View = Android.Views.View;
+
+namespace zennorex.Tests
+{
+    /// <summary>Login and logout from the drawer and the energy services screen, the energy services tabs and deep links,
+    /// the profile and its change screen, driven on the host from the start screen.</summary>
+    [Collection("Database")]
+    public class EnergyServicesLoginProfileTests : IDisposable
+    {
+        readonly bool tour = Settings.AppTourCompleted;
+        static IAuthenticatorService Auth => DependencyService.Get<IAuthenticatorService>();
+        /// <summary>Waits for app work off the UI thread's context (the host's UI context would wait for the looper).</summary>
+        static T Sync<T>(Func<Task<T>> work) => Task.Run(work).Result;
+        static void Tap(View v) { v.PerformClick(); Assert.True(AndroidHost.RunUntilIdle()); }
+        static BottomNavigationView Bar(Activity a) => a.FindViewById<BottomNavigationView>(Resource.Id.bottombar);
+
+        public void Dispose() { AndroidHost.Stop(); Settings.AppTourCompleted = tour; }
+
+        static StartActivity Start()
+        {
+            Settings.AppTourCompleted = true;
+            var app = typeof(MyApplication).Assembly;
+            AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
+            Assert.True(AndroidHost.RunUntilIdle());
+            return Assert.IsType<StartActivity>(AndroidHost.Front);
+        }
+
+        /// <summary>Signed in, the drawer's user entry opens the energy services on the profile tab.</summary>
+        static EnergyServicesActivity Profile()
+        {
+            Sync(async () => { await AppServices.SignInAsync(); return 0; });
+            Tap(Start().FindViewById(Resource.Id.userName));
+            var services = Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
+            Assert.Equal(Resource.Id.action_dataProfile, Bar(services).SelectedItemId);
+            Assert.IsType<DataProfileFragment>(services.FragmentManager.FindFragmentByTag("content"));
+            return services;
+        }
+
+        [Fact]
+        public void LoginFromTheDrawerAndTheEnergyServicesStoresTheAccountAndLogoutClearsIt()
+        {
+            Sync(async () => { await Auth.LogoutAsync(); return 0; });
+            var start = Start();
+            Tap(start.FindViewById(Resource.Id.userName));
+            lock (Android.Util.Log.Lines) File.WriteAllLines("/tmp/es_log.txt", Android.Util.Log.Lines.Concat(new[]{ AndroidHost.Front.ToString(), ((Android.Webkit.WebView)AndroidHost.Front.FindViewById(Resource.Id.webview))?.Url ?? "-" }));
+            Assert.Same(start, AndroidHost.Front);
+            Assert.Equal("max.mustermann", Sync(Auth.GetUsernameAsync));
+            Assert.Equal("Max", DependencyService.Get<ICustomerService>().GetAvailableCustomer().CustomerName);
+            Assert.Equal("Max", start.FindViewById<TextView>(Resource.Id.userName).Text);
+
+            Tap(start.FindViewById(Resource.Id.userName));
+            var services = Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
+            Tap(services.FindViewById(Resource.Id.logout));
+            Assert.Null(Sync(Auth.GetUsernameAsync));
+            Assert.Null(DependencyService.Get<ICustomerService>().GetAvailableCustomer());
+            Assert.Equal(SideMenuResources.Login, services.FindViewById<TextView>(Resource.Id.userName).Text);
+            Assert.IsType<EnergyServicesNotLoggedInFragment>(services.FragmentManager.FindFragmentByTag("content"));
+
+            services.FindViewById(Resource.Id.btnLogin).PerformClick();
+            Assert.True(AndroidHost.RunUntilIdle());
+            Assert.Same(services, AndroidHost.Front);
+            Assert.True(Settings.LoggedIn);
+            Assert.Equal("max.mustermann", Sync(Auth.GetUsernameAsync));
+            Assert.IsType<DataProfileFragment>(services.FragmentManager.FindFragmentByTag("content"));
+        }
+
+        [Fact]
+        public void DeepLinksOpenTheTabTheyNameAndTheProfileShowsCustomerAndContracts()
+        {
+            var services = Profile();
+            Assert.Equal("1000123", services.FindViewById<TextView>(Resource.Id.customerNumber).Text);
+            Assert.Contains("Max Mustermann", services.FindViewById<TextView>(Resource.Id.customerPersonalDataContainer).Text);
+            Assert.Contains("26122 Oldenburg", services.FindViewById<TextView>(Resource.Id.address).Text);
+            var contracts = services.FindViewById<LinearLayout>(Resource.Id.contractsContainer);
+            Assert.Equal(new[] { "300012345", "300012346" }, Enumerable.Range(0, contracts.ChildCount)
+                .Select(i => contracts.GetChildAt(i).FindViewById<TextView>(Resource.Id.contractNumberValueLabel).Text));
+            Assert.True(contracts.GetChildAt(0).FindViewById(Resource.Id.contract_power).IsShown);
+            var gasAndWater = contracts.GetChildAt(1);
+            Assert.True(gasAndWater.FindViewById(Resource.Id.contract_gas).IsShown && gasAndWater.FindViewById(Resource.Id.contract_water).IsShown);
+
+            Tap(services.FindViewById(Resource.Id.report_move_button));
+            var move = Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
+            Assert.NotSame(services, move);
+            Assert.Equal(Resource.Id.action_move, Bar(move).SelectedItemId);
+            Assert.IsType<MoveFragment>(move.FragmentManager.FindFragmentByTag("content"));
+        }
+
+        [Fact]
+        public void ChangeProfileDataRefusesAnInvalidPhoneAndEmailAndSendsAValidChange()
+        {
+            Tap(Profile().FindViewById(Resource.Id.meinewe_change_button));
+            var card = Assert.IsType<ChangeProfileDataActivity>(AndroidHost.Front);
+            EditText phone = card.FindViewById<EditText>(Resource.Id.et_change_profile_businessPhone), mail = card.FindViewById<EditText>(Resource.Id.et_change_profile_businessEmail);
+            int changes = AppServices.Backend.Changes.Count;
+            phone.Text = "call me";
+            mail.Text = "max at work";
+            Tap(card.FindViewById(Resource.Id.right_button));
+            Assert.Same(card, AndroidHost.Front);
+            Assert.NotNull(card.FindViewById<TextInputLayout>(Resource.Id.til_change_profile_businessPhone).Error);
+            Assert.NotNull(card.FindViewById<TextInputLayout>(Resource.Id.til_change_profile_businessEmail).Error);
+            Assert.Equal(changes, AppServices.Backend.Changes.Count);
+
+            phone.Text = "0441 7654321";
+            mail.Text = "max@firma.example";
+            Tap(card.FindViewById(Resource.Id.right_button));
+            Assert.True(card.IsDestroyed);
+            var customer = AppServices.Backend.Data["customer"];
+            Assert.Equal("0441 7654321", (string)customer["phone_busi"]);
+            Assert.Equal("max@firma.example", (string)customer["email_busi"]);
+            Assert.Equal("0441 1234567", (string)customer["phone_priv"]);
+        }
+    }
+}
