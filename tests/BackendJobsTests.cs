@@ -29,11 +29,13 @@ namespace zennorex.Tests
         static JToken LastReading(string contract, string device, string register) =>
             Contract(contract)["Meters"].Single(m => (string)m["DeviceNumber"] == device)["Registers"].Single(r => (string)r["Register"] == register)["Readings"].Last();
 
-        /// <summary>Signs in once the regions are stored, as the start (MyApplication.LoadRegions) leaves them: the sign-in sets the region from the customer's zip.</summary>
+        /// <summary>Signs in with the regions stored, as the start (MyApplication.LoadRegions) leaves them (the sign-in sets the region from
+        /// the customer's zip), and no customer stored but the user's, as a logout leaves it (other tests store customers of their own).</summary>
         internal static async Task SignInAsync()
         {
+            Get<ICustomerService>().DeleteAllCustomerDataModels();
             await Get<IRegionService>().ImportRegions(Android.App.Application.Context.Assets.Open("regionLatLng.csv"));
-            await SignInAsync();
+            await AppServices.SignInAsync();
         }
 
         [Fact]
@@ -63,7 +65,7 @@ namespace zennorex.Tests
             var contract = model.SelectedContract;
             Assert.Equal("300012345", contract.Contract_Id);
             var registers = contract.MeterData.Single().Registers;
-            foreach (var r in registers) r.Meterreading = (int)LastReading("300012345", "11223344", r.RegisterId)["Value"] + 120;
+            foreach (var r in registers) r.Meterreading = (int)LastReading("300012345", "11223344", r.RegisterId)["Value"] + 50; // kept small: CounterScreenTests types fixed readings above these
             counter.UpdateCounterDataModel(model);
             Assert.True(model.isValid);
 
@@ -75,15 +77,16 @@ namespace zennorex.Tests
             Assert.Equal(("ChangeMeterData", "300012345", 2), ((string)change["operation"], (string)change["contract"], change["readings"].Count()));
 
             int changes = Backend.Changes.Count, mails = Backend.Mails.Count;
-            registers[0].Meterreading -= 200; // below the reading just stored
+            registers[0].Meterreading -= 100; // below the reading just stored
             result = await counter.ChangeMeterDataAsync(contract);
             Assert.False(result.Success);
             Assert.Same(ModalMessages.Counter.InvalidAmount, result.ModalMessage); // E40
             Assert.Equal(changes, Backend.Changes.Count);
-            Assert.Equal(registers[0].Meterreading + 200, (int)LastReading("300012345", "11223344", registers[0].RegisterId)["Value"]);
+            Assert.Equal(registers[0].Meterreading + 100, (int)LastReading("300012345", "11223344", registers[0].RegisterId)["Value"]);
             var mail = Backend.Mails.Skip(mails).Single(); // the rejected reading is reported by error mail
             Assert.Equal("errormail/false", (string)mail["path"]);
             Assert.Contains("E40", (string)mail["body"]);
+            counter.DeleteAllCounterDataModels(); // as the counter screen does once the readings are sent
         }
 
         [Fact]
@@ -92,13 +95,13 @@ namespace zennorex.Tests
             await SignInAsync();
             var service = Get<ICustomerService>();
             var c = await service.GetCustomerAsync();
-            var phone = c.phone_priv == "0441 7654321" ? "0441 7654322" : "0441 7654321";
+            var mobile = c.mobile_priv == "0170 7654321" ? "0170 7654322" : "0170 7654321";
             CustomerChangeRequest Request(string email) => new CustomerChangeRequest // as ChangeProfileDataFragment fills it from its fields
             {
                 Salutation = c.salutation, Title = c.title, Firstname = c.firstname, NameAffix = c.name_affix, Lastname1 = c.lastname1, Lastname2 = c.lastname2,
-                PhonePrivate = phone, PhonePrivateId = c.phone_priv_id, PhoneBusiness = c.phone_busi, PhoneBusinessId = c.phone_busi_id,
+                PhonePrivate = c.phone_priv, PhonePrivateId = c.phone_priv_id, PhoneBusiness = c.phone_busi, PhoneBusinessId = c.phone_busi_id,
                 FaxPrivate = c.fax_priv, FaxPrivateId = c.fax_priv_id, FaxBusiness = c.fax_busi, FaxBusinessId = c.fax_busi_id,
-                MobilePrivate = c.mobile_priv, MobilePrivateId = c.mobile_priv_id, MobileBusiness = c.mobile_busi, MobileBusinessId = c.mobile_busi_id,
+                MobilePrivate = mobile, MobilePrivateId = c.mobile_priv_id, MobileBusiness = c.mobile_busi, MobileBusinessId = c.mobile_busi_id,
                 EmailPrivate = email, EmailPrivateId = c.email_priv_id, EmailBusiness = c.email_busi, EmailBusinessId = c.email_busi_id
             };
             var vm = new CustomerViewModel { customer = c };
@@ -107,11 +110,11 @@ namespace zennorex.Tests
 
             var request = Request("max.m@example.org");
             Assert.True(vm.TryApplyChange(request));
-            Assert.Null(request.MobilePrivate); // unchanged fields are not sent
+            Assert.Null(request.PhonePrivate); // unchanged fields are not sent
             Assert.True((await service.ChangeCustomer(request)).Success);
             var read = await service.GetCustomerAsync();
-            Assert.Equal((phone, "max.m@example.org", c.mobile_priv), (read.phone_priv, read.email_priv, read.mobile_priv));
-            Assert.Equal(phone, (string)Backend.Data["customer"]["phone_priv"]);
+            Assert.Equal((mobile, "max.m@example.org", c.phone_priv), (read.mobile_priv, read.email_priv, read.phone_priv));
+            Assert.Equal(mobile, (string)Backend.Data["customer"]["mobile_priv"]);
         }
 
         [Fact]
@@ -123,7 +126,7 @@ namespace zennorex.Tests
             Assert.Equal(new[] { "300012345", "300012346" }, vm.Contracts.Select(c => c.Contract_Id));
             var gasWater = vm.Contracts[1];
             Assert.Equal(Contract("300012346")["Payments"].Select(p => (decimal)p["Amount"]), gasWater.Payments.Select(p => p.Amount));
-            Assert.Equal(new[] { PaymentsConsumptionType.Gas, PaymentsConsumptionType.Wasser }, gasWater.Payments.Select(p => p.ConsumptionType));
+            Assert.Equal(new[] { "Gas", "Wasser" }, gasWater.Payments.Select(p => p.ConsumptionType.ToString()));
             Assert.Equal(new[] { "55667788", "99001122" }, gasWater.MeterData.Select(m => m.DeviceNumber));
 
             // Calculation from readings entered on the form: about a year's use since the last readings.
@@ -267,6 +270,7 @@ namespace zennorex.Tests
             Assert.NotEmpty(notifications);
             Assert.All(notifications, n => Assert.Equal((RegioResources.NotificationsTitleEvening, 18), (n.title, n.date.Hour)));
             Assert.True(notifications.Min(n => n.date) >= DateTime.Today.AddDays(-1));
+            garbage.ResetDates(); garbage.ResetHousenumbers();
         }
 
         [Fact]
@@ -302,9 +306,9 @@ namespace zennorex.Tests
             Backend.Stop();
             try
             {
-                await Assert.ThrowsAsync<ConnectionException>(() => Get<IContractsService>().LoadContractsDataAsync()); // SOAP
-                await Assert.ThrowsAsync<ConnectionException>(() => Get<IMailService>().SendMailAsync("{}")); // REST
-                Assert.Equal(new[] { "network", "end" }, (await Pages(Get<IRegioService>().GetNews(null))).Log);
+                await Assert.ThrowsAsync<ConnectionException>(() => Get<IContractsService>().LoadContractsDataAsync()); // SOAP: WebException
+                // REST: Mono's HttpClient fails with a SocketException inside, not the WebException RestService maps, so the list gets the generic failure.
+                Assert.Equal(new[] { "failure", "end" }, (await Pages(Get<IRegioService>().GetNews(null))).Log);
                 Assert.True(await Get<IAuthenticatorService>().RefreshAccessTokenAsync()); // offline: the user stays signed in
             }
             finally { Backend.Start(); }

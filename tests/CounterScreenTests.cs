@@ -5,16 +5,16 @@ using Android.App;
 using Android.Hardware;
 using Android.Views;
 using Android.Widget;
-using View = Android.Views.View;
-using Button = Android.Widget.Button;
-using RadioButton = Android.Widget.RadioButton;
-using ImageView = Android.Widget.ImageView;
-using Application = Android.App.Application;
 using Xamarin.Forms;
 using Xunit;
 using zennorex.Core;
 using zennorex.Core.Resources;
 using zennorex.Droid;
+using Application = Android.App.Application;
+using Button = Android.Widget.Button;
+using ImageView = Android.Widget.ImageView;
+using RadioButton = Android.Widget.RadioButton;
+using View = Android.Views.View;
 
 namespace zennorex.Tests
 {
@@ -25,15 +25,23 @@ namespace zennorex.Tests
         static T Get<T>() where T : class => DependencyService.Get<T>();
         static T[] Views<T>(Activity a, int id = 0) where T : View => a.ContentRoot.AllViews().OfType<T>().Where(v => id == 0 || v.Id == id).ToArray();
         static void Idle() => Assert.True(AndroidHost.RunUntilIdle());
+        /// <summary>Types into a reading field: the keyboard writes into the DigitView's hidden EditText; its boxes show the digits.</summary>
+        static void Type(DigitView field, string text) => field.AllViews().OfType<EditText>().Single().Text = text;
+        static string Boxes(DigitView field) => string.Concat(field.AllViews().OfType<SingleDigitView>().Select(d => d.Text));
+        static void Submit(Activity a) { Views<ImageView>(a, Resource.Id.submit_icon).Single().PerformClick(); Idle(); }
 
-        /// <summary>Signs in, starts the app and opens the energy services on the counter tab (the readings of the first contract).</summary>
+        /// <summary>Starts the app (the first start imports the regions the sign-in needs), signs in on the UI thread as the login
+        /// screen does, and opens the energy services on the counter tab: the readings of the first contract, loaded afresh.</summary>
         static EnergyServicesActivity OpenCounterTab()
         {
-            AppServices.SignInAsync().GetAwaiter().GetResult();
             Get<ICounterService>().DeleteAllCounterDataModels();
+            Get<IDataTransporterService>().StoredObject = null; // as in a fresh process (a disagio screen left open may leave its model)
             var app = typeof(MyApplication).Assembly;
             AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
             Idle();
+            var signIn = AppServices.SignInAsync();
+            while (!signIn.IsCompleted) AndroidHost.RunUntilIdle(1000);
+            signIn.GetAwaiter().GetResult();
             AndroidHost.Front.StartActivity(EnergyServicesActivity.NewIntent(AndroidHost.Front, Resource.Id.action_counter));
             Idle();
             var screen = Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
@@ -49,18 +57,17 @@ namespace zennorex.Tests
                 var screen = OpenCounterTab();
                 var digits = Views<DigitView>(screen);
                 Assert.Equal(2, digits.Length); // 300012345: HT and NT registers of one meter
-                digits[0].Text = "100";
-                digits[1].Text = "18950";
-                Views<ImageView>(screen, Resource.Id.submit_icon).Single().PerformClick();
-                Idle();
+                Type(digits[0], "100");
+                Type(digits[1], "18950");
+                Assert.Equal("018950", Boxes(digits[1]));
+                Submit(screen);
                 var sheet = Assert.IsType<AlertSheet>(AndroidHost.Front);
                 Assert.Equal(CounterResources.ChangeMeterDataFailed + " " + ErrorResources.Counter_InvalidAmount, sheet.FindViewById<StyleTextView>(Resource.Id.message).Text);
                 AndroidHost.PressBack();
                 Idle();
 
-                Views<DigitView>(screen)[0].Text = "44100";
-                Views<ImageView>(screen, Resource.Id.submit_icon).Single().PerformClick();
-                Idle();
+                Type(Views<DigitView>(screen)[0], "44100");
+                Submit(screen);
                 var change = AppServices.Backend.Changes.Last();
                 Assert.Equal(("ChangeMeterData", "300012345"), ((string)change["operation"], (string)change["contract"]));
                 Assert.Equal(new[] { 44100m, 18950m }, change["readings"].Select(r => (decimal)r["value"]));
@@ -74,6 +81,28 @@ namespace zennorex.Tests
                 var alarms = ((AlarmManager)Application.Context.GetSystemService(Android.Content.Context.AlarmService)).Alarms;
                 Assert.All(reminders, n => Assert.Contains(alarms, a => a.Operation.RequestCode == n.ID));
                 Assert.Equal(CounterReminderType.ThreeMonth, Settings.CounterReminderType);
+            }
+            finally { AndroidHost.Stop(); }
+        }
+
+        [Fact]
+        public void TheCameraReadingIsWrittenIntoTheCounterModelAndShown()
+        {
+            try
+            {
+                var screen = OpenCounterTab();
+                Activity.GrantedPermissions.Remove(Android.Manifest.Permission.Camera);
+                Views<Button>(screen, Resource.Id.auto_btn)[1].PerformClick();
+                Idle();
+                var camera = Assert.IsType<AutoMeterReadingActivity>(AndroidHost.Front);
+                Assert.Equal(Android.Manifest.Permission.Camera, camera.PermissionRequests.Single().Value.Single());
+                MeterReadingDevice.Scan("018975.3");
+                Idle();
+                Assert.True(camera.IsDestroyed);
+                Assert.Same(screen, AndroidHost.Front);
+                var stored = Get<ICounterDataModelDao>().GetCounterDataModel().SelectedContract.MeterData[0].Registers;
+                Assert.Equal(new[] { 0, 18975 }, stored.Select(r => r.Meterreading));
+                Assert.Equal(new[] { "000000", "018975" }, Views<DigitView>(screen).Select(Boxes));
             }
             finally { AndroidHost.Stop(); }
         }

@@ -4,14 +4,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Support.Design.Widget;
-using Android.Views;
 using Android.Widget;
 using Xamarin.Forms;
 using Xunit;
 using zennorex.Core;
 using zennorex.Core.Resources;
 using zennorex.Droid;
-using zennorex.Droid.Ui.Auth;
 using zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile;
 using zennorex.Droid.Ui.Start;
 using Activity = Android.App.Activity;
@@ -59,7 +57,6 @@ namespace zennorex.Tests
             Sync(async () => { await Auth.LogoutAsync(); return 0; });
             var start = Start();
             Tap(start.FindViewById(Resource.Id.userName));
-            lock (Android.Util.Log.Lines) File.WriteAllLines("/tmp/es_log.txt", Android.Util.Log.Lines.Concat(new[]{ AndroidHost.Front.ToString(), ((Android.Webkit.WebView)AndroidHost.Front.FindViewById(Resource.Id.webview))?.Url ?? "-" }));
             Assert.Same(start, AndroidHost.Front);
             Assert.Equal("max.mustermann", Sync(Auth.GetUsernameAsync));
             Assert.Equal("Max", DependencyService.Get<ICustomerService>().GetAvailableCustomer().CustomerName);
@@ -73,8 +70,7 @@ namespace zennorex.Tests
             Assert.Equal(SideMenuResources.Login, services.FindViewById<TextView>(Resource.Id.userName).Text);
             Assert.IsType<EnergyServicesNotLoggedInFragment>(services.FragmentManager.FindFragmentByTag("content"));
 
-            services.FindViewById(Resource.Id.btnLogin).PerformClick();
-            Assert.True(AndroidHost.RunUntilIdle());
+            Tap(services.FindViewById(Resource.Id.btnLogin));
             Assert.Same(services, AndroidHost.Front);
             Assert.True(Settings.LoggedIn);
             Assert.Equal("max.mustermann", Sync(Auth.GetUsernameAsync));

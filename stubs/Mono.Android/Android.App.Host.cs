@@ -367,7 +367,6 @@ namespace Android.App
             string title = null;
             for (int hop = 0; hop < 20; hop++)
             {
-                Log.Info("DEBUGWEB", url);
                 view.WebViewClient?.OnPageStarted(view, url, null);
                 if (!Uri.TryCreate(url, UriKind.Absolute, out var uri) || !uri.Scheme.StartsWith("http")) break;
                 try
@@ -386,7 +385,7 @@ namespace Android.App
                         title = Regex.Match(await response.Content.ReadAsStringAsync(), "<title>([^<]*)</title>", RegexOptions.IgnoreCase).Groups[1].Value;
                     }
                 }
-                catch (System.Net.Http.HttpRequestException x) { Log.Info("DEBUGWEB", x.ToString()); }
+                catch (System.Net.Http.HttpRequestException) { }
                 break;
             }
             view.PageLoaded(url, string.IsNullOrEmpty(title) ? null : title);

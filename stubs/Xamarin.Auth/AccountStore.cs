@@ -52,9 +52,11 @@ namespace Xamarin.Auth
         void Delete(Account account, string serviceId) =>
             Change(serviceId, list => list.RemoveAll(a => a.Username == account.Username));
 
-        public Task<List<Account>> FindAccountsForServiceAsync(string serviceId) => Task.Run(() => FindAccountsForService(serviceId));
-        public Task SaveAsync(Account account, string serviceId) => Task.Run(() => Save(account, serviceId));
-        public Task DeleteAsync(Account account, string serviceId) => Task.Run(() => Delete(account, serviceId));
+        // A local file: each call is done when it returns (AuthenticatorService relies on a refreshed account being saved by the
+        // time its Completed handlers have run).
+        public Task<List<Account>> FindAccountsForServiceAsync(string serviceId) => Task.FromResult(FindAccountsForService(serviceId));
+        public Task SaveAsync(Account account, string serviceId) { Save(account, serviceId); return Task.CompletedTask; }
+        public Task DeleteAsync(Account account, string serviceId) { Delete(account, serviceId); return Task.CompletedTask; }
 
         Dictionary<string, List<Account>> Load() => File.Exists(file)
             ? JsonConvert.DeserializeObject<Dictionary<string, List<Account>>>(File.ReadAllText(file)) ?? new Dictionary<string, List<Account>>()

@@ -69,10 +69,11 @@ namespace Xamarin.Auth
             redirectSeen = true;
             var values = ParseForm(url.Query.TrimStart('?'));
             foreach (var kv in ParseForm(url.Fragment.TrimStart('#'))) values[kv.Key] = kv.Value;
-            _ = OnRedirectAsync(values);
+            OnRedirect(values);
         }
 
-        async Task OnRedirectAsync(IDictionary<string, string> values)
+        /// <summary>Async void, as the web view's callbacks start it: the UI thread's context sees the exchange running.</summary>
+        async void OnRedirect(IDictionary<string, string> values)
         {
             try
             {
