@@ -58,7 +58,7 @@ namespace zennorex.Tests
                     var response = await http.GetAsync(url);
                     authenticator.OnPageLoading(response.Headers.Location);
                 }
-                await Task.WhenAny(done.Task, Task.Delay(20000));
+                Assert.Same(done.Task, await Task.WhenAny(done.Task, Task.Delay(20000)));
                 Assert.True(await done.Task);
             }
             finally { service.Authenticated -= ok; service.AuthenticationFailed -= failed; }
