@@ -29,19 +29,10 @@ namespace zennorex.Tests
         static JToken LastReading(string contract, string device, string register) =>
             Contract(contract)["Meters"].Single(m => (string)m["DeviceNumber"] == device)["Registers"].Single(r => (string)r["Register"] == register)["Readings"].Last();
 
-        /// <summary>Signs in with the regions stored, as the start (MyApplication.LoadRegions) leaves them (the sign-in sets the region from
-        /// the customer's zip), and no customer stored but the user's, as a logout leaves it (other tests store customers of their own).</summary>
-        internal static async Task SignInAsync()
-        {
-            Get<ICustomerService>().DeleteAllCustomerDataModels();
-            await Get<IRegionService>().ImportRegions(Android.App.Application.Context.Assets.Open("regionLatLng.csv"));
-            await AppServices.SignInAsync();
-        }
-
         [Fact]
         public async Task CustomerContractsAndMetersAreLoaded()
         {
-            await SignInAsync();
+            await AppServices.SignInAsync();
             var customer = await Get<ICustomerService>().GetCustomerAsync();
             var expected = Backend.Data["customer"];
             Assert.Equal(((string)expected["customer_Id"], (string)expected["lastname1"], (string)expected["email_priv"]), (customer.customer_Id, customer.lastname1, customer.email_priv));
@@ -57,7 +48,7 @@ namespace zennorex.Tests
         [Fact]
         public async Task MeterReadingsAreSubmittedAndALowerOneIsRejected()
         {
-            await SignInAsync();
+            await AppServices.SignInAsync();
             var counter = Get<ICounterService>();
             counter.DeleteAllCounterDataModels();
             var model = await counter.CreateOrGetCounterDataModel(); // as the counter screen loads it
@@ -92,7 +83,7 @@ namespace zennorex.Tests
         [Fact]
         public async Task ProfileChangeIsValidatedSentAndReadBack()
         {
-            await SignInAsync();
+            await AppServices.SignInAsync();
             var service = Get<ICustomerService>();
             var c = await service.GetCustomerAsync();
             var mobile = c.mobile_priv == "0170 7654321" ? "0170 7654322" : "0170 7654321";
@@ -120,7 +111,7 @@ namespace zennorex.Tests
         [Fact]
         public async Task BudgetBillingIsReadCalculatedAndChanged()
         {
-            await SignInAsync();
+            await AppServices.SignInAsync();
             var service = Get<IDisagioService>();
             var vm = await service.CreateDisagioViewModel();
             Assert.Equal(new[] { "300012345", "300012346" }, vm.Contracts.Select(c => c.Contract_Id));
@@ -302,7 +293,7 @@ namespace zennorex.Tests
         [Fact]
         public async Task CallsWhileTheBackendIsDownFailAsConnectionErrors()
         {
-            await SignInAsync();
+            await AppServices.SignInAsync();
             Backend.Stop();
             try
             {

@@ -40,9 +40,13 @@ namespace zennorex.Tests
         public void Dispose() { Backend?.Dispose(); Backend = null; }
 
         /// <summary>Signs in as the login screen does: the authorize page redirects at once, and the redirect goes to the
-        /// app's authenticator, which stores the account and loads the customer before Authenticated is raised.</summary>
+        /// app's authenticator, which stores the account and loads the customer before Authenticated is raised. The regions are
+        /// stored first, as the start (MyApplication.LoadRegions) leaves them (the sign-in sets the region from the customer's
+        /// zip), and no customer but the user's, as a logout leaves it (other tests store customers of their own).</summary>
         public static async Task SignInAsync()
         {
+            DependencyService.Get<ICustomerService>().DeleteAllCustomerDataModels();
+            await DependencyService.Get<IRegionService>().ImportRegions(Android.App.Application.Context.Assets.Open("regionLatLng.csv"));
             var service = DependencyService.Get<IAuthenticatorService>();
             var done = new TaskCompletionSource<bool>();
             IAuthenticatorServiceAuthenticateHandler ok = (s, e) => done.TrySetResult(true);

@@ -46,7 +46,7 @@ namespace zennorex.Tests
         /// <summary>Signs in, launches the app (this thread becomes the UI thread) and opens the energy services on the given bottom bar tab.</summary>
         static void Open(int tab)
         {
-            Task.Run(BackendJobsTests.SignInAsync).Wait();
+            Task.Run(AppServices.SignInAsync).Wait();
             Settings.AppTourCompleted = true;
             var app = typeof(MyApplication).Assembly;
             AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);

@@ -15,7 +15,7 @@ namespace zennorex.Tests
         [Fact]
         public async Task SignInStoresTheCustomerAndLogoutEndsTheSession()
         {
-            await BackendJobsTests.SignInAsync();
+            await AppServices.SignInAsync();
             var auth = DependencyService.Get<IAuthenticatorService>();
             Assert.True(await auth.IsAuthenticatedAsync());
             Assert.Equal("max.mustermann", await auth.GetUsernameAsync());
@@ -29,7 +29,7 @@ namespace zennorex.Tests
         [Fact]
         public async Task RefreshGetsNewTokensAndAnExpiredTokenIsRefreshedBeforeUse()
         {
-            await BackendJobsTests.SignInAsync();
+            await AppServices.SignInAsync();
             var auth = DependencyService.Get<IAuthenticatorService>();
             var first = await auth.GetOAuthAccessTokenAsync();
             AppServices.Backend.ExpireAccessTokens();
