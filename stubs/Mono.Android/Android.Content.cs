@@ -237,7 +237,7 @@ namespace Android.Content.PM
     public class PackageInfo : Java.Lang.Object
     {
         public string PackageName { get; set; }
-        public string VersionName { get; set; } = "1.0";
+        public string VersionName { get; set; }
     }
     public class PackageManager : Java.Lang.Object
     {
