@@ -267,19 +267,25 @@ namespace Android.App
             for (int i = t.Ops.Count - 1; i >= 0; i--) Apply(t.Ops[i].Reverse());
         }
         int HostState => Parent != null ? Parent.State : Activity?.LifecycleState ?? 0;
-        internal void Apply(FragmentTransaction.Op op)
+        /// <summary>An op of a transaction; one kept on the back stack (kept) removes a fragment only down to created, as Android does.</summary>
+        internal void Apply(FragmentTransaction.Op op, bool kept = false)
         {
             var f = op.Fragment;
             switch (op.Kind)
             {
                 case "add": f.FragmentManager = this; f.Activity = Activity; f.ParentFragment = Parent; f.Id = op.ContainerId; f.Tag = op.Tag ?? f.Tag; f.IsHidden = false; f.IsRemoving = false; if (!Added.Contains(f)) Added.Add(f); Move(f, HostState); break;
-                case "remove": f.IsRemoving = true; Added.Remove(f); Move(f, 0); f.FragmentManager = null; break;
+                case "remove": f.IsRemoving = true; Added.Remove(f); Move(f, kept ? 1 : 0); f.FragmentManager = null; break;
                 default: f.IsHidden = op.Kind == "hide"; if (f.View != null) f.View.Visibility = f.IsHidden ? ViewStates.Gone : ViewStates.Visible; f.OnHiddenChanged(f.IsHidden); break;
             }
         }
         /// <summary>A layout's &lt;fragment&gt; tag: the fragment is added at once, its view going into the holder put in the tag's place.</summary>
         internal void AddFromLayout(Fragment f, ViewGroup holder) { f.LayoutHolder = holder; Apply(new FragmentTransaction.Op { Kind = "add", ContainerId = holder.Id, Fragment = f }); }
-        internal void MoveAll(int state) { foreach (var f in Added.ToList()) Move(f, state); }
+        internal void MoveAll(int state)
+        {
+            foreach (var f in Added.ToList()) Move(f, state);
+            // The fragments that back-stacked transactions removed stay created until their host goes.
+            if (state == 0) foreach (var f in BackStack.SelectMany(t => t.Ops).Where(o => o.Kind == "remove" && !Added.Contains(o.Fragment)).Select(o => o.Fragment).Distinct().ToList()) Move(f, 0);
+        }
         /// <summary>Runs the fragment's lifecycle calls up or down to the state (as Android's moveToState); child fragments follow.</summary>
         void Move(Fragment f, int to)
         {
@@ -348,7 +354,7 @@ namespace Android.App
             if (Committed) throw new Java.Lang.IllegalStateException("commit already called");
             Committed = true;
             // Replace decides what it removes at commit time, as Android does.
-            foreach (var op in Ops) manager.Apply(op);
+            foreach (var op in Ops) manager.Apply(op, AddedToBackStack);
             if (AddedToBackStack) manager.BackStack.Add(this);
             return AddedToBackStack ? manager.BackStack.Count - 1 : -1;
         }

@@ -179,7 +179,13 @@ namespace Android.Support.V7.Widget
         readonly List<ViewHolder> holders = new List<ViewHolder>();
         readonly List<OnScrollListener> scrollListeners = new List<OnScrollListener>();
         public RecyclerView(Context context) : base(context) { }
-        public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        /// <summary>As Android inflates it: a layout's app:layoutManager (a layout manager of this library, by class name) is set up.</summary>
+        public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            var name = attrs?.GetAttributeValue(null, "layoutManager");
+            var type = name == null ? null : typeof(RecyclerView).Assembly.GetType(typeof(RecyclerView).Namespace + "." + name.Substring(name.LastIndexOf('.') + 1));
+            if (type != null) SetLayoutManager((LayoutManager)Activator.CreateInstance(type, context));
+        }
         public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
 
         public IReadOnlyList<ViewHolder> Holders => holders;
