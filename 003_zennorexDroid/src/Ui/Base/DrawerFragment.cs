@@ -9,6 +9,7 @@ using AndroidHUD;
 using zennorex.Core;
 using zennorex.Core.Common;
 using zennorex.Core.Resources;
+using zennorex.Core.Services.RegionService;
 using zennorex.Core.Theme;
 using zennorex.Droid.Contact;
 using zennorex.Droid.Tricks;
@@ -112,6 +113,8 @@ namespace zennorex.Droid.Ui.Base
             {
                 UpdateDrawer();
             });
+            // The region service sends the same message, as itself, when the selected region changes.
+            MessagingCenter.Subscribe<RegionService>(this, MessagingConstants.CustomerDataUpdated.ToString(), (sender) => UpdateDrawer());
 
 
             var activity = Activity as BaseActivity;
@@ -132,6 +135,7 @@ namespace zennorex.Droid.Ui.Base
             var activity = Activity as BaseActivity;
 
             MessagingCenter.Unsubscribe<CustomerDao>(this, MessagingConstants.CustomerDataUpdated.ToString());
+            MessagingCenter.Unsubscribe<RegionService>(this, MessagingConstants.CustomerDataUpdated.ToString());
 
             if (activity != null)
             {

@@ -1,0 +1,156 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.Gms.Analytics;
+using Android.Support.V4.View;
+using Android.Support.Design.Widget;
+using Android.Views;
+using Android.Widget;
+using FFImageLoading.Views;
+using Xamarin.Forms;
+using Xunit;
+using zennorex.Core;
+using zennorex.Core.Resources;
+using zennorex.Core.Services.RegionService;
+using zennorex.Droid;
+using zennorex.Droid.Contact;
+using zennorex.Droid.Tricks;
+using zennorex.Droid.Ui.Start;
+using Activity = Android.App.Activity;
+using ListView = Android.Widget.ListView;
+using View = Android.Views.View;
+
+namespace zennorex.Tests
+{
+    /// <summary>The start screen's drawer (entries, logo, user, links, icons, logout, Core's customer messages), the
+    /// "Mein ..." hub with its tiles, and the start teasers from the dynamic content.</summary>
+    [Collection("Database")]
+    public class DrawerHubTeaserScreenTests : IDisposable
+    {
+        readonly bool tour = Settings.AppTourCompleted;
+        public void Dispose() { AndroidHost.Stop(); Settings.AppTourCompleted = tour; }
+
+        static void Tap(View v) { v.PerformClick(); Assert.True(AndroidHost.RunUntilIdle()); }
+        static string Text(Activity a, int id) => a.FindViewById<TextView>(id).Text;
+        static Uri LastStarted => new Uri(Context.StartedActivities.Last().Data.ToString());
+
+        /// <summary>The toolbar's home button, which opens the drawer.</summary>
+        static void OpenDrawer(Activity a) { Assert.True(a.PerformOptionsItemSelected(new Android.Views.Menu(a).Add(0, Android.Resource.Id.Home, 0, ""))); Assert.True(AndroidHost.RunUntilIdle()); }
+
+        static StartActivity Start()
+        {
+            Settings.AppTourCompleted = true;
+            var app = typeof(MyApplication).Assembly;
+            AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
+            Assert.True(AndroidHost.RunUntilIdle());
+            return Assert.IsType<StartActivity>(AndroidHost.Front);
+        }
+
+        /// <summary>Taps the drawer entry with this title on the front activity.</summary>
+        static Activity Entry(string title)
+        {
+            var drawer = AndroidHost.Front.FindViewById<ListView>(Resource.Id.drawerList);
+            int i = Enumerable.Range(0, drawer.ChildCount).Single(n => drawer.GetChildAt(n).FindViewById<TextView>(Resource.Id.title).Text == title);
+            drawer.PerformItemClick(drawer.GetChildAt(i), i, i);
+            Assert.True(AndroidHost.RunUntilIdle());
+            return AndroidHost.Front;
+        }
+
+        [Fact]
+        public void TheDrawerIconsAndLinkOpenTheirScreensAndTheLogoGoesBackToAFreshStart()
+        {
+            Task.Run(() => DependencyService.Get<IAuthenticatorService>().LogoutAsync()).Wait();
+            var start = Start();
+            OpenDrawer(start);
+            Assert.True(start.FindViewById(Resource.Id.becomeCustomerLink).IsShown);
+            Tap(start.FindViewById(Resource.Id.becomeCustomerLink));
+            Assert.Equal(new Uri(Constants.RegisterCustomerUrl), LastStarted);
+            Assert.Same(start, AndroidHost.Front);
+
+            var hub = Assert.IsType<ObnoNoActivity>(Entry(SideMenuResources.Mein_SELLALIX));
+            Assert.Equal(new Activity[] { start, hub }, AndroidHost.Stack);
+            Tap(hub.FindViewById(Resource.Id.drawerSellalix));
+            var fresh = Assert.IsType<StartActivity>(Assert.Single(AndroidHost.Stack));
+            Assert.NotSame(start, fresh);
+
+            // Settings and imprint are driven by their own tests; here each icon starts its screen (the host drops the queued starts at the end).
+            OpenDrawer(fresh);
+            fresh.FindViewById(Resource.Id.settingsButton).PerformClick();
+            Assert.Equal(typeof(SettingsActivity), Context.StartedActivities.Last().Component.Type);
+            fresh.FindViewById(Resource.Id.infoButton).PerformClick();
+            Assert.Equal(typeof(ImprintActivity), Context.StartedActivities.Last().Component.Type);
+        }
+
+        [Fact]
+        public void TheDrawerFollowsLoginLogoutAndCoreCustomerAndRegionMessages()
+        {
+            Task.Run(() => DependencyService.Get<IAuthenticatorService>().LogoutAsync()).Wait();
+            var start = Start();
+            OpenDrawer(start);
+            Assert.Equal(SideMenuResources.Login, Text(start, Resource.Id.userName));
+            Tap(start.FindViewById(Resource.Id.userAvatar));
+            Assert.Same(start, AndroidHost.Front);
+            Assert.Equal("Max", Text(start, Resource.Id.userName));
+            Assert.True(start.FindViewById(Resource.Id.logout).IsShown);
+            Assert.False(start.FindViewById(Resource.Id.becomeCustomerLink).IsShown);
+
+            // Core's messages reach the shown drawer: a stored customer change and a region change.
+            var customer = DependencyService.Get<ICustomerService>().GetAvailableCustomer();
+            DependencyService.Get<ICustomerDao>().saveOrUpdateCustomer(new SoapCustomerItem { customer_Id = customer.customer_Id, firstname = "Maxi", lastname1 = customer.lastname1, zip = customer.zip });
+            Assert.True(AndroidHost.RunUntilIdle());
+            Assert.Equal("Maxi", Text(start, Resource.Id.userName));
+            Task.Run(() => DependencyService.Get<IRegionService>().SetRegionForNameAsync("Ammerland")).Wait();
+            Assert.True(AndroidHost.RunUntilIdle());
+            Assert.Equal("Ammerland", Text(start, Resource.Id.userRegion));
+
+            Tap(start.FindViewById(Resource.Id.userAvatar));
+            Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
+            AndroidHost.PressBack();
+            Assert.True(AndroidHost.RunUntilIdle());
+            Tap(start.FindViewById(Resource.Id.logoutButton));
+            Assert.Null(DependencyService.Get<ICustomerService>().GetAvailableCustomer());
+            Assert.Equal(SideMenuResources.Login, Text(start, Resource.Id.userName));
+            Assert.False(start.FindViewById(Resource.Id.logout).IsShown);
+            Assert.True(start.FindViewById(Resource.Id.becomeCustomerLink).IsShown);
+        }
+
+        [Fact]
+        public void EachHubTileOpensItsScreen()
+        {
+            Start();
+            var hub = Assert.IsType<ObnoNoActivity>(Entry(SideMenuResources.Mein_SELLALIX));
+            Assert.Equal(MetanavigationResources.Services, Text(hub, Resource.Id.servicetext));
+            // The tiles' screens are driven by their own tests; here each tap starts its screen (the host drops the queued starts at the end).
+            foreach (var (tile, screen) in new[] { (Resource.Id.energy, typeof(EnergyServicesActivity)), (Resource.Id.contact, typeof(ObnoNoContactActivity)),
+                (Resource.Id.onTheRoad, typeof(OnTheRoadActivity)), (Resource.Id.tricks, typeof(ObnoNoTricksActivity)) })
+            {
+                hub.FindViewById(tile).PerformClick();
+                Assert.Equal(screen, Context.StartedActivities.Last().Component.Type);
+            }
+        }
+
+        [Fact]
+        public void TheStartPagerShowsOnePagePerTeaserAndATapOpensItsLinkAndLogsIt()
+        {
+            var start = Start();
+            var teasers = AppServices.Backend.Data["content"]["start"]["teaser"]["teaserImages"].OrderBy(t => (int)t["position"]).ToList();
+            var pager = start.FindViewById<ViewPager>(Resource.Id.pager);
+            Assert.Equal(teasers.Count, start.FindViewById<TabLayout>(Resource.Id.mylogo).TabCount);
+            var hits = GoogleAnalytics.GetInstance(start).NewTracker(AnalyticsResources.ProductionID).Hits;
+            for (int i = 0; i < teasers.Count; i++)
+            {
+                pager.CurrentItem = i;
+                Assert.True(AndroidHost.RunUntilIdle());
+                var image = pager.FindViewById<ImageViewAsync>(Resource.Id.page_image_image);
+                Assert.Equal((string)teasers[i]["imageSrc"]["phone"]["url"], image.DataLocation);
+                Tap(image);
+                Assert.Equal(new Uri((string)teasers[i]["link"]), LastStarted);
+                var hit = hits.Last();
+                Assert.Equal((EventCategory.Teaser.ToString(), EventAction.Click.ToString(), (string)teasers[i]["link"]), (hit["&ec"], hit["&ea"], hit["&el"]));
+            }
+        }
+    }
+}
