@@ -622,6 +622,7 @@ namespace zennorex.Droid
 			public const int activity_on_the_road = 0x7F070057;
 			public const int filter_search_sheet = 0x7F070058;
 			public const int fragment_start = 0x7F070059;
+			public const int cell_contact = 0x7F07005A;
 		}
 		public partial class Menu
 		{

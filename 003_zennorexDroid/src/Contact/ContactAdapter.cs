@@ -62,7 +62,7 @@ namespace zennorex.Droid.Contact
             LayoutInflater inflater = LayoutInflater.From(parent.Context);
             // Inflated even for the header, which uses its own layout, so that view is thrown
             // away.
-            View cell = inflater.Inflate(Resource.Layout.fragment_contact, parent, false);
+            View cell = inflater.Inflate(Resource.Layout.cell_contact, parent, false);
             switch (viewType)
             {
                 case HEADER:
