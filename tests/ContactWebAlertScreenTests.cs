@@ -1,18 +1,30 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
+using Android.Graphics.Drawables;
+using Android.Support.Design.Widget;
+using Android.Support.V4.View;
 using Android.Support.V7.Widget;
 using Android.Views;
+using Android.Webkit;
 using Android.Widget;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using zennorex.Core;
 using zennorex.Core.Resources;
+using zennorex.Core.Services.RegionService;
+using zennorex.Core.Theme;
 using zennorex.Droid;
 using zennorex.Droid.Contact;
+using zennorex.Droid.Ui.Base;
+using zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile;
 using zennorex.Droid.Ui.Start;
+using Xamarin.Forms.Platform.Android;
+using DependencyService = Xamarin.Forms.DependencyService;
 
 namespace zennorex.Tests
 {
@@ -22,19 +34,39 @@ namespace zennorex.Tests
     {
         readonly bool tour = Settings.AppTourCompleted;
         static void Tap(View v) { v.PerformClick(); Assert.True(AndroidHost.RunUntilIdle()); }
+        /// <summary>The backend's live data (AppServices.Backend.Data is a copy).</summary>
+        static JObject Live => (JObject)typeof(Backend.BackendServer).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppServices.Backend);
         static string LastStarted => Context.StartedActivities.Last().Data?.ToString();
 
         public void Dispose() { AndroidHost.Stop(); Settings.AppTourCompleted = tour; }
 
-        /// <summary>Signed in, launches the app (tour done); the drawer's user entry opens the energy services on the profile tab.</summary>
-        static Activity Profile()
+        /// <summary>Launches the app with the tour done: the start screen.</summary>
+        static StartActivity Launch()
         {
-            Task.Run(() => AppServices.SignInAsync()).Wait();
             Settings.AppTourCompleted = true;
             var app = typeof(MyApplication).Assembly;
             AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
             Assert.True(AndroidHost.RunUntilIdle());
-            Tap(Assert.IsType<StartActivity>(AndroidHost.Front).FindViewById(Resource.Id.userName));
+            return Assert.IsType<StartActivity>(AndroidHost.Front);
+        }
+
+        /// <summary>Launches the app, runs the set-up and taps the drawer entry.</summary>
+        static T FromDrawer<T>(string entry, Action setUp = null) where T : Activity
+        {
+            Launch();
+            setUp?.Invoke();
+            var drawer = AndroidHost.Front.FindViewById<ListView>(Resource.Id.drawerList);
+            int i = Enumerable.Range(0, drawer.ChildCount).Single(n => drawer.GetChildAt(n).FindViewById<TextView>(Resource.Id.title).Text == entry);
+            drawer.PerformItemClick(drawer.GetChildAt(i), i, i);
+            Assert.True(AndroidHost.RunUntilIdle());
+            return Assert.IsType<T>(AndroidHost.Front);
+        }
+
+        /// <summary>Signed in, the start screen's user entry (in the drawer) opens the energy services on the profile tab.</summary>
+        static Activity Profile()
+        {
+            Task.Run(() => AppServices.SignInAsync()).Wait();
+            Tap(Launch().FindViewById(Resource.Id.userName));
             return Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
         }
 
@@ -82,6 +114,80 @@ namespace zennorex.Tests
             Tap(rows[4].FindViewById(Resource.Id.content_simple_button));
             Assert.IsType<OnTheRoadActivity>(AndroidHost.Front);
             Assert.True(contact.IsDestroyed);
+        }
+
+        [Fact]
+        public void ADestinationOpensInTheAppsBrowserWhichSharesIt()
+        {
+            var live = (JArray)Live["regio"]["locations"];
+            var place = new JObject { ["title"] = "Graftwerk", ["category"] = "Museum", ["provider"] = "nwz", ["link"] = AppServices.Backend.BaseUrl + "contact/hotlines",
+                ["street"] = "Lange Straße 1", ["zip"] = "27749", ["city"] = "Delmenhorst", ["regions"] = new JArray("Delmenhorst") };
+            live.Add(place);
+            try
+            {
+                var region = FromDrawer<RegionActivity>(SideMenuResources.RegioAktuell, () => Task.Run(() => DependencyService.Get<IRegionService>().SetRegionForNameAsync("Delmenhorst")).Wait());
+                region.FindViewById<BottomNavigationView>(Resource.Id.bottombar).SelectedItemId = Resource.Id.tab_destinations;
+                Assert.True(AndroidHost.RunUntilIdle());
+                Tap(region.FindViewById<RecyclerView>(Resource.Id.list).Holders.Single(h => h.ItemView.FindViewById<TextView>(Resource.Id.title)?.Text == "Graftwerk").ItemView);
+            }
+            finally { place.Remove(); }
+            var web = Assert.IsType<AppWebView>(AndroidHost.Front);
+            var view = web.FindViewById<WebView>(Resource.Id.webview);
+            Assert.Equal((AppServices.Backend.BaseUrl + "contact/hotlines", "Hotlines"), (view.Url, view.Title)); // fetched from the backend
+            Assert.Equal("nwzonline.de", web.FindViewById<TextView>(Resource.Id.toolbarTitle).Text);
+
+            var share = Assert.IsType<ShareActionProvider>(MenuItemCompat.GetActionProvider(web.BuildOptionsMenu().FindItem(Resource.Id.menuWebShareButton)));
+            Assert.Equal((Intent.ActionSend, "Hotlines"), (share.ShareIntent.Action, share.ShareIntent.GetStringExtra(Intent.ExtraSubject)));
+            Assert.StartsWith("Graftwerk\n" + AppServices.Backend.BaseUrl + "contact/hotlines\n\nLange Straße 1, 27749 Delmenhorst", share.ShareIntent.GetStringExtra(Intent.ExtraText));
+            share.SelectTarget(share.ShareIntent);
+            Assert.Same(share.ShareIntent, Context.StartedActivities.Last());
+        }
+
+        [Fact]
+        public void AnUnknownPlaceInTheMapSearchShowsAnErrorSheetThatClosesOnTap()
+        {
+            var map = FromDrawer<OnTheRoadActivity>(SideMenuResources.Unterwegs);
+            map.PerformOptionsItemSelected(map.BuildOptionsMenu().FindItem(111));
+            Assert.True(AndroidHost.RunUntilIdle());
+            var search = Assert.IsType<FilterSearchSheet>(AndroidHost.Front);
+            search.FindViewById<EditText>(Resource.Id.address).Text = "Nirgendwo 1";
+            Tap(search.FindViewById(Resource.Id.search_button));
+            var sheet = Assert.IsType<AlertSheet>(AndroidHost.Front);
+            Assert.Equal((OnTheRoadResources.SearchDidFailAlertHeader, OnTheRoadResources.SearchDidFailAlertBody),
+                (sheet.FindViewById<TextView>(Resource.Id.headline).Text, sheet.FindViewById<TextView>(Resource.Id.message).Text));
+            Assert.Equal(Colors.Error.ToAndroid(), ((ColorDrawable)sheet.FindViewById(Resource.Id.card).Background).Color);
+            Tap(sheet.FindViewById(Resource.Id.dimLayout));
+            Assert.True(sheet.IsDestroyed);
+            Assert.Same(search, AndroidHost.Front);
+        }
+
+        [Fact]
+        public void AChangedProfileShowsTheSuccessSheetAcrossTheFullWidth()
+        {
+            // The customer has neither title nor salutation, as in the data file (an earlier change stores the form's "none" values, which the form
+            // cannot show again); the backend's customer is put back afterwards.
+            var customer = (JObject)Live["customer"];
+            var before = customer.DeepClone();
+            customer["title"] = customer["salutation"] = "";
+            try { ChangeProfile(); } finally { Live["customer"] = before; }
+        }
+
+        void ChangeProfile()
+        {
+            Tap(Profile().FindViewById(Resource.Id.meinewe_change_button));
+            var card = Assert.IsType<ChangeProfileDataActivity>(AndroidHost.Front);
+            card.FindViewById<EditText>(Resource.Id.et_change_profile_businessPhone).Text = "0441 7654321";
+            card.FindViewById<EditText>(Resource.Id.et_change_profile_businessEmail).Text = "max@firma.example";
+            Tap(card.FindViewById(Resource.Id.right_button));
+            var sheet = Assert.IsType<AlertSheet>(AndroidHost.Front);
+            Assert.Equal((ProfileResources.SuccessHeader, ProfileResources.SuccessText),
+                (sheet.FindViewById<TextView>(Resource.Id.headline).Text, sheet.FindViewById<TextView>(Resource.Id.message).Text));
+            var info = sheet.FindViewById(Resource.Id.card);
+            Assert.Equal(Colors.Blue.ToAndroid(), ((ColorDrawable)info.Background).Color);
+            Assert.Equal(0, ((FrameLayout.LayoutParams)info.LayoutParameters).LeftMargin);
+            AndroidHost.PressBack();
+            Assert.True(AndroidHost.RunUntilIdle());
+            Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
         }
     }
 }
