@@ -60,7 +60,7 @@ namespace zennorex.Tests
         }
 
         [Fact]
-        public void TheDrawerIconsAndLinkOpenTheirScreensAndTheLogoGoesBackToAFreshStart()
+        public void TheDrawerLinkAndEntryOpenTheirScreensAndTheLogoGoesBackToAFreshStart()
         {
             Task.Run(() => DependencyService.Get<IAuthenticatorService>().LogoutAsync()).Wait();
             var start = Start();
@@ -73,15 +73,8 @@ namespace zennorex.Tests
             var hub = Assert.IsType<ObnoNoActivity>(Entry(SideMenuResources.Mein_SELLALIX));
             Assert.Equal(new Activity[] { start, hub }, AndroidHost.Stack);
             Tap(hub.FindViewById(Resource.Id.drawerSellalix));
-            var fresh = Assert.IsType<StartActivity>(Assert.Single(AndroidHost.Stack));
-            Assert.NotSame(start, fresh);
-
-            // Settings and imprint are driven by their own tests; here each icon starts its screen (the host drops the queued starts at the end).
-            OpenDrawer(fresh);
-            fresh.FindViewById(Resource.Id.settingsButton).PerformClick();
-            Assert.Equal(typeof(SettingsActivity), Context.StartedActivities.Last().Component.Type);
-            fresh.FindViewById(Resource.Id.infoButton).PerformClick();
-            Assert.Equal(typeof(ImprintActivity), Context.StartedActivities.Last().Component.Type);
+            Assert.NotSame(start, Assert.IsType<StartActivity>(Assert.Single(AndroidHost.Stack)));
+            // The settings and info icons are driven by ImprintSettingsScreenTests.
         }
 
         [Fact]
@@ -123,12 +116,15 @@ namespace zennorex.Tests
             Start();
             var hub = Assert.IsType<ObnoNoActivity>(Entry(SideMenuResources.Mein_SELLALIX));
             Assert.Equal(MetanavigationResources.Services, Text(hub, Resource.Id.servicetext));
-            // The tiles' screens are driven by their own tests; here each tap starts its screen (the host drops the queued starts at the end).
+            // Each tile opens its screen over the hub; back returns to the hub.
             foreach (var (tile, screen) in new[] { (Resource.Id.energy, typeof(EnergyServicesActivity)), (Resource.Id.contact, typeof(ObnoNoContactActivity)),
                 (Resource.Id.onTheRoad, typeof(OnTheRoadActivity)), (Resource.Id.tricks, typeof(ObnoNoTricksActivity)) })
             {
-                hub.FindViewById(tile).PerformClick();
-                Assert.Equal(screen, Context.StartedActivities.Last().Component.Type);
+                Tap(hub.FindViewById(tile));
+                Assert.IsType(screen, AndroidHost.Front);
+                AndroidHost.PressBack();
+                Assert.True(AndroidHost.RunUntilIdle());
+                Assert.Same(hub, AndroidHost.Front);
             }
         }
 

@@ -19,7 +19,7 @@ namespace zennorex.Tests
     {
         static void Idle() => Assert.True(AndroidHost.RunUntilIdle());
 
-        /// <summary>Launches the app (tour done) and opens the tips from the start screen, as the hub's tricks tile does.</summary>
+        /// <summary>Launches the app (tour done) and opens the tips through the drawer's "Mein ..." hub and its tricks tile.</summary>
         static void Tricks(Action<ObnoNoTricksActivity> job)
         {
             var tour = Core.Settings.AppTourCompleted;
@@ -29,7 +29,10 @@ namespace zennorex.Tests
             {
                 AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
                 Idle();
-                AndroidHost.Front.StartActivity(typeof(ObnoNoTricksActivity));
+                var drawer = AndroidHost.Front.FindViewById<ListView>(Resource.Id.drawerList);
+                drawer.PerformItemClick(drawer.GetChildAt(0), 0, 0);
+                Idle();
+                Assert.IsType<ObnoNoActivity>(AndroidHost.Front).FindViewById(Resource.Id.tricks).PerformClick();
                 Idle();
                 job(Assert.IsType<ObnoNoTricksActivity>(AndroidHost.Front));
             }
