@@ -25,6 +25,7 @@ using zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile;
 using zennorex.Droid.Ui.Start;
 using Xamarin.Forms.Platform.Android;
 using DependencyService = Xamarin.Forms.DependencyService;
+using static zennorex.Tests.Screens;
 
 namespace zennorex.Tests
 {
@@ -32,43 +33,21 @@ namespace zennorex.Tests
     [Collection("Database")]
     public class ContactWebAlertScreenTests : IDisposable
     {
-        readonly bool tour = Settings.AppTourCompleted;
-        static void Tap(View v) { v.PerformClick(); Assert.True(AndroidHost.RunUntilIdle()); }
         /// <summary>The backend's live data (AppServices.Backend.Data is a copy).</summary>
         static JObject Live => (JObject)typeof(Backend.BackendServer).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppServices.Backend);
         static string LastStarted => Context.StartedActivities.Last().Data?.ToString();
 
-        public void Dispose() { AndroidHost.Stop(); Settings.AppTourCompleted = tour; }
-
-        /// <summary>Launches the app with the tour done: the start screen.</summary>
-        static StartActivity Launch()
-        {
-            Settings.AppTourCompleted = true;
-            var app = typeof(MyApplication).Assembly;
-            AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
-            Assert.True(AndroidHost.RunUntilIdle());
-            return Assert.IsType<StartActivity>(AndroidHost.Front);
-        }
+        public void Dispose() => Screens.Stop();
 
         /// <summary>Launches the app, runs the set-up and taps the drawer entry.</summary>
         static T FromDrawer<T>(string entry, Action setUp = null) where T : Activity
         {
-            Launch();
+            Start();
             setUp?.Invoke();
-            var drawer = AndroidHost.Front.FindViewById<ListView>(Resource.Id.drawerList);
-            int i = Enumerable.Range(0, drawer.ChildCount).Single(n => drawer.GetChildAt(n).FindViewById<TextView>(Resource.Id.title).Text == entry);
-            drawer.PerformItemClick(drawer.GetChildAt(i), i, i);
-            Assert.True(AndroidHost.RunUntilIdle());
-            return Assert.IsType<T>(AndroidHost.Front);
+            return Assert.IsType<T>(DrawerEntry(entry));
         }
 
-        /// <summary>Signed in, the start screen's user entry (in the drawer) opens the energy services on the profile tab.</summary>
-        static Activity Profile()
-        {
-            Task.Run(() => AppServices.SignInAsync()).Wait();
-            Tap(Launch().FindViewById(Resource.Id.userName));
-            return Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
-        }
+        static Activity Profile() => EnergyServicesLoginProfileTests.Profile();
 
         [Fact]
         public void TheContactRowsExpandOneAtATimeAndDialOrOpenTheirLinks()
@@ -127,7 +106,7 @@ namespace zennorex.Tests
             {
                 var region = FromDrawer<RegionActivity>(SideMenuResources.RegioAktuell, () => Task.Run(() => DependencyService.Get<IRegionService>().SetRegionForNameAsync("Delmenhorst")).Wait());
                 region.FindViewById<BottomNavigationView>(Resource.Id.bottombar).SelectedItemId = Resource.Id.tab_destinations;
-                Assert.True(AndroidHost.RunUntilIdle());
+                Idle();
                 Tap(region.FindViewById<RecyclerView>(Resource.Id.list).Holders.Single(h => h.ItemView.FindViewById<TextView>(Resource.Id.title)?.Text == "Graftwerk").ItemView);
             }
             finally { place.Remove(); }
@@ -148,7 +127,7 @@ namespace zennorex.Tests
         {
             var map = FromDrawer<OnTheRoadActivity>(SideMenuResources.Unterwegs);
             map.PerformOptionsItemSelected(map.BuildOptionsMenu().FindItem(111));
-            Assert.True(AndroidHost.RunUntilIdle());
+            Idle();
             var search = Assert.IsType<FilterSearchSheet>(AndroidHost.Front);
             search.FindViewById<EditText>(Resource.Id.address).Text = "Nirgendwo 1";
             Tap(search.FindViewById(Resource.Id.search_button));
@@ -186,7 +165,7 @@ namespace zennorex.Tests
             Assert.Equal(Colors.Blue.ToAndroid(), ((ColorDrawable)info.Background).Color);
             Assert.Equal(0, ((FrameLayout.LayoutParams)info.LayoutParameters).LeftMargin);
             AndroidHost.PressBack();
-            Assert.True(AndroidHost.RunUntilIdle());
+            Idle();
             Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
         }
     }

@@ -22,42 +22,22 @@ using zennorex.Droid.Ui.Start;
 using Activity = Android.App.Activity;
 using ListView = Android.Widget.ListView;
 using View = Android.Views.View;
+using static zennorex.Tests.Screens;
 
 namespace zennorex.Tests
 {
-    /// <summary>The start screen's drawer (entries, logo, user, links, icons, logout, Core's customer messages), the
+    /// <summary>The start screen's drawer (entries, logo, user, link, logout, Core's customer messages), the
     /// "Mein ..." hub with its tiles, and the start teasers from the dynamic content.</summary>
     [Collection("Database")]
     public class DrawerHubTeaserScreenTests : IDisposable
     {
-        readonly bool tour = Settings.AppTourCompleted;
-        public void Dispose() { AndroidHost.Stop(); Settings.AppTourCompleted = tour; }
+        public void Dispose() => Screens.Stop();
 
-        static void Tap(View v) { v.PerformClick(); Assert.True(AndroidHost.RunUntilIdle()); }
         static string Text(Activity a, int id) => a.FindViewById<TextView>(id).Text;
         static Uri LastStarted => new Uri(Context.StartedActivities.Last().Data.ToString());
 
         /// <summary>The toolbar's home button, which opens the drawer.</summary>
-        static void OpenDrawer(Activity a) { Assert.True(a.PerformOptionsItemSelected(new Android.Views.Menu(a).Add(0, Android.Resource.Id.Home, 0, ""))); Assert.True(AndroidHost.RunUntilIdle()); }
-
-        static StartActivity Start()
-        {
-            Settings.AppTourCompleted = true;
-            var app = typeof(MyApplication).Assembly;
-            AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
-            Assert.True(AndroidHost.RunUntilIdle());
-            return Assert.IsType<StartActivity>(AndroidHost.Front);
-        }
-
-        /// <summary>Taps the drawer entry with this title on the front activity.</summary>
-        static Activity Entry(string title)
-        {
-            var drawer = AndroidHost.Front.FindViewById<ListView>(Resource.Id.drawerList);
-            int i = Enumerable.Range(0, drawer.ChildCount).Single(n => drawer.GetChildAt(n).FindViewById<TextView>(Resource.Id.title).Text == title);
-            drawer.PerformItemClick(drawer.GetChildAt(i), i, i);
-            Assert.True(AndroidHost.RunUntilIdle());
-            return AndroidHost.Front;
-        }
+        static void OpenDrawer(Activity a) { Assert.True(a.PerformOptionsItemSelected(new Android.Views.Menu(a).Add(0, Android.Resource.Id.Home, 0, ""))); Idle(); }
 
         [Fact]
         public void TheDrawerLinkAndEntryOpenTheirScreensAndTheLogoGoesBackToAFreshStart()
@@ -70,7 +50,7 @@ namespace zennorex.Tests
             Assert.Equal(new Uri(Constants.RegisterCustomerUrl), LastStarted);
             Assert.Same(start, AndroidHost.Front);
 
-            var hub = Assert.IsType<ObnoNoActivity>(Entry(SideMenuResources.Mein_SELLALIX));
+            var hub = Assert.IsType<ObnoNoActivity>(DrawerEntry(SideMenuResources.Mein_SELLALIX));
             Assert.Equal(new Activity[] { start, hub }, AndroidHost.Stack);
             Tap(hub.FindViewById(Resource.Id.drawerSellalix));
             Assert.NotSame(start, Assert.IsType<StartActivity>(Assert.Single(AndroidHost.Stack)));
@@ -93,16 +73,16 @@ namespace zennorex.Tests
             // Core's messages reach the shown drawer: a stored customer change and a region change.
             var customer = DependencyService.Get<ICustomerService>().GetAvailableCustomer();
             DependencyService.Get<ICustomerDao>().saveOrUpdateCustomer(new SoapCustomerItem { customer_Id = customer.customer_Id, firstname = "Maxi", lastname1 = customer.lastname1, zip = customer.zip });
-            Assert.True(AndroidHost.RunUntilIdle());
+            Idle();
             Assert.Equal("Maxi", Text(start, Resource.Id.userName));
             Task.Run(() => DependencyService.Get<IRegionService>().SetRegionForNameAsync("Ammerland")).Wait();
-            Assert.True(AndroidHost.RunUntilIdle());
+            Idle();
             Assert.Equal("Ammerland", Text(start, Resource.Id.userRegion));
 
             Tap(start.FindViewById(Resource.Id.userAvatar));
             Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
             AndroidHost.PressBack();
-            Assert.True(AndroidHost.RunUntilIdle());
+            Idle();
             Tap(start.FindViewById(Resource.Id.logoutButton));
             Assert.Null(DependencyService.Get<ICustomerService>().GetAvailableCustomer());
             Assert.Equal(SideMenuResources.Login, Text(start, Resource.Id.userName));
@@ -114,7 +94,7 @@ namespace zennorex.Tests
         public void EachHubTileOpensItsScreen()
         {
             Start();
-            var hub = Assert.IsType<ObnoNoActivity>(Entry(SideMenuResources.Mein_SELLALIX));
+            var hub = Assert.IsType<ObnoNoActivity>(DrawerEntry(SideMenuResources.Mein_SELLALIX));
             Assert.Equal(MetanavigationResources.Services, Text(hub, Resource.Id.servicetext));
             // Each tile opens its screen over the hub; back returns to the hub.
             foreach (var (tile, screen) in new[] { (Resource.Id.energy, typeof(EnergyServicesActivity)), (Resource.Id.contact, typeof(ObnoNoContactActivity)),
@@ -123,7 +103,7 @@ namespace zennorex.Tests
                 Tap(hub.FindViewById(tile));
                 Assert.IsType(screen, AndroidHost.Front);
                 AndroidHost.PressBack();
-                Assert.True(AndroidHost.RunUntilIdle());
+                Idle();
                 Assert.Same(hub, AndroidHost.Front);
             }
         }
@@ -139,7 +119,7 @@ namespace zennorex.Tests
             for (int i = 0; i < teasers.Count; i++)
             {
                 pager.CurrentItem = i;
-                Assert.True(AndroidHost.RunUntilIdle());
+                Idle();
                 var image = pager.FindViewById<ImageViewAsync>(Resource.Id.page_image_image);
                 Assert.Equal((string)teasers[i]["imageSrc"]["phone"]["url"], image.DataLocation);
                 Tap(image);

@@ -14,6 +14,7 @@ using zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile;
 using zennorex.Droid.Ui.Start;
 using Activity = Android.App.Activity;
 using View = Android.Views.View;
+using static zennorex.Tests.Screens;
 
 namespace zennorex.Tests
 {
@@ -22,26 +23,15 @@ namespace zennorex.Tests
     [Collection("Database")]
     public class EnergyServicesLoginProfileTests : IDisposable
     {
-        readonly bool tour = Settings.AppTourCompleted;
         static IAuthenticatorService Auth => DependencyService.Get<IAuthenticatorService>();
         /// <summary>Waits for app work off the UI thread's context (the host's UI context would wait for the looper).</summary>
         static T Sync<T>(Func<Task<T>> work) => Task.Run(work).Result;
-        static void Tap(View v) { v.PerformClick(); Assert.True(AndroidHost.RunUntilIdle()); }
         static BottomNavigationView Bar(Activity a) => a.FindViewById<BottomNavigationView>(Resource.Id.bottombar);
 
-        public void Dispose() { AndroidHost.Stop(); Settings.AppTourCompleted = tour; }
-
-        static StartActivity Start()
-        {
-            Settings.AppTourCompleted = true;
-            var app = typeof(MyApplication).Assembly;
-            AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
-            Assert.True(AndroidHost.RunUntilIdle());
-            return Assert.IsType<StartActivity>(AndroidHost.Front);
-        }
+        public void Dispose() => Screens.Stop();
 
         /// <summary>Signed in, the drawer's user entry opens the energy services on the profile tab.</summary>
-        static EnergyServicesActivity Profile()
+        internal static EnergyServicesActivity Profile()
         {
             Sync(async () => { await AppServices.SignInAsync(); return 0; });
             Tap(Start().FindViewById(Resource.Id.userName));

@@ -10,6 +10,7 @@ using Xunit;
 using zennorex.Core.Resources;
 using zennorex.Droid;
 using zennorex.Droid.Tricks;
+using static zennorex.Tests.Screens;
 
 namespace zennorex.Tests
 {
@@ -17,26 +18,16 @@ namespace zennorex.Tests
     [Collection("Database")]
     public class EnergyTricksScreenTests
     {
-        static void Idle() => Assert.True(AndroidHost.RunUntilIdle());
-
         /// <summary>Launches the app (tour done) and opens the tips through the drawer's "Mein ..." hub and its tricks tile.</summary>
         static void Tricks(Action<ObnoNoTricksActivity> job)
         {
-            var tour = Core.Settings.AppTourCompleted;
-            Core.Settings.AppTourCompleted = true;
-            var app = typeof(MyApplication).Assembly;
             try
             {
-                AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
-                Idle();
-                var drawer = AndroidHost.Front.FindViewById<ListView>(Resource.Id.drawerList);
-                drawer.PerformItemClick(drawer.GetChildAt(0), 0, 0);
-                Idle();
-                Assert.IsType<ObnoNoActivity>(AndroidHost.Front).FindViewById(Resource.Id.tricks).PerformClick();
-                Idle();
+                Start();
+                Tap(Assert.IsType<ObnoNoActivity>(DrawerEntry(SideMenuResources.Mein_SELLALIX)).FindViewById(Resource.Id.tricks));
                 job(Assert.IsType<ObnoNoTricksActivity>(AndroidHost.Front));
             }
-            finally { AndroidHost.Stop(); Core.Settings.AppTourCompleted = tour; }
+            finally { Screens.Stop(); }
         }
 
         [Fact]

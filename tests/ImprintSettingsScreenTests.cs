@@ -19,18 +19,13 @@ namespace zennorex.Tests
         /// <summary>Launches the app (tour already done), taps the drawer's icon and runs the job on the activity it opens.</summary>
         static void FromDrawerIcon<T>(int icon, Action<T> job) where T : Activity
         {
-            var tour = Settings.AppTourCompleted;
-            Settings.AppTourCompleted = true;
-            var app = typeof(MyApplication).Assembly;
             try
             {
-                AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
-                Assert.True(AndroidHost.RunUntilIdle());
-                AndroidHost.Front.FindViewById(icon).PerformClick();
-                Assert.True(AndroidHost.RunUntilIdle());
+                Screens.Start();
+                Screens.Tap(AndroidHost.Front.FindViewById(icon));
                 job(Assert.IsType<T>(AndroidHost.Front));
             }
-            finally { AndroidHost.Stop(); Settings.AppTourCompleted = tour; }
+            finally { Screens.Stop(); }
         }
 
         [Fact]

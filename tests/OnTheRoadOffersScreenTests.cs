@@ -25,20 +25,12 @@ namespace zennorex.Tests
         /// <summary>Launches the app (tour already done), taps the drawer entry and runs the job on the activity it opens.</summary>
         static void FromDrawer<T>(string entry, Action<T> job) where T : Activity
         {
-            var tour = Core.Settings.AppTourCompleted;
-            Core.Settings.AppTourCompleted = true;
-            var app = typeof(MyApplication).Assembly;
             try
             {
-                AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
-                Assert.True(AndroidHost.RunUntilIdle());
-                var drawer = AndroidHost.Front.FindViewById<ListView>(Resource.Id.drawerList);
-                int i = Enumerable.Range(0, drawer.ChildCount).Single(n => drawer.GetChildAt(n).FindViewById<TextView>(Resource.Id.title).Text == entry);
-                drawer.PerformItemClick(drawer.GetChildAt(i), i, i);
-                Assert.True(AndroidHost.RunUntilIdle());
-                job(Assert.IsType<T>(AndroidHost.Front));
+                Screens.Start();
+                job(Assert.IsType<T>(Screens.DrawerEntry(entry)));
             }
-            finally { AndroidHost.Stop(); Core.Settings.AppTourCompleted = tour; }
+            finally { Screens.Stop(); }
         }
 
         static void OnTheRoad(Action<OnTheRoadActivity, GoogleMap> job) =>

@@ -29,6 +29,7 @@ using zennorex.Droid.Events;
 using zennorex.Droid.LocalNotifications;
 using zennorex.Droid.Ui.Base;
 using Fragment = Android.App.Fragment;
+using static zennorex.Tests.Screens;
 
 namespace zennorex.Tests
 {
@@ -38,27 +39,18 @@ namespace zennorex.Tests
     {
         const string Oldenburg = "Oldenburg Stadt", Delmenhorst = "Delmenhorst";
         static T Get<T>() where T : class => DependencyService.Get<T>();
-        static void Idle() => Assert.True(AndroidHost.RunUntilIdle());
 
         /// <summary>Launches the app (tour done) in the region (null: none chosen yet), taps "Regio aktuell" in the drawer and runs the job.</summary>
         static void Region(string region, Action<RegionActivity> job)
         {
-            var tour = Settings.AppTourCompleted;
-            Settings.AppTourCompleted = true;
-            var app = typeof(MyApplication).Assembly;
             try
             {
-                AndroidHost.Launch(Path.GetDirectoryName(app.Location), app);
-                Idle();
+                Screens.Start();
                 Task.Run(() => Get<IRegionService>().SetRegionForNameAsync(region ?? "Überregional (Deutschland)")).Wait();
                 if (region == null) Settings.RegionSelected = false;
-                var drawer = AndroidHost.Front.FindViewById<ListView>(Resource.Id.drawerList);
-                int i = Enumerable.Range(0, drawer.ChildCount).Single(n => drawer.GetChildAt(n).FindViewById<TextView>(Resource.Id.title).Text == SideMenuResources.RegioAktuell);
-                drawer.PerformItemClick(drawer.GetChildAt(i), i, i);
-                Idle();
-                job(Assert.IsType<RegionActivity>(AndroidHost.Front));
+                job(Assert.IsType<RegionActivity>(Screens.DrawerEntry(SideMenuResources.RegioAktuell)));
             }
-            finally { AndroidHost.Stop(); Settings.AppTourCompleted = tour; }
+            finally { Screens.Stop(); }
         }
 
         /// <summary>Runs the job while the backend lists 35 more markets in Delmenhorst (two pages), each linking to a page of the backend.</summary>
