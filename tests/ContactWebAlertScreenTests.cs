@@ -139,34 +139,5 @@ namespace zennorex.Tests
             Assert.True(sheet.IsDestroyed);
             Assert.Same(search, AndroidHost.Front);
         }
-
-        [Fact]
-        public void AChangedProfileShowsTheSuccessSheetAcrossTheFullWidth()
-        {
-            // The customer has neither title nor salutation, as in the data file (an earlier change stores the form's "none" values, which the form
-            // cannot show again); the backend's customer is put back afterwards.
-            var customer = (JObject)Live["customer"];
-            var before = customer.DeepClone();
-            customer["title"] = customer["salutation"] = "";
-            try { ChangeProfile(); } finally { Live["customer"] = before; }
-        }
-
-        void ChangeProfile()
-        {
-            Tap(Profile().FindViewById(Resource.Id.meinewe_change_button));
-            var card = Assert.IsType<ChangeProfileDataActivity>(AndroidHost.Front);
-            card.FindViewById<EditText>(Resource.Id.et_change_profile_businessPhone).Text = "0441 7654321";
-            card.FindViewById<EditText>(Resource.Id.et_change_profile_businessEmail).Text = "max@firma.example";
-            Tap(card.FindViewById(Resource.Id.right_button));
-            var sheet = Assert.IsType<AlertSheet>(AndroidHost.Front);
-            Assert.Equal((ProfileResources.SuccessHeader, ProfileResources.SuccessText),
-                (sheet.FindViewById<TextView>(Resource.Id.headline).Text, sheet.FindViewById<TextView>(Resource.Id.message).Text));
-            var info = sheet.FindViewById(Resource.Id.card);
-            Assert.Equal(Colors.Blue.ToAndroid(), ((ColorDrawable)info.Background).Color);
-            Assert.Equal(0, ((FrameLayout.LayoutParams)info.LayoutParameters).LeftMargin);
-            AndroidHost.PressBack();
-            Idle();
-            Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
-        }
     }
 }

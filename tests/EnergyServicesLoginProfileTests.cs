@@ -5,10 +5,13 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Support.Design.Widget;
 using Android.Widget;
+using Android.Graphics.Drawables;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 using zennorex.Core;
 using zennorex.Core.Resources;
+using zennorex.Core.Theme;
 using zennorex.Droid;
 using zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile;
 using zennorex.Droid.Ui.Start;
@@ -111,6 +114,23 @@ namespace zennorex.Tests
             Assert.Equal("0441 7654321", (string)customer["phone_busi"]);
             Assert.Equal("max@firma.example", (string)customer["email_busi"]);
             Assert.Equal("0441 1234567", (string)customer["phone_priv"]);
+            // The success shows as an info card across the full width; back closes it.
+            var sheet = Assert.IsType<AlertSheet>(AndroidHost.Front);
+            Assert.Equal((ProfileResources.SuccessHeader, ProfileResources.SuccessText),
+                (sheet.FindViewById<TextView>(Resource.Id.headline).Text, sheet.FindViewById<TextView>(Resource.Id.message).Text));
+            var info = sheet.FindViewById(Resource.Id.card);
+            Assert.Equal(Colors.Blue.ToAndroid(), ((ColorDrawable)info.Background).Color);
+            Assert.Equal(0, ((FrameLayout.LayoutParams)info.LayoutParameters).LeftMargin);
+            AndroidHost.PressBack();
+            Idle();
+            var services = Assert.IsType<EnergyServicesActivity>(AndroidHost.Front);
+
+            // The stored "no title" choice reads back as the placeholder, so a second change goes through too.
+            Tap(services.FindViewById(Resource.Id.meinewe_change_button));
+            card = Assert.IsType<ChangeProfileDataActivity>(AndroidHost.Front);
+            card.FindViewById<EditText>(Resource.Id.et_change_profile_businessPhone).Text = "0441 1111111";
+            Tap(card.FindViewById(Resource.Id.right_button));
+            Assert.Equal("0441 1111111", (string)AppServices.Backend.Data["customer"]["phone_busi"]);
         }
     }
 }
