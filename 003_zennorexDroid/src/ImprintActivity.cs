@@ -31,8 +31,7 @@ namespace zennorex.Droid
 		LinearLayout layout = null;
 
 		/// <summary>
-		/// Runs on every resume, and nothing clears the layout first, so views are appended to what
-		/// an earlier load added.
+		/// Runs on every resume; each load replaces the views an earlier load added.
 		/// </summary>
 		public override async void OnResume()
 		{
@@ -57,6 +56,7 @@ namespace zennorex.Droid
 			// Only the first top-level node is used; its Lines are the headings, and their Lines
 			// the paragraphs.
 			var nodes1 = await Task.Run<List<ImprintNode>>(() => Newtonsoft.Json.JsonConvert.DeserializeObject<List<ImprintNode>>(imprintJSON));
+			layout.RemoveAllViews();
 
 			foreach (ImprintNode node in nodes1[0].Lines) 
 			{

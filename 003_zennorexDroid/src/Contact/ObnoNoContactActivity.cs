@@ -40,7 +40,7 @@ namespace zennorex.Droid.Contact
             if (dashboardFragment == null)
             {
                 dashboardFragment = new ContactFragment();
-                this.FragmentManager.BeginTransaction().Replace(Resource.Id.content, dashboardFragment).Commit();
+                this.FragmentManager.BeginTransaction().Replace(Resource.Id.content, dashboardFragment, "contact").Commit();
             }
         }
     }
