@@ -54,10 +54,11 @@ namespace Android.App
             foreach (var name in app.GetReferencedAssemblies()) try { Assembly.Load(name); } catch (IOException) { }
             LoadResources(app);
             AssetManager.Root = Path.Combine(appDir, "Assets");
-            var manifest = Path.Combine(appDir, "Properties", "AndroidManifest.xml");
-            XNamespace ns = "http://schemas.android.com/apk/res/android";
-            if (File.Exists(manifest) && XDocument.Load(manifest).Root is XElement m) // the app's package is installed as its manifest declares it
-                Android.Content.PM.PackageManager.Default.Installed[(string)m.Attribute("package")] = new Android.Content.PM.PackageInfo { PackageName = (string)m.Attribute("package"), VersionName = (string)m.Attribute(ns + "versionName") };
+            // The app's package is installed as its manifest declares it.
+            var manifest = XDocument.Load(Path.Combine(appDir, "Properties", "AndroidManifest.xml")).Root;
+            var package = (string)manifest.Attribute("package");
+            Android.Content.PM.PackageManager.Default.Installed[package] = new Android.Content.PM.PackageInfo
+                { PackageName = package, VersionName = (string)manifest.Attribute(XName.Get("versionName", "http://schemas.android.com/apk/res/android")) };
             SharedPreferences.Folder = Path.Combine(DataDir, "shared_prefs");
             LayoutInflater.Factory = Inflate;
             MenuInflater.Factory = InflateMenu;

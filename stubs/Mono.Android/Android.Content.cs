@@ -242,12 +242,11 @@ namespace Android.Content.PM
     public class PackageManager : Java.Lang.Object
     {
         public static readonly PackageManager Default = new PackageManager();
-        /// <summary>Packages the host says are installed (name -> info); the app's own is always there.</summary>
+        /// <summary>Packages the host says are installed (name -> info); the host registers the app's own from its manifest.</summary>
         public readonly Dictionary<string, PackageInfo> Installed = new Dictionary<string, PackageInfo>();
         public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
         {
             if (Installed.TryGetValue(packageName, out var p)) return p;
-            if (packageName == Android.App.Application.Context?.PackageName) return new PackageInfo { PackageName = packageName };
             throw new NameNotFoundException(packageName);
         }
         public PackageInfo GetPackageInfo(string packageName, int flags) => GetPackageInfo(packageName, (PackageInfoFlags)flags);
