@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -33,8 +32,6 @@ namespace zennorex.Tests
     [Collection("Database")]
     public class ContactWebAlertScreenTests : IDisposable
     {
-        /// <summary>The backend's live data (AppServices.Backend.Data is a copy).</summary>
-        static JObject Live => (JObject)typeof(Backend.BackendServer).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppServices.Backend);
         static string LastStarted => Context.StartedActivities.Last().Data?.ToString();
 
         public void Dispose() => Screens.Stop();
@@ -47,12 +44,10 @@ namespace zennorex.Tests
             return Assert.IsType<T>(DrawerEntry(entry));
         }
 
-        static Activity Profile() => EnergyServicesLoginProfileTests.Profile();
-
         [Fact]
         public void TheContactRowsExpandOneAtATimeAndDialOrOpenTheirLinks()
         {
-            Tap(Profile().FindViewById(Resource.Id.contact_service_button));
+            Tap(EnergyServicesLoginProfileTests.Profile().FindViewById(Resource.Id.contact_service_button));
             var contact = Assert.IsType<ObnoNoContactActivity>(AndroidHost.Front);
             var rows = contact.FindViewById<RecyclerView>(Resource.Id.list).Holders.Select(h => h.ItemView).ToList();
             Assert.Equal(ContactResources.Header, ((TextView)rows[0]).Text);
@@ -98,7 +93,7 @@ namespace zennorex.Tests
         [Fact]
         public void ADestinationOpensInTheAppsBrowserWhichSharesIt()
         {
-            var live = (JArray)Live["regio"]["locations"];
+            var live = (JArray)AppServices.LiveData["regio"]["locations"];
             var place = new JObject { ["title"] = "Graftwerk", ["category"] = "Museum", ["provider"] = "nwz", ["link"] = AppServices.Backend.BaseUrl + "contact/hotlines",
                 ["street"] = "Lange Straße 1", ["zip"] = "27749", ["city"] = "Delmenhorst", ["regions"] = new JArray("Delmenhorst") };
             live.Add(place);

@@ -26,6 +26,9 @@ namespace zennorex.Tests
     {
         /// <summary>The backend stand-in, on the port of ZENNOREX_BACKEND_URL, for the whole run.</summary>
         public static zennorex.Backend.BackendServer Backend;
+        /// <summary>The backend's live data, for a test that adds to it for a while (Backend.Data is a copy).</summary>
+        public static Newtonsoft.Json.Linq.JObject LiveData => (Newtonsoft.Json.Linq.JObject)typeof(zennorex.Backend.BackendServer)
+            .GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Backend);
 
         public AppServices()
         {

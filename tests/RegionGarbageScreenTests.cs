@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -56,7 +55,7 @@ namespace zennorex.Tests
         /// <summary>Runs the job while the backend lists 35 more markets in Delmenhorst (two pages), each linking to a page of the backend.</summary>
         static void WithMarkets(Action job)
         {
-            var live = (JArray)((JObject)typeof(Backend.BackendServer).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppServices.Backend))["regio"]["events"];
+            var live = (JArray)AppServices.LiveData["regio"]["events"];
             var added = Enumerable.Range(1, 35).Select(n => new JObject
             {
                 ["title"] = $"Wochenmarkt {n:00}", ["category"] = "Markets", ["provider"] = "nwzevents", ["link"] = AppServices.Backend.BaseUrl + "contact/help",
