@@ -103,6 +103,18 @@ namespace zennorex.Tests
                 var stored = Get<ICounterDataModelDao>().GetCounterDataModel().SelectedContract.MeterData[0].Registers;
                 Assert.Equal(new[] { 0, 18975 }, stored.Select(r => r.Meterreading));
                 Assert.Equal(new[] { "000000", "018975" }, Views<DigitView>(screen).Select(Boxes));
+
+                Views<Spinner>(screen, Resource.Id.contracts).Single().SetSelection(1); // 300012346: a gas and a water meter, a section each
+                Idle();
+                foreach (var meter in new[] { 0, 1 })
+                {
+                    Views<View>(screen, Resource.Id.readingsGroupContainer)[meter].PerformClick();
+                    Views<Button>(screen, Resource.Id.auto_btn)[meter].PerformClick();
+                    Idle();
+                    MeterReadingDevice.Scan("001234");
+                    Idle();
+                    Assert.Equal(new[] { meter == 0, meter == 1 }, Views<ViewGroup>(screen, Resource.Id.readingsContainer).Select(v => v.Visibility == ViewStates.Visible));
+                }
             }
             finally { AndroidHost.Stop(); }
         }

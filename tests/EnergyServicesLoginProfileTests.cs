@@ -131,6 +131,17 @@ namespace zennorex.Tests
             card.FindViewById<EditText>(Resource.Id.et_change_profile_businessPhone).Text = "0441 1111111";
             Tap(card.FindViewById(Resource.Id.right_button));
             Assert.Equal("0441 1111111", (string)AppServices.Backend.Data["customer"]["phone_busi"]);
+
+            // A second last name where none is stored passes the form, but the server refuses it (E17): its message shows, nothing is stored.
+            AndroidHost.PressBack();
+            Idle();
+            Tap(services.FindViewById(Resource.Id.meinewe_change_button));
+            card = Assert.IsType<ChangeProfileDataActivity>(AndroidHost.Front);
+            card.FindViewById<EditText>(Resource.Id.et_change_profile_name2).Text = "Lüdenscheid";
+            Tap(card.FindViewById(Resource.Id.right_button));
+            sheet = Assert.IsType<AlertSheet>(AndroidHost.Front);
+            Assert.Equal(ProfileResources.ErrorNameCharChange, sheet.FindViewById<TextView>(Resource.Id.message).Text);
+            Assert.Equal("", (string)AppServices.Backend.Data["customer"]["lastname2"]);
         }
     }
 }

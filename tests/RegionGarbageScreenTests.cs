@@ -177,9 +177,9 @@ namespace zennorex.Tests
 
                 // This month's collections of area OL-2 for residual waste (36) and biowaste (37), each with its type's icon.
                 var now = DateTime.Now;
-                var days = AppServices.Backend.Data["garbage"][Oldenburg]["areas"]["OL-2"].Where(r => (string)r["type"] == "36" || (string)r["type"] == "37")
-                    .SelectMany(r => Enumerable.Range(0, 200).Select(k => DateTime.Parse((string)r["first"]).AddDays(k * (int)r["every"])))
-                    .Where(d => d.Year == now.Year && d.Month == now.Month).Distinct().OrderBy(d => d).ToList();
+                var collections = AppServices.Backend.Data["garbage"][Oldenburg]["areas"]["OL-2"].Where(r => (string)r["type"] == "36" || (string)r["type"] == "37")
+                    .SelectMany(r => Enumerable.Range(0, 200).Select(k => DateTime.Parse((string)r["first"]).AddDays(k * (int)r["every"]))).ToList();
+                var days = collections.Where(d => d.Year == now.Year && d.Month == now.Month).Distinct().OrderBy(d => d).ToList();
                 var rows = calendar.FindViewById<RecyclerView>(Resource.Id.date_container).Holders;
                 Assert.Equal(days.Select(d => new GarbageDate { Date = d }.DateString), rows.Select(h => h.ItemView.FindViewById<TextView>(Resource.Id.datetext).Text));
                 Assert.All(rows, h => Assert.Equal(1, h.ItemView.FindViewById<LinearLayout>(Resource.Id.imageContainer).ChildCount));
@@ -187,6 +187,9 @@ namespace zennorex.Tests
                 // Evening reminders (18:00 the day before) are stored and each has its alarm.
                 var reminders = Get<INotificationModelDao>().getNotificationModels().Where(n => n.Type == LocalNotificationType.Garbage).ToList();
                 Assert.All(days.Where(d => d.AddHours(-6) > now), d => Assert.Contains(reminders, n => n.date == d.AddHours(-6) && n.title == RegioResources.NotificationsTitleEvening));
+                // Only the chosen kinds: no reminder on a paper day, none naming the yellow sack collected with the residual waste.
+                Assert.All(reminders, n => Assert.Contains(n.date.AddHours(6), collections));
+                Assert.All(reminders, n => Assert.DoesNotContain(RegioResources.GarbageTypeYellowsack, n.description));
                 var alarms = ((AlarmManager)a.GetSystemService(Context.AlarmService)).Alarms;
                 Assert.All(reminders, n => Assert.Contains(alarms, x => x.Operation.Intent.GetIntExtra(AlarmReceiver.EXTRA_ID, -1) == n.ID && x.TriggerAtMillis == n.date.Millis()));
             });

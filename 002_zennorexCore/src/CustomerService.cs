@@ -73,7 +73,7 @@ namespace zennorex.Core
 			var response = await customerService.ChangeCustomerDataAsync (customerChangeRequest, accessToken);
 
 			var success = response.Status == SoapResponse.StatusResponseStatus.S;
-			return new ServiceResult<bool> (success);
+			return success ? new ServiceResult<bool> (success) : new ErrorCodeMapper<bool> ().ResultFromError (response);
         }
 
 		public void DeleteAllCustomerDataModels()

@@ -25,7 +25,8 @@ namespace zennorex.Droid
 		CounterAdapter adapter;
 
 		/// <summary>
-		/// Expanded section to restore, or -1 for none; kept across instance state and reloads.
+		/// Expanded section to restore at the next load, or -1 for none; set from the instance state
+		/// or from the model a reload replaces.
 		/// </summary>
 		int section = -1;
 
@@ -129,6 +130,7 @@ namespace zennorex.Droid
 				{
 					model.SelectedContract.SetSectionExpanded(section, true);
 				}
+				section = -1;
 
 				contracts.Adapter = new ContractsAdapter (model.Contracts);
 				for (int i = 0; i < model.Contracts.Count; i++) {

@@ -136,7 +136,10 @@ namespace zennorex.Core.Services.GarbageService
             var model = await GetGarbageViewModelAsync();
             // Uses only dates already in the cache; this method does not load them, so it returns
             // nothing until dates have been loaded.
-            List<GarbageDate> dates = this.AllDatesFromNow();
+            // As in the month view, only dates with a selected type, each naming only the selected
+            // types; copies, so the cache keeps all types.
+            List<GarbageDate> dates = this.AllDatesFromNow().Where(d => d.types.Any(t => model.selectedGarbageTypes.Contains(t)))
+                .Select(d => new GarbageDate { Date = d.Date, types = d.types.Where(t => model.selectedGarbageTypes.Contains(t)).ToList() }).ToList();
             List<NotificationModel> eveningNotifications = new List<NotificationModel>();
             if (model.EveningNotification)
             {
