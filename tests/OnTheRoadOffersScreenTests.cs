@@ -5,7 +5,6 @@ using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Gms.Maps;
-using Android.Locations;
 using Android.Support.Design.Widget;
 using Android.Support.V7.Widget;
 using Android.Views;
@@ -129,17 +128,12 @@ namespace zennorex.Tests
             Tap(a, Resource.Id.parking);
             Assert.Empty(map.Markers);
             Assert.True(a.FindViewById(Resource.Id.search_too_big).IsShown);
-            var places = new Dictionary<string, Address> { ["Waffenplatz, Oldenburg"] = new Address { Latitude = 53.1412, Longitude = 8.2163, Locality = "Oldenburg" } };
-            Geocoder.NameResolver = (name, max) => places.TryGetValue(name, out var p) ? new List<Address> { p } : new List<Address>();
-            try
-            {
-                var search = OpenSearch(a);
-                search.FindViewById<EditText>(Resource.Id.address).Text = "Waffenplatz, Oldenburg";
-                search.FindViewById(Resource.Id.Parking_Lot_Click_Area).PerformClick();
-                search.FindViewById(Resource.Id.search_button).PerformClick();
-                Assert.True(AndroidHost.RunUntilIdle());
-            }
-            finally { Geocoder.NameResolver = null; }
+            // The geocoder's places file has the Waffenplatz in Oldenburg.
+            var search = OpenSearch(a);
+            search.FindViewById<EditText>(Resource.Id.address).Text = "Waffenplatz, Oldenburg";
+            search.FindViewById(Resource.Id.Parking_Lot_Click_Area).PerformClick();
+            search.FindViewById(Resource.Id.search_button).PerformClick();
+            Assert.True(AndroidHost.RunUntilIdle());
             Assert.Same(a, AndroidHost.Front);
             Assert.Equal(53.1412, map.CameraPosition.Target.Latitude, 3);
             Assert.False(a.FindViewById(Resource.Id.search_too_big).IsShown);

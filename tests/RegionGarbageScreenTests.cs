@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Locations;
 using Android.Support.Design.Widget;
 using Android.Support.V7.Widget;
 using Android.Webkit;
@@ -128,11 +127,8 @@ namespace zennorex.Tests
         [Fact]
         public void TheZipOfTheLocationChoosesTheRegionAndTheScreenFollows()
         {
-            // The device is in Oldenburg; the geocoder knows the zips of two places.
-            var places = new[] { (lat: 53.1412, lng: 8.2163, zip: "26122"), (lat: 53.0511, lng: 8.6310, zip: "27749") };
+            // The device is in Oldenburg; the geocoder's places file gives the zip of the nearest place.
             GeolocatorImplementation.Position = new Position(53.1390, 8.2140);
-            Geocoder.ReverseResolver = (lat, lng, max) => places.OrderBy(p => Math.Pow(p.lat - lat, 2) + Math.Pow(p.lng - lng, 2)).Take(max)
-                .Select(p => new Address { Latitude = p.lat, Longitude = p.lng, PostalCode = p.zip }).ToList<Address>();
             try
             {
                 Region(null, a =>
@@ -148,7 +144,7 @@ namespace zennorex.Tests
                     Assert.DoesNotContain(Dialog.Shown, d => d.IsShowing && (d as AlertDialog)?.Message == OnTheRoadResources.RegionAlertBody);
                 });
             }
-            finally { GeolocatorImplementation.Position = null; Geocoder.ReverseResolver = null; }
+            finally { GeolocatorImplementation.Position = null; }
         }
 
         [Fact]
