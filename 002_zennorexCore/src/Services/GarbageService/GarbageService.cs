@@ -138,8 +138,9 @@ namespace zennorex.Core.Services.GarbageService
             // nothing until dates have been loaded.
             // As in the month view, only dates with a selected type, each naming only the selected
             // types; copies, so the cache keeps all types.
-            List<GarbageDate> dates = this.AllDatesFromNow().Where(d => d.types.Any(t => model.selectedGarbageTypes.Contains(t)))
-                .Select(d => new GarbageDate { Date = d.Date, types = d.types.Where(t => model.selectedGarbageTypes.Contains(t)).ToList() }).ToList();
+            List<GarbageDate> dates = this.AllDatesFromNow()
+                .Select(d => new GarbageDate { Date = d.Date, types = d.types.Where(t => model.selectedGarbageTypes.Contains(t)).ToList() })
+                .Where(d => d.types.Any()).ToList();
             List<NotificationModel> eveningNotifications = new List<NotificationModel>();
             if (model.EveningNotification)
             {
