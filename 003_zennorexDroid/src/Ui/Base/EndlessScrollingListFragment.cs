@@ -97,8 +97,8 @@ namespace zennorex.Droid.Ui.Base
             this.region = region;
             data.Clear();
             // A new provider restarts paging from the first page with the current region and
-            // categories; the old provider stays attached to this listener, so a late answer from
-            // it would also add to the data.
+            // categories; the old provider is detached first, so a late answer from it is dropped.
+            provider.OnDataLoadedListener = null;
             provider = createProvider();
             provider.OnDataLoadedListener = this;
             await provider.LoadNext();
