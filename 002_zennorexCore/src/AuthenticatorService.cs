@@ -267,8 +267,23 @@ namespace zennorex.Core
             {
                 taskSource.SetException(e.Exception);
             };
-            authenticator.Completed += (object sender, AuthenticatorCompletedEventArgs e) =>
+            authenticator.Completed += async (object sender, AuthenticatorCompletedEventArgs e) =>
             {
+                if (e.IsAuthenticated)
+                {
+                    try
+                    {
+                        var account = e.Account;
+                        var expiresInSeconds = int.Parse(account.Properties[PROPERTY_ACCESS_TOKEN_EXPIRES_IN]);
+                        account.Properties[PROPERTY_ACCESS_TOKEN_EXPIRES_AT] = DateTime.Now.AddSeconds(expiresInSeconds).Millis().ToString();
+                        await SaveAccountAsync(account);
+                    }
+                    catch (Exception ex)
+                    {
+                        taskSource.TrySetException(ex);
+                        return;
+                    }
+                }
                 taskSource.SetResult(e.IsAuthenticated);
             };
             authenticator.RequestRefreshAccessTokenAsync(refreshToken).ContinueWith(task =>
