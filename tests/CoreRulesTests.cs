@@ -80,6 +80,12 @@ namespace zennorex.Tests
             Assert.Null(request.Firstname);
             Assert.Equal("Meier", request.Lastname1);
             Assert.Equal(ProfileResources.ChangeReasonFirstLastname, request.ChangeReason);
+            Assert.True(model.NeedsAuthentication);
+
+            // Only a changed first or last name asks for authentication.
+            model = Model();
+            Assert.True(model.TryApplyChange(new CustomerChangeRequest { Firstname = "Anna", Lastname1 = "Meyer", PhonePrivate = "0441 2" }));
+            Assert.False(model.NeedsAuthentication);
         }
 
         [Fact]

@@ -234,9 +234,8 @@ namespace zennorex.Core
             {
                 lastUnacceptedChangeRequest = null;
                 // Computed on the normalised request, where unchanged names are already null. So
-                // this is true whenever the customer has a non-null first or last name, even if
-                // neither name changed.
-                NeedsAuthentication = request.Firstname != customer.firstname || request.Lastname1 != customer.lastname1;
+                // a non-null first or last name here means that name changed.
+                NeedsAuthentication = request.Firstname != null || request.Lastname1 != null;
                 return true;
             }
         }
