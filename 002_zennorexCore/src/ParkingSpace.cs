@@ -112,9 +112,9 @@ namespace zennorex.Core
                         }
                         break;
                     case "num":
-                        // Unlike the height case this has no null-conditional, so an empty "num"
-                        // group throws.
-                        count = dg.items.FirstOrDefault()["val"];
+                        // Like the height case, an empty "num" group gives null, which the detail
+                        // view treats like an empty string.
+                        count = dg.items.FirstOrDefault()?["val"];
                         break;
                     case "pay":
                         pricesStr = ParseDgroupItems(dg.items, ", ");
