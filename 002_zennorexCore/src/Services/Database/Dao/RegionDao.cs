@@ -58,12 +58,12 @@ namespace zennorex.Core.Services.Database.Dao
         public async Task<Region> GetRegionForZip(string zip)
         {
             // Returns the first region whose zip list contains the code; if none matches, the
-            // first stored region is returned instead. This throws when the table is empty, and
+            // first stored region is returned instead, or null when the table is empty.
             // Zips must not be null for any region.
             List<Region> results = new List<Region>();
 
-            // Unlike the other reads, this does not call CreateTables first, so it fails if the
-            // table has never been created.
+            // Like the other reads, this calls CreateTables first so it works on a fresh database.
+            await CreateTables();
             var dbResults = await this.databaseConnectionAsync.GetAllWithChildrenAsync<Region>();
             foreach (var region in dbResults)
             {
@@ -82,7 +82,7 @@ namespace zennorex.Core.Services.Database.Dao
                 // The fallback reloads every region, so an unknown zip costs two full reads of the
                 // table with children.
                 results = await this.databaseConnectionAsync.GetAllWithChildrenAsync<Region>();
-                return results[0];
+                return results.FirstOrDefault();
             }
         }
 
@@ -94,7 +94,8 @@ namespace zennorex.Core.Services.Database.Dao
         public async Task<Region> GetRegionForName(string name)
         {
             // Returns the first region with an exact, case-sensitive name match, or else the first
-            // stored region. It throws when the table is empty.
+            // stored region, or null when the table is empty.
+            await CreateTables();
             List<Region> results = await this.databaseConnectionAsync.GetAllWithChildrenAsync<Region>(region => region.Name == name);
 
             if (results.Count() > 0)
@@ -104,7 +105,7 @@ namespace zennorex.Core.Services.Database.Dao
             else
             {
                 results = await this.databaseConnectionAsync.GetAllWithChildrenAsync<Region>();
-                return results[0];
+                return results.FirstOrDefault();
             }
         }
 
