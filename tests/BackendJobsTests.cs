@@ -261,6 +261,12 @@ namespace zennorex.Tests
             Assert.NotEmpty(notifications);
             Assert.All(notifications, n => Assert.Equal((RegioResources.NotificationsTitleEvening, 18), (n.title, n.date.Hour)));
             Assert.True(notifications.Min(n => n.date) >= DateTime.Today.AddDays(-1));
+
+            // OL-2 collects residual waste and yellow sacks on the same days: showing the month for one kind keeps the other for later.
+            model.selectedGarbageTypes = new List<string> { GarbageType.Residualwaste.ToString() };
+            await garbage.GetAllDatesForSelectedMonthAsync(model);
+            model.selectedGarbageTypes = new List<string> { GarbageType.Yellowsack.ToString() };
+            Assert.NotEmpty(await garbage.GetAllDatesForSelectedMonthAsync(model));
             garbage.ResetDates(); garbage.ResetHousenumbers();
         }
 

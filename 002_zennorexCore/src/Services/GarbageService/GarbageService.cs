@@ -66,14 +66,13 @@ namespace zennorex.Core.Services.GarbageService
             await this.LoadAllDatesAsync(Settings.Region, currentViewModel.SelectedAreaUid);
             // Filters the cached dates, which are loaded once for the area selected at first load;
             // a later area change is only picked up after ResetDates.
-            List<GarbageDate> allDatesForSelectedMonth = this.allDates.Where(d => ((d.Date.Month == model.SelectedMonth) && (d.Date.Year == model.SelectedYear))).ToList();
+            List<GarbageDate> allDatesForSelectedMonth = this.allDates.Select(d => new GarbageDate { Date = d.Date, types = d.types.ToList() }).Where(d => ((d.Date.Month == model.SelectedMonth) && (d.Date.Year == model.SelectedYear))).ToList();
             List<GarbageDate> allDatesForGarbageTypes = allDatesForSelectedMonth.Where(d => d.types.Any(d2 => model.selectedGarbageTypes.Contains(d2))).ToList();
 
             foreach (GarbageDate date in allDatesForGarbageTypes)
             {
-                // Narrows each date's types to the selected ones, so these GarbageDate objects are
-                // changed in place inside the shared allDates cache and later calls see the
-                // reduced types.
+                // Narrows each date's types to the selected ones on copies, so the shared allDates
+                // cache keeps all types for later calls.
                 date.types.RemoveAll(t => !model.selectedGarbageTypes.Contains(t.ToString()));
             }
 
