@@ -223,7 +223,7 @@ namespace zennorex.Tests
 
             var news = await Pages(regio.GetNews("Ammerland"));
             Assert.Equal(new[] { "Energiespartipps für den Sommer:02.05.2025", "Glasfaserausbau im Ammerland:20.04.2025" }, news.Items.Select(i => i.title + ":" + i.date));
-            Assert.Equal(new[] { "failure", "end" }, (await Pages(regio.GetNews("Atlantis"))).Log);
+            Assert.Equal(new[] { "failure" }, (await Pages(regio.GetNews("Atlantis"))).Log);
         }
 
         [Fact]
@@ -305,7 +305,7 @@ namespace zennorex.Tests
             {
                 await Assert.ThrowsAsync<ConnectionException>(() => Get<IContractsService>().LoadContractsDataAsync()); // SOAP: WebException
                 // REST: Mono's HttpClient fails with a SocketException inside, not the WebException RestService maps, so the list gets the generic failure.
-                Assert.Equal(new[] { "failure", "end" }, (await Pages(Get<IRegioService>().GetNews(null))).Log);
+                Assert.Equal(new[] { "failure" }, (await Pages(Get<IRegioService>().GetNews(null))).Log);
                 Assert.True(await Get<IAuthenticatorService>().RefreshAccessTokenAsync()); // offline: the user stays signed in
             }
             finally { Backend.Start(); }

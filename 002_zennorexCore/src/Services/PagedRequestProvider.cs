@@ -86,8 +86,8 @@ namespace zennorex.Core.Services
 		/// </summary>
 		public async Task LoadNext()
 		{
-			// After a failed count request count stays -1, so IsMoreDataAvailable is false and
-			// OnNoMoreData follows the error callback.
+			// After a failed count request count stays -1 and only the error callback fires, so
+			// the next call requests the count again.
 			if (count == -1) 
 			{
 				try
@@ -100,6 +100,7 @@ namespace zennorex.Core.Services
 					{
 						OnDataLoadedListener.OnNetworkError();
 					}
+					return;
 				}
 				catch (System.Exception e)
 				{
@@ -107,6 +108,7 @@ namespace zennorex.Core.Services
 					{
 						OnDataLoadedListener.OnFailure(StringResources.ExceptionGenericError);
 					}
+					return;
 				}
 			}
 
