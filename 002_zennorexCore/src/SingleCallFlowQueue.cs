@@ -40,13 +40,16 @@ namespace zennorex.Core
 
             // Non-blocking try: only the caller that gets the slot runs the action. The others
             // just wait on their own callbacks.
-            if (semaphore.Wait(0))
+            // The holder runs again if callbacks were queued before it released the slot.
+            while (!callbackQueue.IsEmpty && semaphore.Wait(0))
             {
                 try
                 {
-                    // If the action fails, this caller gets the exception both from this await and
-                    // from its task.
+                    // If the action fails, this caller gets the exception from its task.
                     await CallAction();
+                }
+                catch (Exception)
+                {
                 }
                 finally
                 {
@@ -54,8 +57,7 @@ namespace zennorex.Core
                 }
             }
 
-            // A caller that enqueued just after ResolveCallbacks emptied the queue, but before
-            // Release, will not be resolved until a later call runs.
+            // Every queued callback is resolved by some run of the action.
             return await taskSource.Task;
         }
 
