@@ -36,6 +36,7 @@ namespace zennorex.Tests
         [InlineData("DE89 3704 0044 0532 0130 00", true)]
         [InlineData("DE89 3704 0044 0532 0130 01", false)]
         [InlineData("DE8", false)]
+        [InlineData("MT84 MALT 0110 0001 2345 MTLC AST0 01S", true)]
         public void IbanChecksum(string iban, bool valid)
         {
             Assert.Equal(valid, iban.IbanChecksumCheck());

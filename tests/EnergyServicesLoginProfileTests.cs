@@ -132,16 +132,28 @@ namespace zennorex.Tests
             Tap(card.FindViewById(Resource.Id.right_button));
             Assert.Equal("0441 1111111", (string)AppServices.Backend.Data["customer"]["phone_busi"]);
 
-            // A second last name where none is stored passes the form, but the server refuses it (E17): its message shows, nothing is stored.
+            // A second last name where none is stored differs in more than 3 characters: the form refuses it and sends nothing.
             AndroidHost.PressBack();
             Idle();
             Tap(services.FindViewById(Resource.Id.meinewe_change_button));
             card = Assert.IsType<ChangeProfileDataActivity>(AndroidHost.Front);
             card.FindViewById<EditText>(Resource.Id.et_change_profile_name2).Text = "Lüdenscheid";
             Tap(card.FindViewById(Resource.Id.right_button));
-            sheet = Assert.IsType<AlertSheet>(AndroidHost.Front);
-            Assert.Equal(ProfileResources.ErrorNameCharChange, sheet.FindViewById<TextView>(Resource.Id.message).Text);
-            Assert.Equal("", (string)AppServices.Backend.Data["customer"]["lastname2"]);
+            Assert.Same(card, AndroidHost.Front);
+            Assert.Equal(ProfileResources.ErrorNameCharChange, card.FindViewById<TextInputLayout>(Resource.Id.til_change_profile_name2).Error);
+
+            // Changed elsewhere since the app loaded it, the server's copy is further off: the form passes "Lüd", the server refuses it (E17),
+            // its message shows and nothing is stored.
+            AppServices.LiveData["customer"]["lastname2"] = "Brinkmann";
+            try
+            {
+                card.FindViewById<EditText>(Resource.Id.et_change_profile_name2).Text = "Lüd";
+                Tap(card.FindViewById(Resource.Id.right_button));
+                sheet = Assert.IsType<AlertSheet>(AndroidHost.Front);
+                Assert.Equal(ProfileResources.ErrorNameCharChange, sheet.FindViewById<TextView>(Resource.Id.message).Text);
+                Assert.Equal("Brinkmann", (string)AppServices.Backend.Data["customer"]["lastname2"]);
+            }
+            finally { AppServices.LiveData["customer"]["lastname2"] = ""; }
         }
     }
 }

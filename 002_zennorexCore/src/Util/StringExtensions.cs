@@ -36,9 +36,17 @@ namespace zennorex.Core.Util
 					numericIban.Append( character.ToString() );
 				}
 			}
-			// decimal holds about 28 digits; a longer numeric form overflows and throws, as do
-			// characters other than letters and digits.
-			var ibanNumber = decimal.Parse( numericIban.ToString() );
+			// The remainder is built digit by digit, so any length fits; characters other than
+			// letters and digits make the IBAN invalid.
+			var ibanNumber = 0;
+			foreach( var digit in numericIban.ToString() )
+			{
+				if( digit < '0' || digit > '9' )
+				{
+					return false;
+				}
+				ibanNumber = ( ibanNumber * 10 + ( digit - '0' ) ) % 97;
+			}
 			// A valid IBAN leaves remainder 1 modulo 97.
 			return ( ibanNumber % 97 ) == 1;
 		}
@@ -72,9 +80,13 @@ namespace zennorex.Core.Util
 
 		public static int LevenshteinDistance( this string s, string t )
 		{
-			// Returns 0 when either side is null or empty, so the length returns below never run.
-			if( ( s == t ) || string.IsNullOrEmpty( s ) || string.IsNullOrEmpty( t ) )
+			// Returns the other side's length when one side is null or empty.
+			if( s == t )
 				return 0;
+			if( string.IsNullOrEmpty( s ) )
+				return t == null ? 0 : t.Length;
+			if( string.IsNullOrEmpty( t ) )
+				return s.Length;
 			if( s.Length == 0 )
 				return t.Length;
 
