@@ -131,6 +131,11 @@ namespace zennorex.Droid
         /// </summary>
         public async void OnScanReadings(MeterReadingFragment fragment, System.Collections.Generic.IList<MeterReadingResult> readingResults, Bitmap image, Metadata metadata)
         {
+            if (string.IsNullOrEmpty(ParseReadingResultString(readingResults)))
+            {
+                Finish();
+                return;
+            }
             CounterDataModel dataModel = await DependencyService.Get<ICounterService>().CreateOrGetCounterDataModel();
             object disagioModel = DependencyService.Get<IDataTransporterService>().StoredObject;
             int meterPosition = Intent.GetIntExtra("MeterPosition", -1);
