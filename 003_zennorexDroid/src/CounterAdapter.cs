@@ -174,7 +174,7 @@ namespace zennorex.Droid
             int firstError = FirstError;
             if (ShowErrors && firstError > -1)
             {
-                model.SelectedContract.SetSectionExpanded(firstError, true);
+                model.SelectedContract.SetSectionExpanded(firstError - (model.SelectedContract.hasSections ? 1 : 0), true);
                 NotifyItemChanged(firstError);
                 layoutManager.ScrollToPositionWithOffset(firstError, 0);
             }
