@@ -61,13 +61,13 @@ namespace zennorex.Droid.Fingerprint
 
             public void OnCancel()
             {
-                taskSource.SetResult(false);
+                taskSource.TrySetResult(false);
             }
 
             public void OnError()
             {
-                // An error is followed by OnCancel, and a second SetResult would throw;
-                // TrySetResult would tolerate it.
+                // An error is followed by OnCancel, whose TrySetResult then leaves this result in
+                // place.
                 taskSource.SetResult(false);
             }
         }
