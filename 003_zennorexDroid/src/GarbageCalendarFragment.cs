@@ -137,7 +137,7 @@ namespace zennorex.Droid
         {
             base.OnResume();
             await LoadModel();
-            if (ViewModel.DeleteOldNotifications)
+            if (ViewModel != null && ViewModel.DeleteOldNotifications)
             {
                 // Cancel before create, so notifications from the old street or waste types don't
                 // remain next to the new ones.
