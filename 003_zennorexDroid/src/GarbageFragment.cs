@@ -341,42 +341,48 @@ namespace zennorex.Droid
             if (!string.IsNullOrEmpty(StreetTextField.Text) && PossibleStreets.Contains(StreetTextField.Text))
             {
                 ShowProgressDialog(true);
-                List<GarbageHouseNumber> houseNumbers = await Service.GetAllHousenumbers();
-
-                List<String> numbers = new List<string>();
-                foreach (GarbageHouseNumber one in houseNumbers)
+                try
                 {
-                    numbers.Add(one.houseNumber);
-                }
-                HouseNumberAdapter.Clear();
-                HouseNumberAdapter.AddAll(numbers);
+                    List<GarbageHouseNumber> houseNumbers = await Service.GetAllHousenumbers();
 
-                if (!string.IsNullOrEmpty(Model.SelectedHouseNumber))
-                {
-
-                    // The service, not the local list, gives the stored selection's position; a
-                    // negative result leaves the spinner at its default position.
-                    int index = await Service.IndexOfSelectedHousenumber();
-
-                    if (index >= 0)
+                    List<String> numbers = new List<string>();
+                    foreach (GarbageHouseNumber one in houseNumbers)
                     {
-                        HouseNumberSpinner.SetSelection(index);
+                        numbers.Add(one.houseNumber);
                     }
+                    HouseNumberAdapter.Clear();
+                    HouseNumberAdapter.AddAll(numbers);
 
-                }
-                else
-                {
-                    // With no stored choice the first entry is saved as the default, so the model
-                    // gets an area uid without a spinner event. An empty list leaves the model
-                    // unchanged.
-                    if (houseNumbers.Count > 0)
+                    if (!string.IsNullOrEmpty(Model.SelectedHouseNumber))
                     {
-                        Model.SelectedHouseNumber = houseNumbers[0].houseNumber;
-                        Model.SelectedAreaUid = houseNumbers[0].areaUid;
-                        Service.UpdateGarbageViewModel(Model);
+
+                        // The service, not the local list, gives the stored selection's position; a
+                        // negative result leaves the spinner at its default position.
+                        int index = await Service.IndexOfSelectedHousenumber();
+
+                        if (index >= 0)
+                        {
+                            HouseNumberSpinner.SetSelection(index);
+                        }
+
+                    }
+                    else
+                    {
+                        // With no stored choice the first entry is saved as the default, so the model
+                        // gets an area uid without a spinner event. An empty list leaves the model
+                        // unchanged.
+                        if (houseNumbers.Count > 0)
+                        {
+                            Model.SelectedHouseNumber = houseNumbers[0].houseNumber;
+                            Model.SelectedAreaUid = houseNumbers[0].areaUid;
+                            Service.UpdateGarbageViewModel(Model);
+                        }
                     }
                 }
-                ShowProgressDialog(false);
+                finally
+                {
+                    ShowProgressDialog(false);
+                }
             }
         }
 
@@ -477,7 +483,7 @@ namespace zennorex.Droid
             }
             catch (Exception error)
             {
-
+                ShowError(ErrorTypes.Error, error.Message);
             }
         }
 
