@@ -64,6 +64,7 @@ namespace zennorex.Droid
             {
                 // Finish is overridden to call UpdateResult, so it needs the adapter set here and
                 // the spinner found above.
+                adapter = new CategoryAdapter(new List<string>(), new List<string>());
                 Finish();
                 return;
             }
