@@ -126,11 +126,13 @@ namespace zennorex.Tests
             Assert.Equal(95m, (decimal)Contract(0)["Payments"][0]["Amount"]);
         }
 
-        [Fact]
-        public void MoveFormIsSentAfterTheFingerprintAndSetsTheReminder()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void MoveFormIsSentAfterTheFingerprintOrALoginAndSetsTheReminder(bool fingerprint)
         {
             FingerprintManagerCompat.HardwarePresent = FingerprintManagerCompat.FingerprintsEnrolled = true;
-            Settings.UserWantsTouchId = true;
+            Settings.UserWantsTouchId = fingerprint;
             Open(Resource.Id.action_move);
             var list = (RecyclerView)Find(() => All(Resource.Id.list).OfType<RecyclerView>().FirstOrDefault(l => l.Holders.Count == 8));
             View Section(int i) => list.Holders[i].ItemView;
@@ -163,21 +165,34 @@ namespace zennorex.Tests
             Wait(() => Section(6).FindViewById<CheckBox>(Resource.Id.move_reminder_checkbox).Checked);
             var mails = AppServices.Backend.Mails.Count;
 
-            Assert.True(Section(7).FindViewById(Resource.Id.move_submit_imagebutton).PerformClick());
-            Wait(() => FingerprintManagerCompat.IsListening);
-            var dialog = Front.FragmentManager.FindFragmentByTag<FingerprintAuthDialogFragment>("FingerprintScanner");
-            Assert.True(dialog.Dialog.IsShowing);
-            Assert.Equal(Core.Resources.TouchIdResources.DescriptionMove, dialog.View.FindViewById<TextView>(Resource.Id.fingerprint_requester).Text);
-            FingerprintManagerCompat.Touch(true);
-            Wait(() => All(Resource.Id.done_layout).Length == 1);
-
-            Assert.False(dialog.Dialog.IsShowing);
+            if (fingerprint)
+            {
+                Assert.True(Section(7).FindViewById(Resource.Id.move_submit_imagebutton).PerformClick());
+                Wait(() => FingerprintManagerCompat.IsListening);
+                var dialog = Front.FragmentManager.FindFragmentByTag<FingerprintAuthDialogFragment>("FingerprintScanner");
+                Assert.True(dialog.Dialog.IsShowing);
+                Assert.Equal(Core.Resources.TouchIdResources.DescriptionMove, dialog.View.FindViewById<TextView>(Resource.Id.fingerprint_requester).Text);
+                FingerprintManagerCompat.Touch(true);
+                Wait(() => All(Resource.Id.done_layout).Length == 1);
+                Assert.False(dialog.Dialog.IsShowing);
+            }
+            else
+            {
+                // The last sign-in is older than 12 hours: the login screen opens over the form, and the form is sent once it is done.
+                var store = Xamarin.Auth.AccountStore.Create();
+                var account = store.FindAccountsForServiceAsync("EWEACCOUNT").Result.Single();
+                account.Properties["last_authentication_time"] = DateTime.Now.AddHours(-13).ToString();
+                store.SaveAsync(account, "EWEACCOUNT").Wait();
+                var form = Front;
+                Assert.True(Section(7).FindViewById(Resource.Id.move_submit_imagebutton).PerformClick());
+                Wait(() => Front == form && All(Resource.Id.done_layout).Length == 1);
+            }
             var mail = JObject.Parse((string)AppServices.Backend.Mails.Skip(mails).Single()["body"]);
             Assert.Equal(new[] { (string)Contract(1)["Contract_ID"] }, mail["contracts"].Select(c => (string)c));
             Assert.Equal(("Bahnhofstraße 5", "26123", moveOut.ToString("dd.MM.yyyy"), true, "DE89 3704 0044 0532 0130 00", "Vogel", "Eva"),
                 ((string)mail["newAddressStreet"], (string)mail["newAddressZip"], (string)mail["moveOutDate"], (bool)mail["bankEdited"], (string)mail["bankIban"],
                  (string)mail["previousTenantLastname"], (string)mail["nextTenantFirstname"]));
-            var reminder = Xamarin.Forms.DependencyService.Get<INotificationModelDao>().getNotificationModels().Single(n => n.Type == LocalNotificationType.Moving && n.UserValue == "");
+            var reminder = Xamarin.Forms.DependencyService.Get<INotificationModelDao>().getNotificationModels().Last(n => n.Type == LocalNotificationType.Moving && n.UserValue == "");
             Assert.Equal(moveOut.AddHours(8), reminder.date);
             var alarms = ((AlarmManager)Front.GetSystemService(Context.AlarmService)).Alarms;
             Assert.Contains(alarms, a => a.Operation.RequestCode == reminder.ID && a.TriggerAtMillis == moveOut.AddHours(8).Millis());

@@ -126,11 +126,11 @@ namespace zennorex.Droid
             PersistModel();
         }
 
-        public override void OnStop()
+        public override void OnDestroy()
         {
-            base.OnStop();
+            base.OnDestroy();
 
-            // Unsubscribing here keeps a stopped fragment from sending the notice when a login
+            // Unsubscribing here keeps a destroyed fragment from sending the notice when a login
             // elsewhere completes.
             authService.Authenticated -= AuthServiceOnAuthenticated;
         }
