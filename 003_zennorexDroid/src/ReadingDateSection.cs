@@ -62,7 +62,7 @@ namespace zennorex.Droid
 
             // Written only from user changes; contract view models are also passed to the service
             // so the change is stored.
-            model.MeterreadingDate = datePicker.DateTime.ToLocalTime();
+            model.MeterreadingDate = DateTime.SpecifyKind(datePicker.DateTime, DateTimeKind.Local);
 
             if (model is ContractViewModel)
             {
