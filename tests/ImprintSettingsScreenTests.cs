@@ -57,10 +57,15 @@ namespace zennorex.Tests
                     var names = File.ReadLines(Path.Combine(Path.GetDirectoryName(typeof(MyApplication).Assembly.Location), "Assets", "regionLatLng.csv"))
                         .Skip(1).Select(l => l.Split(';')[0]).OrderBy(n => n).ToList();
                     Assert.Equal(names, Enumerable.Range(0, spinner.Count).Select(i => spinner.Adapter.GetItem(i).ToString()));
-                    Assert.Equal(Settings.Region, spinner.SelectedItem.ToString());
+                    var opened = spinner.SelectedItem.ToString();
+                    Assert.Equal(Settings.Region, opened);
                     spinner.SetSelection(names.IndexOf("Delmenhorst"));
                     Assert.True(AndroidHost.RunUntilIdle());
                     Assert.Equal(("Delmenhorst", true), (Settings.Region, Settings.RegionSelected));
+                    // Going back to the region the screen opened with saves that one again.
+                    spinner.SetSelection(names.IndexOf(opened));
+                    Assert.True(AndroidHost.RunUntilIdle());
+                    Assert.Equal(opened, Settings.Region);
 
                     var box = a.FindViewById<CompoundButton>(Resource.Id.notificationCheckbox);
                     Assert.True(box.Checked);

@@ -36,6 +36,8 @@ namespace zennorex.Droid
 
         Spinner RegionSpinner;
 
+        EventHandler<AdapterView.ItemSelectedEventArgs> regionSelectedHandler;
+
         private ProgressBar bar;
 
         private LinearLayout containerLayout;
@@ -116,13 +118,16 @@ namespace zennorex.Droid
 
         /// <summary>
         /// async void: exceptions from GetAllRegionsAsync are not observed by any caller. If the
-        /// fragment's views or Activity are gone when the await resumes, the code after it touches
-        /// a detached fragment.
+        /// fragment's views or Activity are gone when the await resumes, nothing further is done.
         /// </summary>
         private async void LoadModel()
         {
             IRegionService regionService = DependencyService.Get<IRegionService>();
             regions = await regionService.GetAllRegionsAsync();
+            if (Activity == null || View == null)
+            {
+                return;
+            }
 
             ArrayAdapter<string> dataAdapter = new ArrayAdapter<string>(Activity, Android.Resource.Layout.SimpleSpinnerItem, regions);
             RegionSpinner.Adapter = dataAdapter;
@@ -143,16 +148,21 @@ namespace zennorex.Droid
             // region again.
             var initialSpinnerPosition = RegionSpinner.SelectedItemPosition;
 
-            // Each call adds another handler to the same spinner. The handlers accumulate across
-            // resumes unless the spinner is recreated.
-            RegionSpinner.ItemSelected += (sender, args) =>
+            // The handler from an earlier load is removed first, so only one stays attached.
+            if (regionSelectedHandler != null)
+            {
+                RegionSpinner.ItemSelected -= regionSelectedHandler;
+            }
+            regionSelectedHandler = (sender, args) =>
             {
                 if (args.Position != initialSpinnerPosition)
                 {
+                    initialSpinnerPosition = args.Position;
                     // The returned task is not awaited, so failures here go unobserved.
                     regionService.SetRegionForNameAsync(RegionSpinner.SelectedItem.ToString());
                 }
             };
+            RegionSpinner.ItemSelected += regionSelectedHandler;
 
             bar.Visibility = ViewStates.Gone;
             containerLayout.Visibility = ViewStates.Visible;
