@@ -257,9 +257,9 @@ namespace zennorex.Droid.Ui.Base
         public override bool ShouldOverrideUrlLoading(WebView view, string url)
         {
             // Each navigation is reloaded by hand so the Referer header is sent again; returning
-            // false also lets the web view continue its own load of the same URL.
+            // true stops the web view from starting its own load of the same URL.
             view.LoadUrl(url, AppWebView.ExtraHeaders);
-            return false;
+            return true;
         }
     }
 }
