@@ -177,7 +177,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
             if (ShowErrors && firstError > -1)
             {
                 // Fehlerhaften Abschnitt expandieren und dorthin scrollen
-                model.SetSectionExpanded(firstError, true);
+                model.SetSectionExpanded(firstError - 1, true);
 
                 NotifyItemChanged(firstError);
                 layoutManager.ScrollToPositionWithOffset(firstError, 0);
