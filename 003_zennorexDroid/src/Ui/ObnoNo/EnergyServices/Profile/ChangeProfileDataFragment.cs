@@ -366,12 +366,12 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Profile
         }
 
         /// <summary>
-        /// Detaches the login handler so a login finished after this fragment stops does not save
-        /// through it.
+        /// Detaches the login handler when this fragment is destroyed, so it stays attached while
+        /// the login screen covers this fragment.
         /// </summary>
-        public override void OnStop()
+        public override void OnDestroy()
         {
-            base.OnStop();
+            base.OnDestroy();
             authService.Authenticated -= AuthServiceOnAuthenticated;
         }
 
