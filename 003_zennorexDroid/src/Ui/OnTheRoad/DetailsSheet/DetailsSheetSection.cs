@@ -48,6 +48,9 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
         private ImageView icon;
         private StyleTextView textview;
         Android.Views.View itemView;
+        private EventHandler rowClickHandler;
+        private StyleButton clickButton;
+        private EventHandler buttonClickHandler;
 
         public DetailsSheetSection(Android.Views.View itemView) : base(itemView)
         {
@@ -60,6 +63,16 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
         /// </summary>
         public void Bind(IDetailCell icell,int icon)
         {
+            if (rowClickHandler != null)
+            {
+                itemView.Click -= rowClickHandler;
+                rowClickHandler = null;
+            }
+            if (buttonClickHandler != null)
+            {
+                clickButton.Click -= buttonClickHandler;
+                buttonClickHandler = null;
+            }
             // The type checks are separate ifs rather than else-ifs, but each cell has one
             // CellType, so exactly one branch runs.
             if (icell.CellType == CellTypes.Info)
@@ -101,9 +114,9 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 textview.Configure(cell.Number, Theme.OnTheRoad.CrazyLargeText);
                 ((TextView)textview).SetLinkTextColor(new ColorStateList(new[] { new[] { Android.Resource.Attribute.StateEnabled } }, new[] { (int)Xamarin.Forms.Platform.Android.ColorExtensions.ToAndroid(Colors.SellalixGrey) }));
                 
-                // The handler is added on every Bind, so a row bound more than once accumulates
-                // handlers.
-                itemView.Click += (sender, args) =>
+                // The handler from any earlier Bind is removed first, so a rebound row keeps
+                // one handler.
+                rowClickHandler = (sender, args) =>
                 {
                     DependencyService.Get<IAnalyticsService>().SendButtonEvent(ButtonName.Rufnummer, ScreenName.Details);
                     // Call a number.
@@ -118,6 +131,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                     catch (ActivityNotFoundException) { } // Do nothing if no call possible.
 
                 };
+                itemView.Click += rowClickHandler;
         }
             if(icell.CellType == CellTypes.SimpleText)
             {
@@ -133,7 +147,8 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 var button =  itemView.FindViewById<StyleButton>(Resource.Id.buttonShortCut);
                 button.Configure(cell.Text, Theme.Button.ColoredGolden); 
 
-                button.Click += (a, e) =>
+                clickButton = button;
+                buttonClickHandler = (a, e) =>
                 {
                     // The analytics event is sent only for the mobility app package; other
                     // packages open with no event.
@@ -143,13 +158,15 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                     }
                     IntentUtil.StartAppOrOpenPlaystore(itemView.Context, cell.GoogleAppIdentifier);
                 };
+                button.Click += buttonClickHandler;
             }
             if(icell.CellType == CellTypes.WebButton)
             {
                 WebButton cell = (WebButton)icell;
                 var button = itemView.FindViewById<StyleButton>(Resource.Id.buttonContact);
                 button.Configure(OnTheRoadResources.WebOpeningAndContactButton, Theme.Button.Border);
-                button.Click += (a, e) => {
+                clickButton = button;
+                buttonClickHandler = (a, e) => {
                     // The link is parsed as-is, so it must carry a scheme or no activity may match
                     // and the catch swallows it.
                     var uri = Android.Net.Uri.Parse(cell.Link);
@@ -160,6 +177,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                     }
                     catch (ActivityNotFoundException) { } // Do nothing if no browser for opening possible.
                 };
+                button.Click += buttonClickHandler;
             }
             if(icell.CellType == CellTypes.HotspotLoginInfoCell)
             {
