@@ -213,11 +213,11 @@ namespace zennorex.Tests
             var regio = Get<IRegioService>();
             var events = await Pages(regio.GetEvents("Oldenburg Stadt", new List<string> { "All" }));
             Assert.Equal(new[] { "data", "end" }, events.Log);
-            Assert.Equal(new[] { "Oldenburger Kultursommer", "Kramermarkt", "Comedy-Tour Nord", "EWE Baskets Heimspiel" }, events.Items.Select(i => i.title));
+            Assert.Equal(new[] { "Oldenburger Kultursommer", "Kramermarkt", "Comedy-Tour Nord", "Baskets Heimspiel" }, events.Items.Select(i => i.title));
             Assert.Equal("26.09.-05.10.2025", events.Items[1].date);
             Assert.Equal(new[] { "Kramermarkt", "Comedy-Tour Nord" }, (await Pages(regio.GetEvents("Oldenburg Stadt", new List<string> { "Markets", "Humor" }))).Items.Select(i => i.title));
 
-            Assert.Equal(new[] { "Heide-Park Resort", "Park der Gärten" }, (await Pages(regio.GetDestinations("Ammerland", null))).Items.Select(i => i.title));
+            Assert.Equal(new[] { "Heide-Freizeitpark", "Park der Gärten" }, (await Pages(regio.GetDestinations("Ammerland", null))).Items.Select(i => i.title));
             Assert.Equal(new[] { "Landesmuseum für Natur und Mensch", "Nordwolle Museum" }, (await Pages(regio.GetDestinations(null, new List<string> { "Museum" }))).Items.Select(i => i.title));
             Assert.Equal(new[] { "none" }, (await Pages(regio.GetDestinations("Ammerland", new List<string> { "Zoo" }))).Log);
 

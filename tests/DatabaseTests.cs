@@ -268,7 +268,7 @@ namespace zennorex.Tests
             Assert.Equal("Ammerland", (await service.GetSelectedRegionAsync()).Name);
 
             // RegionDao's documented rule: a zip no region lists falls back to the first stored region
-            // (the interface says "may find none" and SetRegionForZipAsync checks for null; see the report).
+            // (the interface says "may find none" and SetRegionForZipAsync checks for null).
             await service.SetRegionForZipAsync("99999");
             Assert.Equal("Überregional (Deutschland)", (await service.GetSelectedRegionAsync()).Name);
         }

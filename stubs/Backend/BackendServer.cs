@@ -1,4 +1,4 @@
-// Stand-in for the utility's servers (sign-in service, SAP SOAP services, content REST API, parking API,
+// Stand-in for the utility's servers (sign-in service, SOAP services, content REST API, parking API,
 // video API), which are not reachable from here: one HttpListener on 127.0.0.1 at the port of
 // ZENNOREX_BACKEND_URL (default http://localhost:8088/) that computes every answer from the request and
 // the data file it ships (data.json next to the assembly). Paths are those of zennorex.Core.Constants.

@@ -1,4 +1,4 @@
-// Stand-in for the utility's SAP SOAP services (not reachable from here): the eight operations the app's
+// Stand-in for the utility's SOAP services (not reachable from here): the eight operations the app's
 // proxies call, SOAP 1.1 document/literal bare, with the proxies' element names and namespaces (request and
 // response roots qualified, their children unqualified). A missing, unknown or expired access token (the
 // Authorization bearer or the body's token) gets HTTP 401; a malformed envelope a SOAP fault.
