@@ -134,7 +134,7 @@ namespace zennorex.Tests
             FingerprintManagerCompat.HardwarePresent = FingerprintManagerCompat.FingerprintsEnrolled = true;
             Settings.UserWantsTouchId = fingerprint;
             Open(Resource.Id.action_move);
-            var list = (RecyclerView)Find(() => All(Resource.Id.list).OfType<RecyclerView>().FirstOrDefault(l => l.Holders.Count == 8));
+            var list = Find<RecyclerView>(() => All(Resource.Id.list).OfType<RecyclerView>().FirstOrDefault(l => l.Holders.Count == 8));
             View Section(int i) => list.Holders[i].ItemView;
             void Expand(int i) { Assert.True(Section(i).FindViewById(Resource.Id.move_details_header).PerformClick()); Wait(() => Section(i).FindViewById(Resource.Id.details_stub).IsShown); }
             void Type(int id, string text, int i) => Section(i).FindViewById<EditText>(id).Text = text;

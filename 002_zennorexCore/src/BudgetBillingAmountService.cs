@@ -22,8 +22,7 @@ namespace zennorex.Core
 			IAuthenticatorService authenticatorService = DependencyService.Get<IAuthenticatorService>();
 			var accessToken = await authenticatorService.GetOAuthAccessTokenAsync();
 
-            var response = await GetChangeBudgetBillingAmountSoapService().ChangeBudgetBillingAmountAsync(Payment.FromPaymentViewModel(paymentViewModel, paymentViewModel.NewAmount), contractViewModel, accessToken);
-			return response;
+            return await GetChangeBudgetBillingAmountSoapService().ChangeBudgetBillingAmountAsync(Payment.FromPaymentViewModel(paymentViewModel, paymentViewModel.NewAmount), contractViewModel, accessToken);
 		}
 
         public async Task<CalculateBudgetBillingAmountResponse> CalculateBudgetBillingAmountAsync(DisagioContractViewModel contractViewModel)
@@ -31,8 +30,7 @@ namespace zennorex.Core
             IAuthenticatorService authenticatorService = DependencyService.Get<IAuthenticatorService>();
             var accessToken = await authenticatorService.GetOAuthAccessTokenAsync();
 
-            var response = await GetCalculateBudgetBillingAmountSoapService().CalculateBudgetBillingAmount(contractViewModel, accessToken);
-            return response;
+            return await GetCalculateBudgetBillingAmountSoapService().CalculateBudgetBillingAmount(contractViewModel, accessToken);
         }
 
 		private async Task<BudgetBillingAmount> GetBudgetBillingAmountForCurrentCustomerAsync(string contractId)

@@ -17,9 +17,7 @@ namespace zennorex.Core
     {
         public async Task<List<Contract>> LoadContractsDataAsync()
         {
-            var contracts = await GetContractsForCurrentCustomerAsync();
-
-            return contracts;
+            return await GetContractsForCurrentCustomerAsync();
         }
 
         /// <summary>

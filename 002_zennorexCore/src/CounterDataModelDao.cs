@@ -111,8 +111,7 @@ namespace zennorex.Core
         public MeterDataViewModel CreateMeterDataViewModel(MeterData meterData)
         {
             // Only builds the view model; storing it is left to InsertMeterDataViewModel.
-            var meterDataViewModel = MeterDataViewModel.FromMeterData(meterData);
-            return meterDataViewModel;
+            return MeterDataViewModel.FromMeterData(meterData);
         }
 
         public void InsertMeterDataViewModel(MeterDataViewModel model)
@@ -142,8 +141,7 @@ namespace zennorex.Core
         public RegisterViewModel CreateRegisterViewModel(Register register)
         {
             // Only builds the view model; storing it is left to InsertRegisterViewModel.
-            var registerViewModel = RegisterViewModel.FromRegister(register);
-            return registerViewModel;
+            return RegisterViewModel.FromRegister(register);
         }
 
         public void InsertRegisterViewModel(RegisterViewModel model)

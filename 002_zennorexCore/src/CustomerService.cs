@@ -49,15 +49,13 @@ namespace zennorex.Core
 		public Customer GetAvailableCustomer(string CustomerId)
 		{
 			var customerDao = DependencyService.Get<ICustomerDao>();
-			var customer = customerDao.getCustomerForCustomerId(CustomerId);
-			return customer;
+			return customerDao.getCustomerForCustomerId(CustomerId);
 		}
 
         public Customer GetAvailableCustomer()
         {
             var customerDao = DependencyService.Get<ICustomerDao>();
-            var customer = customerDao.GetAvailableCustomer();
-            return customer;
+            return customerDao.GetAvailableCustomer();
         }
 
         /// <summary>

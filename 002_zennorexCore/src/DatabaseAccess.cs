@@ -33,8 +33,7 @@ namespace zennorex.Core
 		public SQLiteConnection GetConnection(){
 			// Each call opens a new blocking connection; the last argument asks SQLite.Net to
 			// store DateTime values as ticks.
-			SQLiteConnection conn = new SQLiteConnection(this.getSQLitePlatformInstance (), this.getDatabasePath (),true);
-			return conn;
+			return new SQLiteConnection(this.getSQLitePlatformInstance (), this.getDatabasePath (),true);
 		}
 
 		/// <summary>
@@ -49,8 +48,7 @@ namespace zennorex.Core
 				getSQLitePlatformInstance (),
 				new SQLiteConnectionString (getDatabasePath (), false));
 
-			SQLiteAsyncConnection conn = new SQLiteAsyncConnection (func);
-			return conn;
+			return new SQLiteAsyncConnection (func);
 		}
 
 		/// <summary>

@@ -240,10 +240,8 @@ namespace zennorex.Core
 			// get all ParkingSpaces for the view area:
 			await this.LoadParkingSpacesAsync(swlat, swlng, nelat, nelng);
 
-			var response = parkingSpaces.Where(p => (includeParkingGarages && p.ParkingGarage) ||
+			return parkingSpaces.Where(p => (includeParkingGarages && p.ParkingGarage) ||
 																				 (includeParkingLots && !p.ParkingGarage)).ToList();
-
-			return response;
 		}
 
 		private async Task LoadParkingSpacesAsync(double swlat, double swlng, double nelat, double nelng)

@@ -13,8 +13,7 @@ namespace zennorex.Core
 		public async Task<List<Contract>> LoadContractsAsync()
 		{
 			var contractsService = DependencyService.Get<IContractsService>();
-			var contracts = await contractsService.LoadContractsDataAsync();
-			return contracts;
+			return await contractsService.LoadContractsDataAsync();
 		}
 
 		/// <summary>
@@ -24,8 +23,7 @@ namespace zennorex.Core
 		public async Task<Meter> LoadMeterAsync(string contractId)
 		{
 			var meterSerice = DependencyService.Get<IMeterService>();
-			var meter = await meterSerice.LoadMeterDataAsync(contractId);
-			return meter;
+			return await meterSerice.LoadMeterDataAsync(contractId);
 		}
 	}
 }

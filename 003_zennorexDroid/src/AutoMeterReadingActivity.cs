@@ -116,8 +116,6 @@ namespace zennorex.Droid
             // Insets in pixels: 70 left and right, top = (height / 2) / 1.65, bottom = height / 2.
             // With a height of 1920: 960 / 1.65 gives a top of 581 and a bottom of 960. The
             // integer halving happens before the float division.
-            var dispalyRect = new Android.Graphics.Rect(70, (int)(metrics.HeightPixels / 2 / 1.65f), 70, metrics.HeightPixels / 2);
-
             // The region is recomputed on every layout pass, so it follows rotation and size
             // changes.
             meterReadingFragment.SetRegionOfInterestInsets(new Android.Graphics.Rect(70, (int)(metrics.HeightPixels / 2 / 1.65f), 70, metrics.HeightPixels / 2));

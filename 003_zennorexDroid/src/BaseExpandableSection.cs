@@ -33,7 +33,7 @@ namespace zennorex.Droid
             checkIcon = itemView.FindViewById<ImageView>(Resource.Id.checkIcon);
             expandIcon = itemView.FindViewById<ImageView>(Resource.Id.expandIcon);
 
-            ViewStub stub = (ViewStub) itemView.FindViewById<ViewStub>(Resource.Id.details_stub);
+            ViewStub stub = itemView.FindViewById<ViewStub>(Resource.Id.details_stub);
             // Giving the inflated view the stub's own id lets it be looked up under the same id
             // after inflation.
             stub.InflatedId = Resource.Id.details_stub;

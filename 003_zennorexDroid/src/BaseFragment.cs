@@ -11,7 +11,6 @@ using zennorex.Core.Theme;
 using zennorex.Droid.Contact;
 using zennorex.Droid.Util;
 using Xamarin.Forms;
-using Log = Microsoft.Azure.Mobile.Analytics.Analytics;
 using View = Android.Views.View;
 
 namespace zennorex.Droid

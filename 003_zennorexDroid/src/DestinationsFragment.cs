@@ -50,10 +50,9 @@ namespace zennorex.Droid
 
 		protected override RecyclerView.Adapter createAdapter()
 		{
-			var regioAdapter = new RegioAdapter(
+			return new RegioAdapter(
 			  data, Glide.With(this), "otherlocations", Resource.Layout.item_destinations)
 			{ ItemClickListener = this };
-			return regioAdapter;
 		}
 
 		public void OnItemClick(CDPItem item)

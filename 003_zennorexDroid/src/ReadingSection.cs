@@ -36,7 +36,7 @@ namespace zennorex.Droid
 
 			sectionLayout = itemView.FindViewById(Resource.Id.readingsGroupContainer);
 
-			readingsContainer = (ViewGroup)itemView.FindViewById<ViewGroup>(Resource.Id.readingsContainer);
+			readingsContainer = itemView.FindViewById<ViewGroup>(Resource.Id.readingsContainer);
 
 			sectionTitle = sectionLayout.FindViewById<StyleTextView>(Resource.Id.contractPointId);
 			sectionTitle.ApplyStyle(Core.Theme.Theme.Counter.SectionText);

@@ -73,7 +73,7 @@ namespace zennorex.Core.Services.GarbageService
             {
                 // Narrows each date's types to the selected ones on copies, so the shared allDates
                 // cache keeps all types for later calls.
-                date.types.RemoveAll(t => !model.selectedGarbageTypes.Contains(t.ToString()));
+                date.types.RemoveAll(t => !model.selectedGarbageTypes.Contains(t));
             }
 
             return allDatesForGarbageTypes;

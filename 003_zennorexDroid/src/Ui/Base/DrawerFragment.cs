@@ -465,8 +465,7 @@ namespace zennorex.Droid.Ui.Base
             {
                 get
                 {
-                    List<DrawerItem> flatList = FlatList;
-                    return flatList[position];
+                    return FlatList[position];
                 }
             }
         }

@@ -112,7 +112,7 @@ namespace zennorex.Droid.Ui.OnTheRoad.DetailsSheet
                 // The link colour is set to grey for the enabled state so an auto-linked number
                 // does not take the default link colour.
                 textview.Configure(cell.Number, Theme.OnTheRoad.CrazyLargeText);
-                ((TextView)textview).SetLinkTextColor(new ColorStateList(new[] { new[] { Android.Resource.Attribute.StateEnabled } }, new[] { (int)Xamarin.Forms.Platform.Android.ColorExtensions.ToAndroid(Colors.SellalixGrey) }));
+                textview.SetLinkTextColor(new ColorStateList(new[] { new[] { Android.Resource.Attribute.StateEnabled } }, new[] { (int)Xamarin.Forms.Platform.Android.ColorExtensions.ToAndroid(Colors.SellalixGrey) }));
                 
                 // The handler from any earlier Bind is removed first, so a rebound row keeps
                 // one handler.

@@ -165,7 +165,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
         /// <summary>
         /// Prüft, ob die Summe anzuzeigen ist (nur wenn mehrere Abschlagszahlung)
         /// </summary>
-        protected bool HasSum => model != null && model.SelectedContract != null && ((DisagioViewModel)model).SelectedContract.Payments.Count > 1;
+        protected bool HasSum => model != null && model.SelectedContract != null && model.SelectedContract.Payments.Count > 1;
         
         /// <summary>
         /// Position der Summe im Adapter

@@ -34,7 +34,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio.Edit
         {
             // The highlighted check only signals validity; tapping still works when the form is
             // invalid and then just shows the errors.
-            button.SetImageResource(((DisagioViewModel) model).SelectedContract.IsEditDisagioFormValid ? Resource.Drawable.icon_check_highlighted : Resource.Drawable.icon_check);
+            button.SetImageResource(model.SelectedContract.IsEditDisagioFormValid ? Resource.Drawable.icon_check_highlighted : Resource.Drawable.icon_check);
         }
     }
 }
