@@ -70,7 +70,7 @@ namespace zennorex.Droid
         /// </summary>
         private async void LoadRegions()
         {
-            await DependencyService.Get<zennorex.Core.Services.RegionService.IRegionService>().ImportRegions(Assets.Open("regionLatLng.csv"));
+            await DependencyService.Get<zennorex.Core.Services.RegionService.IRegionService>().ImportRegions(Assets.Open(zennorex.Core.Services.RegionService.RegionService.REGION_FILE));
         }
 
         /// <summary>

@@ -424,9 +424,8 @@ namespace zennorex.Droid
         {
             if (requestCode == 4711)
             {
-                // -1 is Result.Ok. Only a confirmed search moves the camera. Any other result
-                // still refreshes.
-                if ((int)resultCode == -1)
+                // Only a confirmed search moves the camera. Any other result still refreshes.
+                if (resultCode == Result.Ok)
                 {
                     LatLngBounds latLngBounds = new LatLngBounds(
                         new LatLng(data.GetDoubleExtra("swlat",0), data.GetDoubleExtra("swlng",0)),

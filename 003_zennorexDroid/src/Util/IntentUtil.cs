@@ -62,8 +62,8 @@ namespace zennorex.Droid.Util
             {
                 Intent i = new Intent(Intent.ActionView, AndroidNet.Uri.Parse(item.link));
                 i.SetClass(context, typeof(AppWebView));
-                i.PutExtra("analytics_button", buttonName);
-                i.PutExtra("share_text", item.ShareText());
+                i.PutExtra(AppWebView.EXTRA_ANALYTICS_BUTTON, buttonName);
+                i.PutExtra(AppWebView.EXTRA_SHARE_TEXT, item.ShareText());
                 // The title extra carries the provider URL rather than a page title.
                 i.PutExtra(Intent.ExtraTitle, item.ProviderUrl());
                 context.StartActivity(i);
@@ -97,11 +97,11 @@ namespace zennorex.Droid.Util
             // Start login flow
             OAuth2Authenticator oAuth2Authenticator = DependencyService.Get<IAuthenticatorService>().GetOAuth2Authenticator();
             Intent intent = new Intent(context, typeof(StyleWebAuthenticatorActivity));
-            intent.PutExtra("ClearCookies", oAuth2Authenticator.ClearCookiesBeforeLogin);
+            intent.PutExtra(StyleWebAuthenticatorActivity.EXTRA_CLEAR_COOKIES, oAuth2Authenticator.ClearCookiesBeforeLogin);
             var state = new StyleWebAuthenticatorActivity.State { Authenticator = oAuth2Authenticator };
             // The activity looks the state up by this key, so Add must happen before
             // StartActivity.
-            intent.PutExtra("StateKey", StyleWebAuthenticatorActivity.StateRepo.Add(state));
+            intent.PutExtra(StyleWebAuthenticatorActivity.EXTRA_STATE_KEY, StyleWebAuthenticatorActivity.StateRepo.Add(state));
             context.StartActivity(intent);
         }
     }

@@ -154,10 +154,10 @@ namespace zennorex.Droid.Ui.Base
         protected void StartLeisureFilterSheet(string analyticsButton)
         {
             var intent = new Intent(Activity, typeof(LeisureFilterSheet));
-            intent.PutExtra(AppWebView.EXTRA_ANALYTICS_BUTTON, analyticsButton);
-            intent.PutExtra("selected_region", Region);
-            intent.PutStringArrayListExtra("available_filters", availCategories);
-            intent.PutStringArrayListExtra("selected_filters", selectedCategories);
+            intent.PutExtra(LeisureFilterSheet.EXTRA_ANALYTICS_BUTTON, analyticsButton);
+            intent.PutExtra(LeisureFilterSheet.EXTRA_SELECTED_REGION, Region);
+            intent.PutStringArrayListExtra(LeisureFilterSheet.EXTRA_AVAILABLE_CATEGORIES, availCategories);
+            intent.PutStringArrayListExtra(LeisureFilterSheet.EXTRA_SELECTED_CATEGORIES, selectedCategories);
             // 423 is the request code matched in OnActivityResult to recognise the filter sheet's
             // answer.
             StartActivityForResult(intent, 423);
@@ -167,17 +167,17 @@ namespace zennorex.Droid.Ui.Base
         {
             if (requestCode == 423)
             {
-                if (data != null && data.HasExtra("selected_filters"))
+                if (data != null && data.HasExtra(LeisureFilterSheet.EXTRA_SELECTED_CATEGORIES))
                 {
-                    IList<string> stringList = data.GetStringArrayListExtra("selected_filters");
+                    IList<string> stringList = data.GetStringArrayListExtra(LeisureFilterSheet.EXTRA_SELECTED_CATEGORIES);
 
                     selectedCategories.Clear();
                     selectedCategories.AddRange(stringList);
                 }
                 string selectedRegion = null;
-                if (data != null && data.HasExtra("selected_region"))
+                if (data != null && data.HasExtra(LeisureFilterSheet.EXTRA_SELECTED_REGION))
                 {
-                    selectedRegion = data.GetStringExtra("selected_region");
+                    selectedRegion = data.GetStringExtra(LeisureFilterSheet.EXTRA_SELECTED_REGION);
                 }
                 // The list reloads whenever the sheet returns, even if it was cancelled with no
                 // extras; a missing region then falls back to the global setting.

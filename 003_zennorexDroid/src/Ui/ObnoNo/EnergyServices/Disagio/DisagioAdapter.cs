@@ -70,11 +70,11 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio
             var inflater = LayoutInflater.From(parent.Context);
             switch (viewType)
             {
-                case 1:
+                case PAYMENT:
                     var contentView = inflater.Inflate(Resource.Layout.list_item_disagio_overview_info, parent, false);
                     return new DisagioOverviewSection(this, contentView);
 
-                case 2:
+                case SUM:
                     var contentView2 = inflater.Inflate(Resource.Layout.list_item_disagio_overview_info, parent, false);
                     return new DisagioOverviewSection(this, contentView2);
             }

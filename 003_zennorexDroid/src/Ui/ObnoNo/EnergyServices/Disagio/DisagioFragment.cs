@@ -175,7 +175,7 @@ namespace zennorex.Droid.Ui.ObnoNo.EnergyServices.Disagio
             transporterService.StoredObject = model;
 
             var intent = new Intent(Activity, typeof(EditDisagioActivity));
-            intent.SetAction("calculate");
+            intent.SetAction(EditDisagioActivity.ACTION_CALCULATE);
             Activity.StartActivity(intent);
         }
 
