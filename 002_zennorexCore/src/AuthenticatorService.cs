@@ -178,8 +178,8 @@ namespace zennorex.Core
 
                     // Example: expires_in 3600 at 10:00 stores the millisecond value of 11:00
                     // local time.
-                    long now = DateTime.Now.AddSeconds(expiresInSeconds).Millis();
-                    account.Properties[PROPERTY_ACCESS_TOKEN_EXPIRES_AT] = now.ToString();
+                    long expiresAtMillis = DateTime.Now.AddSeconds(expiresInSeconds).Millis();
+                    account.Properties[PROPERTY_ACCESS_TOKEN_EXPIRES_AT] = expiresAtMillis.ToString();
                     // SaveAccountAsync also stamps last_authentication_time, which restarts the
                     // 12-hour reauthentication window.
                     await SaveAccountAsync(account);

@@ -14,10 +14,9 @@ namespace zennorex.Core
         }
 		
 		/// <summary>
-		/// Despite its name, this submits a changed prepayment amount, built from the payment view
-		/// model.
+		/// Submits a changed prepayment amount, built from the payment view model.
 		/// </summary>
-		public async Task<SoapResponse> ChangeMeterDataForCurrentCustomerAsync(PaymentViewModel paymentViewModel, DisagioContractViewModel contractViewModel)
+		public async Task<SoapResponse> ChangeBudgetBillingAmountForCurrentCustomerAsync(PaymentViewModel paymentViewModel, DisagioContractViewModel contractViewModel)
 		{
 			IAuthenticatorService authenticatorService = DependencyService.Get<IAuthenticatorService>();
 			var accessToken = await authenticatorService.GetOAuthAccessTokenAsync();

@@ -14,7 +14,7 @@ namespace zennorex.Core
         /// </summary>
         public async Task<CounterDataModel> CreateOrGetCounterDataModel()
         {
-            var counterDataModel = dbService.GetCounterDataModel();
+            var counterDataModel = counterDataModelDao.GetCounterDataModel();
 
             if (!IsValidCounterDataModelForCurrentDay(counterDataModel))
             {
@@ -33,7 +33,7 @@ namespace zennorex.Core
             counterDataModel.LastChange = DateTime.Now;
 
             await DependencyService.Get<IContractsService>().InitContractsForCounterDataModel(counterDataModel);
-            dbService.InsertCounterDataModelWithChildren(counterDataModel);
+            counterDataModelDao.InsertCounterDataModelWithChildren(counterDataModel);
 
             return counterDataModel;
         }
@@ -42,9 +42,9 @@ namespace zennorex.Core
         {
             // Deletes the stale model, then takes the replacement from the store before
             // re-inserting it.
-            dbService.DeleteCounterDataModel(counterDataModel);
-            counterDataModel = dbService.GetCounterDataModel();
-            dbService.InsertCounterDataModelWithChildren(counterDataModel);
+            counterDataModelDao.DeleteCounterDataModel(counterDataModel);
+            counterDataModel = counterDataModelDao.GetCounterDataModel();
+            counterDataModelDao.InsertCounterDataModelWithChildren(counterDataModel);
             return counterDataModel;
         }
 
@@ -101,6 +101,6 @@ namespace zennorex.Core
         /// <summary>
         /// Resolved once per instance; the other methods resolve the DAO on every call.
         /// </summary>
-        private ICounterDataModelDao dbService = DependencyService.Get<ICounterDataModelDao>();
+        private ICounterDataModelDao counterDataModelDao = DependencyService.Get<ICounterDataModelDao>();
     }
 }

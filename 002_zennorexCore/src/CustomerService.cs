@@ -17,7 +17,7 @@ namespace zennorex.Core
 		/// Resolved once when the service is created, whereas the other dependencies are looked up
 		/// per call.
 		/// </summary>
-		private ICounterDataModelDao dbService = DependencyService.Get<ICounterDataModelDao>();
+		private ICounterDataModelDao counterDataModelDao = DependencyService.Get<ICounterDataModelDao>();
 
         /// <summary>
         /// The returned customer always comes from local storage; if the SOAP call yields null, any
@@ -40,7 +40,7 @@ namespace zennorex.Core
 		}
         public async Task<CounterDataModel> GetCounterDataModel()
         {
-            var counterDataModel = dbService.GetCounterDataModel();
+            var counterDataModel = counterDataModelDao.GetCounterDataModel();
 			var contractsService = DependencyService.Get<IContractsService>();
 			await contractsService.InitContractsForCounterDataModel(counterDataModel);
             return counterDataModel;

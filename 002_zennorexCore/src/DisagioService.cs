@@ -152,7 +152,7 @@ namespace zennorex.Core
 		async Task<SoapResponse> ChangeBudgetBillingAmountForPaymentAsync(DisagioContractViewModel contractViewModel, PaymentViewModel paymentViewModel)
 		{
 			var service = DependencyService.Get<IBudgetBillingAmountService>();
-			return await service.ChangeMeterDataForCurrentCustomerAsync(paymentViewModel, contractViewModel);
+			return await service.ChangeBudgetBillingAmountForCurrentCustomerAsync(paymentViewModel, contractViewModel);
 		}
 
 		ErrorCodeMapper<bool> errorCodeMapper = new ErrorCodeMapper<bool>();

@@ -12,7 +12,7 @@ namespace zennorex.Core
         /// <summary>
         /// Takes both the payment and the contract view model.
         /// </summary>
-        Task<SoapResponse> ChangeMeterDataForCurrentCustomerAsync(PaymentViewModel paymentViewModel, DisagioContractViewModel contractViewModel);
+        Task<SoapResponse> ChangeBudgetBillingAmountForCurrentCustomerAsync(PaymentViewModel paymentViewModel, DisagioContractViewModel contractViewModel);
         Task<CalculateBudgetBillingAmountResponse> CalculateBudgetBillingAmountAsync(DisagioContractViewModel contractViewModel);
         }
     }

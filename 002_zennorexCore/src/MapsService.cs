@@ -132,10 +132,10 @@ namespace zennorex.Core
 			if (this.gasstations == null) this.gasstations = new List<Gasstation>();
 			this.gasstations.Clear();
 			Task gasTask = this.LoadGasstationsAsync();
-			Task<long> storeUpdateTask = this.LoadLastGasstationsUpdateAsync();
+			Task<long> gasstationUpdateTask = this.LoadLastGasstationsUpdateAsync();
 
-			await Task.WhenAll(gasTask, storeUpdateTask);
-			Settings.GasstationsLastUpdateTimestamp = storeUpdateTask.Result;
+			await Task.WhenAll(gasTask, gasstationUpdateTask);
+			Settings.GasstationsLastUpdateTimestamp = gasstationUpdateTask.Result;
 			this.lastCheckGasstations = DateTime.Now;
 			this.loadAllGasstationsTask = null;
 		}
@@ -293,11 +293,11 @@ namespace zennorex.Core
 		public bool CanGetParkingSpaces(double swlat, double swlon, double nelat, double nelng)
 		{
 			// Measures the south edge (west to east) and the east edge (north to south) in km.
-			double diagonal1 = this.CalculateDistance(swlat, swlon, swlat, nelng);
-			double diagonal2 = this.CalculateDistance(nelat, nelng, swlat, nelng);
+			double southEdgeKm = this.CalculateDistance(swlat, swlon, swlat, nelng);
+			double eastEdgeKm = this.CalculateDistance(nelat, nelng, swlat, nelng);
 
 			// Simple area calculation (without looking at earth's curvature) but good enough for our purpose:
-			double area = diagonal1 * diagonal2;
+			double area = southEdgeKm * eastEdgeKm;
 
 			// For example, 8 km by 12 km gives 96 and is allowed; 11 km by 10 km gives 110 and is
 			// refused.

@@ -86,18 +86,18 @@ namespace zennorex.Core
 
             foreach(MeterDataViewModel meterValue in meterValues)
             {
-                List<Dictionary<string, string>> rawValuesString = new List<Dictionary<string, string>>();
+                List<Dictionary<string, string>> registerEntries = new List<Dictionary<string, string>>();
                 foreach (RegisterViewModel register in meterValue.Registers)
                 {
-                    Dictionary<string, string> rawValueString = new Dictionary<string, string>();
-                    rawValueString.Add("register", register.MeterDataViewModel.DeviceNumber);
-                    rawValueString.Add("meterreading", register.Meterreading.ToString());
-                    rawValueString.Add("type", register.Type.ToString());
-                    rawValuesString.Add(rawValueString);
+                    Dictionary<string, string> registerEntry = new Dictionary<string, string>();
+                    registerEntry.Add("register", register.MeterDataViewModel.DeviceNumber);
+                    registerEntry.Add("meterreading", register.Meterreading.ToString());
+                    registerEntry.Add("type", register.Type.ToString());
+                    registerEntries.Add(registerEntry);
                 }
                 // Keyed by consumption type; two meters with the same type make Add throw, which
                 // the caller's catch handles.
-                errorDict.Add(meterValue.ConsumptionType.ToString(), rawValuesString);
+                errorDict.Add(meterValue.ConsumptionType.ToString(), registerEntries);
 			}
 
             string body = JsonConvert.SerializeObject(errorDict, Newtonsoft.Json.Formatting.Indented);

@@ -85,10 +85,10 @@ namespace zennorex.Droid
         /// <summary>
         /// Maps the reply status; any value other than S or E counts as success.
         /// </summary>
-        private SoapResponse FromChangeCustomerDataResponse(ChangeCustomerDataSoapResponse changeMeterDataResponse)
+        private SoapResponse FromChangeCustomerDataResponse(ChangeCustomerDataSoapResponse changeCustomerDataResponse)
         {
             StatusResponseStatus status;
-            switch (changeMeterDataResponse.Status)
+            switch (changeCustomerDataResponse.Status)
             {
                 case ChangeCustomerData_Sync_Out.StatusResponseStatus.S:
                     status = PrinefenSoapResponse.StatusResponseStatus.S;
@@ -103,9 +103,9 @@ namespace zennorex.Droid
 
             return new SoapResponse()
             {
-                Code = changeMeterDataResponse.Code,
+                Code = changeCustomerDataResponse.Code,
                 Status = status,
-                Text = changeMeterDataResponse.Text
+                Text = changeCustomerDataResponse.Text
             };
         }
     }

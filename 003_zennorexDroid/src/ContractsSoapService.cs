@@ -23,8 +23,8 @@ namespace zennorex.Droid
             // The customer is read before the request is sent, and its ID is stamped onto every
             // contract.
             Customer customer = DependencyService.Get<ICustomerDao>().GetAvailableCustomer();
-            Services.SoapRequests.ReadContractsData sendContractsTask = new Services.SoapRequests.ReadContractsData(Token, Constants.ReadContractsData_Sync_OutService_URL) { Timeout = Constants.SOAP_SERVICE_TIMEOUT };
-            sendContractsTask.ReadContractsData_Sync_OutCompleted += (sender, e) => base.UnpackSafely(taskSource, () => {
+            Services.SoapRequests.ReadContractsData webservice = new Services.SoapRequests.ReadContractsData(Token, Constants.ReadContractsData_Sync_OutService_URL) { Timeout = Constants.SOAP_SERVICE_TIMEOUT };
+            webservice.ReadContractsData_Sync_OutCompleted += (sender, e) => base.UnpackSafely(taskSource, () => {
                 ReadContractsData_Sync_Out.ReadContractsData result = e.Result;
                 if (result != null)
                 {
@@ -36,7 +36,7 @@ namespace zennorex.Droid
                     return null;
                 }
             });
-            sendContractsTask.ReadContractsData_Sync_OutAsync(ToReadContractsDataRequest(Token));
+            webservice.ReadContractsData_Sync_OutAsync(ToReadContractsDataRequest(Token));
             return taskSource.Task;
         }
 

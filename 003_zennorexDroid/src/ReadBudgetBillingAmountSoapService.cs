@@ -61,10 +61,10 @@ namespace zennorex.Droid
         /// <summary>
         /// Throws if the reply contains no payments array, since null is not checked.
         /// </summary>
-        private List<SoapPayment> FromSoapPayments(Payments[] soapReponse)
+        private List<SoapPayment> FromSoapPayments(Payments[] soapPayments)
         {
             var result = new List<SoapPayment>();
-            foreach (var element in soapReponse)
+            foreach (var element in soapPayments)
             {
                 result.Add(FromSoapPayment(element));
             }
@@ -73,15 +73,15 @@ namespace zennorex.Droid
         }
 
 
-        private SoapPayment FromSoapPayment(Payments soapResponse)
+        private SoapPayment FromSoapPayment(Payments soapPayment)
         {
             return new SoapPayment
             {
-                Amount = soapResponse.Amount,
-                Consumption_Descr = soapResponse.Consumption_Descr,
-                Consumption_Type = FromSoapPaymentsConsumptionType(soapResponse.Consumption_Type),
-                Curreny = soapResponse.Curreny,
-                Editable = soapResponse.Editable
+                Amount = soapPayment.Amount,
+                Consumption_Descr = soapPayment.Consumption_Descr,
+                Consumption_Type = FromSoapPaymentsConsumptionType(soapPayment.Consumption_Type),
+                Curreny = soapPayment.Curreny,
+                Editable = soapPayment.Editable
             };
         }
 
@@ -89,9 +89,9 @@ namespace zennorex.Droid
         /// Item codes that are not listed become NA; this must stay in step with
         /// FromPaymentConsumptionType in the change service.
         /// </summary>
-        private PaymentsConsumptionType FromSoapPaymentsConsumptionType(ReadBudgetBillingAmount_Sync_Out.PaymentsConsumption_Type soapResponse)
+        private PaymentsConsumptionType FromSoapPaymentsConsumptionType(ReadBudgetBillingAmount_Sync_Out.PaymentsConsumption_Type soapConsumptionType)
         {
-            switch(soapResponse)
+            switch(soapConsumptionType)
             {
                 case PaymentsConsumption_Type.Item2:
                     return PaymentsConsumptionType.Waerme;

@@ -36,27 +36,27 @@ namespace zennorex.Core.Models.Disagio
 			get
 			{
 				// Set when any payment reports an invalid, negative new amount.
-				var changeReasonNotHaveArrows = false;
-				var newAmountSmallerAmount = false;
+				var hasInvalidNewAmount = false;
+				var hasChangedAmount = false;
 
 				foreach( var payment in Payments )
 				{
 					if( payment.NewAmountValid != null )
 					{
-						changeReasonNotHaveArrows = true;
+						hasInvalidNewAmount = true;
 						break;
 					}
 				}
 
 				// Only checked when all amounts are valid; at least one must differ from its
 				// current value.
-				if( !changeReasonNotHaveArrows )
+				if( !hasInvalidNewAmount )
 				{
 					foreach( var payment in Payments )
 					{
 						if( payment.Amount != payment.NewAmount )
 						{
-							newAmountSmallerAmount = true;
+							hasChangedAmount = true;
 							break;
 						}
 					}
@@ -69,7 +69,7 @@ namespace zennorex.Core.Models.Disagio
 					ChangeReason = ProfileResources.ChangeReason;
 				}
 				// Throws when Payments is null.
-				return !changeReasonNotHaveArrows && newAmountSmallerAmount && !string.IsNullOrEmpty( ChangeReason );
+				return !hasInvalidNewAmount && hasChangedAmount && !string.IsNullOrEmpty( ChangeReason );
 			}
 		}
 

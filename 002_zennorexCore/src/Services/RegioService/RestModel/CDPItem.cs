@@ -118,10 +118,10 @@ namespace zennorex.Core.Services.RegioService.RestModel
             string result = this.street ?? "";
             // Trim keeps a lone zip or a lone city free of stray spaces, and the result is empty
             // when both are missing.
-            string city = (this.zip + " " + this.city).Trim ();
-            if (!string.IsNullOrEmpty(city)) {
+            string zipAndCity = (this.zip + " " + this.city).Trim ();
+            if (!string.IsNullOrEmpty(zipAndCity)) {
                 if (result.Length > 0) result += ", ";
-                result += city;
+                result += zipAndCity;
             }
 
             return result;
