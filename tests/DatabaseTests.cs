@@ -214,7 +214,7 @@ namespace zennorex.Tests
             Assert.Equal("Umzug", model.title);
             var alarm = alarms.Single(a => a.Operation.RequestCode == model.ID);
             Assert.Equal((AlarmType.RtcWakeup, when.Millis()), (alarm.Type, alarm.TriggerAtMillis));
-            Assert.Equal(AlarmReceiver.ACTION_MOVE_NOTIFICATION, alarm.Operation.Intent.Action);
+            Assert.Equal(AlarmReceiver.ACTION_SHOW_NOTIFICATION, alarm.Operation.Intent.Action);
             Assert.Equal(model.ID, alarm.Operation.Intent.GetIntExtra(AlarmReceiver.EXTRA_ID, -1));
 
             LocalNotifications.CancelLocalNotificationsForType(context, LocalNotificationType.Moving);

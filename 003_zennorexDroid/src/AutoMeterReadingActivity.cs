@@ -272,7 +272,7 @@ namespace zennorex.Droid
             fractionTextTextView.SetTextColor(Android.Graphics.Color.White);
 
             // Analog is the selected mode at start, so the decimal controls start hidden.
-            HideFractionControl(ViewStates.Invisible);
+            SetFractionControlVisibility(ViewStates.Invisible);
         }
 
         /// <summary>
@@ -382,8 +382,8 @@ namespace zennorex.Droid
 
                     // The digit colour choice applies only to analog and the decimal places only
                     // to digital. Each mode shows its own controls and hides the other's.
-                    HideCounterAppearanceControl(ViewStates.Visible);
-                    HideFractionControl(ViewStates.Invisible);
+                    SetCounterAppearanceControlVisibility(ViewStates.Visible);
+                    SetFractionControlVisibility(ViewStates.Invisible);
 
                     break;
 
@@ -395,8 +395,8 @@ namespace zennorex.Droid
                     // passes -999 for these instead.
                     ConfigureMeterReadingFragment(MeterAppearance.Lcd, -999, RetrieveFractionSettings());
 
-                    HideCounterAppearanceControl(ViewStates.Invisible);
-                    HideFractionControl(ViewStates.Visible);
+                    SetCounterAppearanceControlVisibility(ViewStates.Invisible);
+                    SetFractionControlVisibility(ViewStates.Visible);
 
                     break;
 
@@ -435,13 +435,13 @@ namespace zennorex.Droid
             }
         }
 
-        private void HideCounterAppearanceControl(ViewStates visibility)
+        private void SetCounterAppearanceControlVisibility(ViewStates visibility)
         {
             whiteNumbersButton.Visibility = visibility;
             blackNumbersButton.Visibility = visibility;
         }
 
-        private void HideFractionControl(ViewStates visibility)
+        private void SetFractionControlVisibility(ViewStates visibility)
         {
             minusButton.Visibility = visibility;
             plusButton.Visibility = visibility;

@@ -221,9 +221,9 @@ namespace zennorex.Droid
 				// spinner row (68 dp against 34 dp).
 				convertView.SetPadding(isDropdown ? 50 : 0, convertView.PaddingTop, convertView.PaddingRight, convertView.PaddingBottom);
 				ViewGroup.LayoutParams convertLayoutParams = convertView.LayoutParameters;
-				var heightInDp = (int)Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, isDropdown ? 68 : 34, convertView.Resources.DisplayMetrics);
+				var heightInPx = (int)Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, isDropdown ? 68 : 34, convertView.Resources.DisplayMetrics);
 				// set the height
-				convertLayoutParams.Height = heightInDp;
+				convertLayoutParams.Height = heightInPx;
 				convertView.LayoutParameters = convertLayoutParams;
 
 				ContractViewModel contract = GetContractItem (position);

@@ -33,11 +33,11 @@ namespace zennorex.Droid
         /// </summary>
         public static CounterSuccessFragment NewInstance(string contractId)
         {
-            CounterSuccessFragment bundle = new CounterSuccessFragment();
+            CounterSuccessFragment fragment = new CounterSuccessFragment();
             Android.OS.Bundle args = new Android.OS.Bundle();
             args.PutString(EXTRA_CONTRACT_ID, contractId);
-            bundle.Arguments = args;
-            return bundle;
+            fragment.Arguments = args;
+            return fragment;
         }
 
         public override View OnCreateFragmentView(LayoutInflater inflater, ViewGroup container,

@@ -130,10 +130,10 @@ namespace zennorex.Droid
 
 					// One meter request per contract, awaited in sequence, so load time grows with
 					// the number of contracts.
-					Meter meterList = await Xamarin.Forms.DependencyService.Get<IMeterService>().LoadMeterDataAsync(c.Contract_ID);
+					Meter meter = await Xamarin.Forms.DependencyService.Get<IMeterService>().LoadMeterDataAsync(c.Contract_ID);
 					var mdvmList = new List<MeterDataViewModel>();
 
-					foreach (var m in meterList.MeterData)
+					foreach (var m in meter.MeterData)
 					{
 						mdvmList.Add(MeterDataViewModel.FromMeterData(m));
 					}

@@ -48,20 +48,20 @@ namespace zennorex.Droid
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var fragment = base.OnCreateView(inflater, container, savedInstanceState);
+            var view = base.OnCreateView(inflater, container, savedInstanceState);
             SetHasOptionsMenu(true);
 
-            biowasteTextView = (StyleTextView)fragment.FindViewById(Resource.Id.type_biowaste);
-            yellowSackTextView = (StyleTextView)fragment.FindViewById(Resource.Id.type_yellow_sack);
-            scrapPaperTextView = (StyleTextView)fragment.FindViewById(Resource.Id.type_scrap_paper);
-            restWasteTextView = (StyleTextView)fragment.FindViewById(Resource.Id.type_rest_waste);
-            summerBioWasteTextView = (StyleTextView)fragment.FindViewById(Resource.Id.type_summer_biowaste);
+            biowasteTextView = (StyleTextView)view.FindViewById(Resource.Id.type_biowaste);
+            yellowSackTextView = (StyleTextView)view.FindViewById(Resource.Id.type_yellow_sack);
+            scrapPaperTextView = (StyleTextView)view.FindViewById(Resource.Id.type_scrap_paper);
+            restWasteTextView = (StyleTextView)view.FindViewById(Resource.Id.type_rest_waste);
+            summerBioWasteTextView = (StyleTextView)view.FindViewById(Resource.Id.type_summer_biowaste);
 
-            GarbageDetailHeader = fragment.FindViewById<StyleTextView>(Resource.Id.garbage_detail_header);
-            DateContainer = fragment.FindViewById<RecyclerView>(Resource.Id.date_container);
-            DateHeader = fragment.FindViewById<StyleTextView>(Resource.Id.date_header);
-            NextMonth = fragment.FindViewById<ImageView>(Resource.Id.next_month_button);
-            LastMonth = fragment.FindViewById<ImageView>(Resource.Id.last_month_button);
+            GarbageDetailHeader = view.FindViewById<StyleTextView>(Resource.Id.garbage_detail_header);
+            DateContainer = view.FindViewById<RecyclerView>(Resource.Id.date_container);
+            DateHeader = view.FindViewById<StyleTextView>(Resource.Id.date_header);
+            NextMonth = view.FindViewById<ImageView>(Resource.Id.next_month_button);
+            LastMonth = view.FindViewById<ImageView>(Resource.Id.last_month_button);
 
             biowasteTextView.Configure(RegioResources.GarbageTypeBiowaste, Core.Theme.Theme.Garbage.GarbageType);
             yellowSackTextView.Configure(RegioResources.GarbageTypeYellowsack, Core.Theme.Theme.Garbage.GarbageType);
@@ -69,8 +69,8 @@ namespace zennorex.Droid
             restWasteTextView.Configure(RegioResources.GarbageTypeResidualwaste, Core.Theme.Theme.Garbage.GarbageType);
             summerBioWasteTextView.Configure(RegioResources.GarbageTypeSummerBiowaste, Core.Theme.Theme.Garbage.GarbageType);
 
-            ProviderImage = fragment.FindViewById<ImageView>(Resource.Id.garbage_store_provider_img);
-            ProviderCityImage = fragment.FindViewById<ImageView>(Resource.Id.garbage_store_city_img);
+            ProviderImage = view.FindViewById<ImageView>(Resource.Id.garbage_store_provider_img);
+            ProviderCityImage = view.FindViewById<ImageView>(Resource.Id.garbage_store_city_img);
             ProviderImage.SetImageResource(Resource.Drawable.gemuseladen);
             ProviderCityImage.SetImageResource(Resource.Drawable.kommunikationsladen);
 
@@ -90,7 +90,7 @@ namespace zennorex.Droid
                 OnLastMonthClicked();
             };
 
-            return fragment;
+            return view;
         }  
 
         /// <summary>

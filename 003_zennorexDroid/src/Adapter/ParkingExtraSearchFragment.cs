@@ -46,23 +46,23 @@ namespace zennorex.Droid.Adapter
 
             // The label and the wider click area both toggle the same checkbox, so a tap anywhere
             // on the row flips it.
-            garageText.Click += SpOnClick;
-            view.FindViewById(Resource.Id.Parking_Garage_Click_Area).Click += SpOnClick;
+            garageText.Click += GarageOnClick;
+            view.FindViewById(Resource.Id.Parking_Garage_Click_Area).Click += GarageOnClick;
 
-            var partnerText = view.FindViewById<StyleTextView>(Resource.Id.Parking_Lot);
-            partnerText.Configure(OnTheRoadResources.ParkingLot, Theme.Common.PrimaryText);
+            var lotText = view.FindViewById<StyleTextView>(Resource.Id.Parking_Lot);
+            lotText.Configure(OnTheRoadResources.ParkingLot, Theme.Common.PrimaryText);
 
-            partnerText.Click += PartnertOnClick;
-            view.FindViewById(Resource.Id.Parking_Lot_Click_Area).Click += PartnertOnClick;
+            lotText.Click += LotOnClick;
+            view.FindViewById(Resource.Id.Parking_Lot_Click_Area).Click += LotOnClick;
 
             parkingGarage.Checked = adapter.ParkingGarage;
             parkingLot.Checked = adapter.ParkingLot;
             return view;
         }
 
-        private void PartnertOnClick(object sender, EventArgs eventArgs) => parkingLot.Checked = !parkingLot.Checked;
+        private void LotOnClick(object sender, EventArgs eventArgs) => parkingLot.Checked = !parkingLot.Checked;
 
-        private void SpOnClick(object sender, EventArgs eventArgs) => parkingGarage.Checked = !parkingGarage.Checked;
+        private void GarageOnClick(object sender, EventArgs eventArgs) => parkingGarage.Checked = !parkingGarage.Checked;
 
         /// <summary>
         /// Sends one analytics event per flag with its on or off state, then hands both flags to

@@ -35,12 +35,12 @@ namespace zennorex.Droid.Contact
 
             // The fragment is only added when none exists under this tag, so a recreated activity
             // does not add a second one.
-            ContactFragment dashboardFragment = this.FragmentManager.FindFragmentByTag<ContactFragment>("contact");
+            ContactFragment contactFragment = this.FragmentManager.FindFragmentByTag<ContactFragment>("contact");
 
-            if (dashboardFragment == null)
+            if (contactFragment == null)
             {
-                dashboardFragment = new ContactFragment();
-                this.FragmentManager.BeginTransaction().Replace(Resource.Id.content, dashboardFragment, "contact").Commit();
+                contactFragment = new ContactFragment();
+                this.FragmentManager.BeginTransaction().Replace(Resource.Id.content, contactFragment, "contact").Commit();
             }
         }
     }

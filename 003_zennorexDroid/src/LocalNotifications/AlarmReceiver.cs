@@ -21,7 +21,7 @@ namespace zennorex.Droid.LocalNotifications
 	[IntentFilter(new[] { Intent.ActionBootCompleted })]
 	public class AlarmReceiver : BroadcastReceiver
 	{
-		public static string ACTION_MOVE_NOTIFICATION = "move_notification";
+		public static string ACTION_SHOW_NOTIFICATION = "move_notification";
 		public static string EXTRA_ID = "id";
 
 		public override void OnReceive(Context context, Intent intent)
@@ -40,7 +40,7 @@ namespace zennorex.Droid.LocalNotifications
 					Console.WriteLine("UMSAPP :" + model.ID);
 				}
 			}
-			if (ACTION_MOVE_NOTIFICATION.Equals(intent.Action))
+			if (ACTION_SHOW_NOTIFICATION.Equals(intent.Action))
 			{
 				if (intent.Extras != null)
 				{

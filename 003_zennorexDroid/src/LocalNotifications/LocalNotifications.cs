@@ -85,7 +85,7 @@ namespace zennorex.Droid.LocalNotifications
 		protected static PendingIntent GetPendingIntent(Context context, int id)
 		{
 			Intent intent = new Intent(context, typeof(AlarmReceiver));
-			intent.SetAction(AlarmReceiver.ACTION_MOVE_NOTIFICATION);
+			intent.SetAction(AlarmReceiver.ACTION_SHOW_NOTIFICATION);
 			intent.PutExtra(AlarmReceiver.EXTRA_ID, id);
             // The request code is the notification ID, so each stored notification gets its own
             // alarm, and scheduling the same ID again replaces that alarm.
