@@ -46,7 +46,6 @@ namespace Android.Support.Design.Widget
         public interface IOnNavigationItemSelectedListener : IJavaObject { bool OnNavigationItemSelected(IMenuItem item); }
     }
 
-    /// <summary>Tabs set up with a pager show its pages; the selected tab is the pager's current page.</summary>
     /// <summary>A bottom sheet's state, kept per view: hidden, collapsed or expanded.</summary>
     public class BottomSheetBehavior : Java.Lang.Object
     {
@@ -57,6 +56,7 @@ namespace Android.Support.Design.Widget
         public int State { get; set; } = StateCollapsed;
     }
 
+    /// <summary>Tabs set up with a pager show its pages; the selected tab is the pager's current page.</summary>
     public class TabLayout : HorizontalScrollView
     {
         ViewPager pager;

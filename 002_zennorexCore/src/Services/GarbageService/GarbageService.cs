@@ -86,8 +86,8 @@ namespace zennorex.Core.Services.GarbageService
             if (this.allDates.Count() > 0)
                 return;
 
-            var allDatesTemp = await this.RequestListForPath<RestGarbageDate>(Constants.CDPService_URL + Constants.CDPService_Garbage + "/" + Constants.CDPService_Dates + "/" + Uri.EscapeUriString(regionName) + "/" + areaUid, null, Constants.CDPService_TOKEN);
-            this.allDates = allDatesTemp.Select(ge => GarbageDate.FromRestResponse(ge)).ToList();
+            var restDates = await this.RequestListForPath<RestGarbageDate>(Constants.CDPService_URL + Constants.CDPService_Garbage + "/" + Constants.CDPService_Dates + "/" + Uri.EscapeUriString(regionName) + "/" + areaUid, null, Constants.CDPService_TOKEN);
+            this.allDates = restDates.Select(ge => GarbageDate.FromRestResponse(ge)).ToList();
         }
 
         public List<GarbageDate> AllDatesFromNow()
@@ -190,8 +190,8 @@ namespace zennorex.Core.Services.GarbageService
             // another street.
             if (this.allHousenumbers == null)
             {
-                var temp = await this.RequestListForPath<RestGarbageHouseNumber>(Constants.CDPService_URL + Constants.CDPService_Garbage + "/" + Constants.CDPService_HouseNumbers + "/" + Uri.EscapeUriString(Settings.Region) + "/" + Uri.EscapeUriString(street), null, Constants.CDPService_TOKEN);
-                this.allHousenumbers = temp.Select(ge => GarbageHouseNumber.FromRestResponse(ge)).ToList();
+                var restHouseNumbers = await this.RequestListForPath<RestGarbageHouseNumber>(Constants.CDPService_URL + Constants.CDPService_Garbage + "/" + Constants.CDPService_HouseNumbers + "/" + Uri.EscapeUriString(Settings.Region) + "/" + Uri.EscapeUriString(street), null, Constants.CDPService_TOKEN);
+                this.allHousenumbers = restHouseNumbers.Select(ge => GarbageHouseNumber.FromRestResponse(ge)).ToList();
             }
         }
 
