@@ -43,6 +43,14 @@ namespace zennorex.Tests
             var meter = await Get<IMeterService>().LoadMeterDataAsync("300012346");
             Assert.Equal(new[] { "G:55667788:1:Item0", "W:99001122:1:Item0" }, meter.MeterData.SelectMany(m => m.Registers.Select(r => $"{m.ConsumptionType}:{m.DeviceNumber}:{r.RegisterId}:{r.RegisterType}")));
             Assert.Equal(new[] { "1:H", "2:N" }, (await Get<IMeterService>().LoadMeterDataAsync("300012345")).MeterData.Single().Registers.Select(r => r.RegisterId + ":" + r.RegisterType));
+
+            // A day-old counter model is replaced by one stored model with the contracts.
+            var counter = Get<ICounterService>();
+            counter.DeleteAllCounterDataModels();
+            Get<ICounterDataModelDao>().InsertCounterDataModelWithChildren(new CounterDataModel { LastChange = DateTime.Now.AddHours(-25) });
+            Assert.Equal(new[] { "300012345", "300012346" }, (await counter.CreateOrGetCounterDataModel()).Contracts.Select(c => c.Contract_Id));
+            Assert.Equal(1, Get<IDatabaseAccess>().GetConnection().Table<CounterDataModel>().Count());
+            counter.DeleteAllCounterDataModels();
         }
 
         [Fact]
@@ -164,6 +172,9 @@ namespace zennorex.Tests
             var body = JObject.Parse((string)mail["body"]);
             Assert.Equal(("Bahnhofstr. 5", "31.01.2027", "01.02.2027", "Eva", "300012345"),
                 ((string)body["newAddressStreet"], (string)body["moveOutDate"], (string)body["moveInDate"], (string)body["nextTenantFirstname"], (string)body["contracts"][0]));
+            // Without tenant data the report is mailed too.
+            move.previousTenantAddress = move.nextTenantAddress = null;
+            Assert.True(await moving.SendMailAsync(move));
             moving.DeleteMovingDataModel(move);
         }
 
@@ -177,6 +188,14 @@ namespace zennorex.Tests
             Assert.Equal(2, (await maps.GetStoresAsync(true, false, false)).Count);
             Assert.Equal(new[] { "Erdgastankstelle Ammerland", "Erdgastankstelle Oldenburg Nord" }, // the LPG station (no tag 7) is dropped
                 (await maps.GetGasstationsAsync()).Select(g => g.Name).OrderBy(n => n));
+            // A store reload that fails (the reseller list does not load) is started again on the next check.
+            maps.GetType().GetField("lastCheckStores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(maps, DateTime.MinValue);
+            Settings.StoresLastUpdateTimestamp = 0;
+            var resellers = AppServices.LiveData["resellers"];
+            AppServices.LiveData["resellers"] = new JArray(0);
+            try { await maps.GetStoresAsync(true, true, true); }
+            finally { AppServices.LiveData["resellers"] = resellers; }
+            Assert.Equal(4, (await maps.GetStoresAsync(true, true, true)).Count);
             Assert.Equal(new[] { "Hauptbahnhof:mivotra", "Rathaus Delmenhorst:SELLALIX_OWL", "Schlossplatz:SELLALIX" },
                 (await maps.GetHotspotsAsync()).Select(h => h.Name + ":" + h.Brand).OrderBy(n => n));
             Assert.Equal(3, (await maps.GetChargePointsAsync()).Count);

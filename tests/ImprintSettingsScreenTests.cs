@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Android.App;
 using Android.Widget;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using zennorex.Core;
 using zennorex.Core.Resources;
@@ -29,19 +30,28 @@ namespace zennorex.Tests
         }
 
         [Fact]
-        public void TheInfoIconShowsTheImprintOfTheBackend() => FromDrawerIcon<ImprintActivity>(Resource.Id.infoButton, a =>
+        public void TheInfoIconShowsTheImprintOfTheBackend()
         {
-            var imprint = a.FindViewById<LinearLayout>(Resource.Id.imprint);
-            Assert.True(imprint.IsShown);
-            // Each heading of the first node, followed by its lines (HTML reduced to text, <br/> breaking the line).
-            var expected = AppServices.Backend.Data["imprint"]["nodes"][0]["Lines"].SelectMany(h => new[] { (string)h["Text"] }
-                .Concat(h["Lines"].Select(l => Regex.Replace(((string)l["Text"]).Replace("<br/>", "\n"), "<[^>]+>", "")))).ToList();
-            var views = Enumerable.Range(0, imprint.ChildCount).Select(i => (TextView)imprint.GetChildAt(i)).ToList();
-            Assert.Equal(expected, views.Select(v => v.Text));
-            // A line with a placeholder links it.
-            var web = (Android.Text.SpannedString)views.Single(v => v.Text.StartsWith("Web:")).TextFormatted;
-            Assert.Equal("https://energy-provider.example", web.Links.Single(l => l.Key == "energy-provider.example").Value);
-        });
+            FromDrawerIcon<ImprintActivity>(Resource.Id.infoButton, a =>
+            {
+                var imprint = a.FindViewById<LinearLayout>(Resource.Id.imprint);
+                Assert.True(imprint.IsShown);
+                // Each heading of the first node, followed by its lines (HTML reduced to text, <br/> breaking the line).
+                var expected = AppServices.Backend.Data["imprint"]["nodes"][0]["Lines"].SelectMany(h => new[] { (string)h["Text"] }
+                    .Concat(h["Lines"].Select(l => Regex.Replace(((string)l["Text"]).Replace("<br/>", "\n"), "<[^>]+>", "")))).ToList();
+                var views = Enumerable.Range(0, imprint.ChildCount).Select(i => (TextView)imprint.GetChildAt(i)).ToList();
+                Assert.Equal(expected, views.Select(v => v.Text));
+                // A line with a placeholder links it.
+                var web = (Android.Text.SpannedString)views.Single(v => v.Text.StartsWith("Web:")).TextFormatted;
+                Assert.Equal("https://energy-provider.example", web.Links.Single(l => l.Key == "energy-provider.example").Value);
+            });
+
+            // A notice published without headings leaves the screen empty.
+            var (published, stored, stamp) = (AppServices.LiveData["imprint"], Settings.Imprint, Settings.ImprintTimestamp);
+            AppServices.LiveData["imprint"] = new JObject { ["modified"] = "2026-01-01T00:00:00Z", ["nodes"] = new JArray() };
+            try { FromDrawerIcon<ImprintActivity>(Resource.Id.infoButton, a => Assert.Equal(0, a.FindViewById<LinearLayout>(Resource.Id.imprint).ChildCount)); }
+            finally { AppServices.LiveData["imprint"] = published; (Settings.Imprint, Settings.ImprintTimestamp) = (stored, stamp); }
+        }
 
         [Fact]
         public void TheSettingsIconChoosesTheRegionSwitchesNotificationsAndShowsTheVersion()

@@ -10,7 +10,7 @@ namespace zennorex.Core
     {
         /// <summary>
         /// Returns the stored model as is when it is from the last 24 hours and has contracts.
-        /// Otherwise it reloads contracts, stamps LastChange and inserts it again.
+        /// Otherwise it reloads contracts, stamps LastChange and inserts it.
         /// </summary>
         public async Task<CounterDataModel> CreateOrGetCounterDataModel()
         {
@@ -40,11 +40,10 @@ namespace zennorex.Core
 
         private CounterDataModel RecreateCounterDataModel(CounterDataModel counterDataModel)
         {
-            // Deletes the stale model, then takes the replacement from the store before
-            // re-inserting it.
+            // Deletes the stale model, then takes the replacement from the store; the caller
+            // inserts it once its contracts are loaded.
             counterDataModelDao.DeleteCounterDataModel(counterDataModel);
             counterDataModel = counterDataModelDao.GetCounterDataModel();
-            counterDataModelDao.InsertCounterDataModelWithChildren(counterDataModel);
             return counterDataModel;
         }
 

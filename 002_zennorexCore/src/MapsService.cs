@@ -50,8 +50,9 @@ namespace zennorex.Core
 					if (await this.ShouldReloadGasstationsAsync())
 					{
 						// Reuses a reload already in flight so concurrent callers await the same
-						// download instead of clearing and refilling the list twice.
-						this.loadAllGasstationsTask = this.loadAllGasstationsTask ?? this.LoadAllGasstations();
+						// download instead of clearing and refilling the list twice; a failed one is
+						// started again.
+						this.loadAllGasstationsTask = this.loadAllGasstationsTask == null || this.loadAllGasstationsTask.IsCompleted ? this.LoadAllGasstations() : this.loadAllGasstationsTask;
 						await this.loadAllGasstationsTask;
 					}
 				}
@@ -84,7 +85,7 @@ namespace zennorex.Core
 					// table.
 					if (await this.ShouldReloadStoresAsync() || await this.ShouldReloadResellersAsync())
 					{
-						this.loadAllStoresTask = this.loadAllStoresTask ?? this.LoadAllStores();
+						this.loadAllStoresTask = this.loadAllStoresTask == null || this.loadAllStoresTask.IsCompleted ? this.LoadAllStores() : this.loadAllStoresTask;
 						await this.loadAllStoresTask;
 					}
 				}
@@ -117,8 +118,8 @@ namespace zennorex.Core
 			Task<long> resellerUpdateTask = this.LoadLastResellersUpdateAsync();
 
 			// Timestamps are saved only after every download and insert succeeded, so a failed
-			// reload is retried on the next check. lastCheckStores and loadAllStoresTask are also
-			// left unchanged on failure.
+			// reload is retried on the next check. lastCheckStores is also left unchanged on
+			// failure, and the failed task is not reused.
 			await Task.WhenAll(serviceTask, resellerTask, storeUpdateTask, resellerUpdateTask);
 			Settings.StoresLastUpdateTimestamp = storeUpdateTask.Result;
 			Settings.ResellersLastUpdateTimestamp = resellerUpdateTask.Result;

@@ -77,7 +77,7 @@ namespace zennorex.Core {
 
 
 			// preset tenant data
-			mailAttributes.Add("previousTenantMode", dataModel.previousTenantAddress.tenantMode);
+			mailAttributes.Add("previousTenantMode", dataModel.previousTenantAddress?.tenantMode);
 			if(dataModel.previousTenantAddress != null){
 				// Missing names are replaced by the localized no-selection label rather than left
 				// null.
@@ -87,7 +87,7 @@ namespace zennorex.Core {
 
 
 			// subsequent tenant data
-			mailAttributes.Add("nextTenantMode", dataModel.nextTenantAddress.tenantMode);
+			mailAttributes.Add("nextTenantMode", dataModel.nextTenantAddress?.tenantMode);
 			if(dataModel.nextTenantAddress != null){
 				mailAttributes.Add("nextTenantFirstname", dataModel.nextTenantAddress.firstname ?? MoveResources.MailLabelNoSelection);
 				mailAttributes.Add("nextTenantLastname", dataModel.nextTenantAddress.lastname ?? MoveResources.MailLabelNoSelection);

@@ -31,13 +31,20 @@ namespace zennorex.Droid
 		LinearLayout layout = null;
 
 		/// <summary>
-		/// Runs on every resume; each load replaces the views an earlier load added.
+		/// Runs on every resume; each load replaces the views an earlier load added. A notice that
+		/// fails to load or holds no headings leaves the screen empty.
 		/// </summary>
 		public override async void OnResume()
 		{
 			base.OnResume();
 
-			await LoadImprint();
+			try
+			{
+				await LoadImprint();
+			}
+			catch (System.Exception)
+			{
+			}
 		}
 
 		public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Bundle savedInstanceState)
